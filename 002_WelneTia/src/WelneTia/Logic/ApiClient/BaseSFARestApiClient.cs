@@ -1,0 +1,45 @@
+using WinLib.ViewModel;
+using QuavoTor.Model.Contract;
+using Newtonsoft.Json;
+using WelneTia.Msg;
+using GalaSoft.MvvmLight.Messaging;
+using WelneTia.Logic;
+using WelneTia.Properties;
+using QuavoTor.Mvvm.ViewModel;
+using WelneTia.Logic.ApiClient;
+using WelneTia.Window;
+using WelneTia.Logic.Manager;
+using QuavoTor.Logic.ApiClient.RestApi;
+
+namespace WelneTia.Logic.ApiClient
+{
+    /// <summary>
+    /// Base for sales-force service calls.
+    /// </summary>
+    public abstract class BaseSFARestApiClient<S, R> : BaseRestApiClient<S, R>
+        where S : S_Base, new()
+        where R : class
+    {
+        protected override string MicroServiceName => "api-sfa";
+
+        /// <summary>
+        /// GET always uses "api-sfa"; an empty baseUrl falls back to the shared root.
+        /// </summary>
+        protected override string CombineGetUrl(string apiTag, string info, string baseUrl = "")
+        {
+            baseUrl = string.IsNullOrEmpty(baseUrl) ? QuavoTor.Logic.Manager.BaseManager.Url_MicroService : baseUrl;
+
+            return $"{baseUrl}/{MicroServiceName}{apiTag}?info={info}";
+        }
+
+        /// <summary>
+        /// POST uses the caller's serviceName, not MicroServiceName.
+        /// </summary>
+        protected override string CombinePostUrl(string serviceName, string apiTag, string baseUrl = "")
+        {
+            baseUrl = string.IsNullOrEmpty(baseUrl) ? QuavoTor.Logic.Manager.BaseManager.Url_MicroService : baseUrl;
+
+            return $"{baseUrl}/{serviceName}{apiTag}";
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using Newtonsoft.Json;
+using QuavoTor.Logic.Manager;
+
+namespace WelneTia.Logic.ApiClient
+{
+    public class S7403findSingleSaleStatistic : QuavoTor.Model.Contract.S_Base
+    {
+        public string brandName { get; set; }
+
+        public string endTime { get; set; }
+
+        /// <summary>
+        /// 页码
+        /// </summary>
+        public int pageNo { get; set; }
+
+        /// <summary>
+        /// 每页数据条数
+        /// </summary>
+        public int pageSize { get; set; }
+
+        public string productName { get; set; }
+
+        public string startTime { get; set; }
+
+        /// <summary>
+        /// 门店ID
+        /// </summary>
+        public string storeId { get; set; }
+    }
+}

@@ -1,0 +1,22 @@
+using WelneTia.Logic.ApiClient;
+using QuavoTor.Common.Constants;
+using QuavoTor.Common.Setting;
+using QuavoTor.Common.Utility;
+using QuavoTor.Model.Bindable.Account;
+using QuavoTor.Model.Contract;
+
+namespace WelneTia.Logic.Manager
+{
+    /// <summary>
+    /// 角色权限管理
+    /// </summary>
+    public class RoleAccessManager
+    {
+        /// <summary>
+        /// Empty placeholder with no state or behaviour.
+        /// </summary>
+        public RoleAccessManager()
+        {
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using Newtonsoft.Json;
+using QuavoTor.Model.Contract;
+
+namespace WelneTia.Model.Contract
+{
+    /// <summary>
+    /// 检查红包优惠券是否可领取接口返回
+    /// </summary>
+    public class R1106CanPickCoupon : R_Base
+    {
+        /// <summary>
+        /// 返回内容
+        /// </summary>
+        public R1106 content { get; set; } 
+    
+        /// <summary>
+        /// 服务器返回类型 领取红包返回"1106"
+        /// </summary>
+        public string type { get; set; }   
+    }
+
+    /// <summary>
+    /// 返回内容
+    /// </summary>
+    public class R1106 
+        {
+            /// <summary>
+            /// 操作结果 giveup V x return
+            /// </summary>
+            public string result { get; set; }
+        }
+}

@@ -1,0 +1,21 @@
+using WelneTia.ViewModel;
+using QuavoTor.View;
+using QuavoTor.Commands;
+
+
+
+namespace WelneTia.View.Pages
+{
+    /// <summary>
+    /// FeedBackPage.xaml 的交互逻辑
+    /// </summary>
+    public partial class FeedBackPage : BasePopPage
+    {
+        public FeedBackPage()
+        {
+            InitializeComponent();
+            DataContext = new FeedBackViewModel();
+        }
+
+    }
+}
