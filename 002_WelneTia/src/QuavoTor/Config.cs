@@ -3,7 +3,6 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
-using QuavoTor.Common.Extension;
 using QuavoTor.Common.Logging;
 using QuavoTor.Common.Utility;
 

@@ -1,4 +1,3 @@
-using QuavoTor.Logic.Model;
 using WelneTia.Model.Contract;
 namespace WelneTia
 {

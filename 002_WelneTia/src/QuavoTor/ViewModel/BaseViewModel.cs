@@ -8,7 +8,6 @@ using QuavoTor.Model.Bindable;
 using QuavoTor.Resource.strings;
 using QuavoTor.Service.Diaglog;
 using QuavoTor.View.Controls;
-using QuavoTor.View.Pips;
 
 namespace QuavoTor.ViewModel
 {

@@ -8,7 +8,6 @@ using QuavoTor.Common.Utility;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Model.Bindable;
 using QuavoTor.Service.Diaglog;
-using QuavoTor.Service.Interface;
 using QuavoTor.Service.Navigation;
 using QuavoTor.ViewModel;
 namespace QuavoTor.ViewModel

@@ -10,7 +10,7 @@ using WelneTia.Service;
 using WelneTia.Service.Diaglog;
 using WelneTia.ViewModel;
 using CefSharp.Wpf;
-using WelneTia.Common.Utility;
+using QuavoTor.Common.Utility;
 
 namespace WelneTia.View
 {

@@ -6,15 +6,14 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
-using WelneTia.Common.Logging;
-using WelneTia.Common.Utility;
-using WelneTia.Global.Extension;
+using QuavoTor.Common.Logging;
+using QuavoTor.Common.Utility;
+using QuavoTor.Global.Extension;
 using WelneTia.Model.Bindable;
 using WelneTia.Service.Diaglog;
 using WelneTia.Service.Navigation;
 using WelneTia.View.Pages;
 using WelneTia.ViewModel;
-using WelneTia.ViewModel.InnerPages;
 
 namespace WelneTia.View
 {

@@ -1,5 +1,5 @@
-using WelneTia.Common.Logging;
-using WelneTia.Common.Utility;
+using QuavoTor.Common.Logging;
+using QuavoTor.Common.Utility;
 using WelneTia.Logic.ApiClient;
 using WelneTia.Logic.Manager;
 using WelneTia.Model.Contract;

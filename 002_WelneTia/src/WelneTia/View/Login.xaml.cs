@@ -3,9 +3,8 @@ using MahApps.Metro.Controls;
 using MahApps.Metro.Controls.Dialogs;
 using System.Windows;
 using System.Windows.Controls;
-using WelneTia.Common.Utility;
-using WelneTia.Global;
-using WelneTia.Global.Extension;
+using QuavoTor.Common.Utility;
+using QuavoTor.Global.Extension;
 using WelneTia.Service.Navigation;
 using WelneTia.ViewModel;
 

@@ -7,7 +7,6 @@ using WelneTia.ViewModel;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using QuavoTor.Module.IM;
-using QuavoTor.Module.IM.Protocol.Message;
 using QuavoTor.Module.IM.Conversation;
 
 namespace WelneTia.View

@@ -1,4 +1,3 @@
-using MilaRex.Service;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using System;
@@ -14,10 +13,6 @@ using QuavoTor.Logic.Manager;
 using QuavoTor.Model.Bindable;
 using QuavoTor.Service.Diaglog;
 using QuavoTor.Service.Pagination;
-using QuavoTor.View.Pages.Widget;
-using QuavoTor.Service.MsgDispatcher;
-using QuavoTor.Service.MsgDispatcher.Helpers;
-using QuavoTor.Service.Web;
 using WelneTia.Model.Contract;
 using QuavoTor.Service.Navigation;
 

@@ -12,13 +12,11 @@ using System.Windows;
 using System.Windows.Controls;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
-using WelneTia.Common;
+using QuavoTor.Common;
 using WelneTia.Logic.Manager;
 using WelneTia.Model.Bindable;
 using WelneTia.Model.Contract;
-using WelneTia.Page;
 using WelneTia.Service;
-using WelneTia.Service.UtilityService;
 using QuavoTor.Logic.Manager;
 using Newtonsoft.Json;
 namespace WelneTia.ViewModel

@@ -8,18 +8,12 @@ using WelneTia.Logic.ApiClient;
 using WelneTia.Logic.Manager;
 using WelneTia.Model.Bindable;
 using QuavoTor.Logic.Manager;
-using QuavoTor.Logic.ParamBuilder;
-using QuavoTor.Proxy.Service.SalesNote;
 using QuavoTor.Service.Diaglog;
-using QuavoTor.Service.MsgDispatcher;
-using QuavoTor.Service.MsgDispatcher.Helpers;
 using QuavoTor.Service.Navigation;
 using QuavoTor.Service.Pagination;
-using QuavoTor.View.Pages.Widget;
 using QuavoTor.ViewModel;
 
-using WelneTia.Global.Extension;
-using QuavoTor.Proxy.Rpc.ApiSpec.SalesNote;
+using QuavoTor.Global.Extension;
 using QuavoTor.View.Pages;
 
 namespace WelneTia.ViewModel

@@ -5,7 +5,6 @@ using WelneTia.Logic.Manager;
 using WelneTia.Model;
 using WelneTia.Model.Bindable;
 using QuavoTor.Model.Bindable;
-using QuavoTor.Model.Common;
 using QuavoTor.ViewModel;
 using QuavoTor.Logic.Manager;
 

@@ -12,7 +12,6 @@ using WelneTia.Model.Contract;
 using QuavoTor.Common;
 using QuavoTor.Common.Logging;
 using QuavoTor.Common.Utility;
-using QuavoTor.Global;
 using QuavoTor.Global.Extension;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Model.Bindable;

@@ -12,7 +12,6 @@ using System.Windows;
 using WelneTia.Logic.Manager;
 using WelneTia.Model.Bindable;
 using WelneTia.Model.Contract;
-using WelneTia.Model.Manager;
 using QuavoTor.Logic.Manager;
 
 namespace WelneTia.ViewModel

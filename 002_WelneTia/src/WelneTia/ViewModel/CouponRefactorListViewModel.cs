@@ -3,26 +3,20 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Text;
-using CommonDomain;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using Newtonsoft.Json;
-using WelneTia.Dal.MessageDal;
 using WelneTia.Logic.Manager;
-using WelneTia.Logic.Views;
 using WelneTia.Model.Bindable;
 using QuavoTor.Common.Utility;
 using QuavoTor.Logic.Manager;
-using QuavoTor.Logic.ServiceClient;
 using QuavoTor.Model.Bindable;
 using QuavoTor.Model.Contract;
 using QuavoTor.Service.Diaglog;
 using QuavoTor.Service.Navigation;
 using QuavoTor.Service.Pagination;
-using QuavoTor.Service.Toast;
 using QuavoTor.ViewModel;
 using WelneTia.Logic.ApiClient;
-using QuavoTor.Logic.BaseMessenger;
 
 namespace WelneTia.ViewModel
 {

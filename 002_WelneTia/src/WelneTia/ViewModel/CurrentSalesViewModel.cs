@@ -8,7 +8,6 @@ using GalaSoft.MvvmLight.Command;
 using QuavoTor.ViewModel;
 using QuavoTor.Global.Extension;
 using QuavoTor.Service;
-using QuavoTor.Service.ExtendRegion.Core;
 
 
 namespace WelneTia.ViewModel

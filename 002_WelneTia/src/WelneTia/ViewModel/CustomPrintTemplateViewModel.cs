@@ -9,8 +9,6 @@ using System.Windows.Controls;
 using WelneTia.Model.Bindable;
 using QuavoTor;
 using QuavoTor.Common.Logging;
-using QuavoTor.Config;
-using QuavoTor.Global;
 using QuavoTor.Global.Extension;
 using QuavoTor.Service;
 using QuavoTor.Service.Diaglog;

@@ -4,12 +4,10 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 
-using WelneTia.DB.LocalModel;
 using WelneTia.Logic.ApiClient;
 using WelneTia.Logic.Manager;
 using WelneTia.Model.Bindable;
 using WelneTia.Model.Contract;
-using WelneTia.View.DealerPages;
 using WelneTia.View.Pages;
 using WelneTia.ViewModel.Pages;
 
@@ -18,14 +16,12 @@ using QuavoTor;
 using QuavoTor.Common;
 using QuavoTor.Common.Logging;
 using QuavoTor.Common.Utility;
-using QuavoTor.DB;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Model.Bindable;
 using QuavoTor.Module.IM;
 using QuavoTor.Module.IM.Contact;
 using QuavoTor.Module.IM.Msg;
 using QuavoTor.View;
-using QuavoTor.View.Dialog;
 using QuavoTor.ViewModel;
 
 namespace WelneTia.ViewModel {

@@ -1,10 +1,8 @@
 using System;
 using System.Windows;
-using WelneTia.EnumType;
 using WelneTia.Logic.Manager;
 using QuavoTor.Common.Logging;
 using QuavoTor.Common.Utility;
-using QuavoTor.Config;
 using QuavoTor.Global.Extension;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Model.Bindable;

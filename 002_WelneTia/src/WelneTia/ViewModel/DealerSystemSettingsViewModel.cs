@@ -1,4 +1,3 @@
-using MilaRex.Service;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using Microsoft.Win32;
@@ -8,25 +7,18 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using QuavoTor.Logic.Manager;
-using QuavoTor.Proxy.Rpc.ApiSpec;
-using QuavoTor.Service.MsgDispatcher;
-using QuavoTor.Service.MsgDispatcher.Helpers;
-using QuavoTor.Service.Web;
 using QuavoTor.Global.Extension;
 using QuavoTor.Service.Diaglog;
 using Newtonsoft.Json.Linq;
 using System.Windows.Media.Animation;
 using System.Security.AccessControl;
 using QuavoTor.Service.Navigation;
-using QuavoTor.View.Pages.Widget;
 using QuavoTor.ViewModel;
 using QuavoTor.Model;
 using QuavoTor.Model.Bindable;
 using QuavoTor.Common.Logging;
 using CefSharp;
 using WelneTia.Model.Contract;
-using QuavoTor.IService;
-using NimUtility;
 using WelneTia.Logic.Manager;
 
 namespace WelneTia.ViewModel

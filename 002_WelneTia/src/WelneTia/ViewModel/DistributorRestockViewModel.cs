@@ -10,7 +10,6 @@ using GalaSoft.MvvmLight.Command;
 using QuavoTor.Service.Diaglog;
 using WelneTia.Logic.ApiClient;
 using QuavoTor.Service.Pagination;
-using WelneTia.AppPage;
 using QuavoTor.Model.Bindable;
 using QuavoTor.Service.Printer;
 using QuavoTor.Logic.Manager;

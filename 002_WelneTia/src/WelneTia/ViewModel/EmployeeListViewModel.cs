@@ -7,7 +7,7 @@ using WelneTia.Model;
 using WelneTia.Model.Bindable;
 using GalaSoft.MvvmLight.Command;
 using WelneTia.Model.Contract;
-using WelneTia.Global.Extension;
+using QuavoTor.Global.Extension;
 using WelneTia.Service;
 using QuavoTor.Global.Extension;
 using System.Text.RegularExpressions;

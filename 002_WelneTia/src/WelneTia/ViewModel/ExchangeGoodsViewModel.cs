@@ -14,10 +14,9 @@ using WelneTia.Model.Bindable;
 using WelneTia.Model.Contract;
 using QuavoTor.Model.Bindable;
 using QuavoTor.Model.Contract;
-using QuavoTor.Service.Export;
+using WelneTia.Service.Export;
 using QuavoTor.Service.Navigation;
 using QuavoTor.Service.Pagination;
-using QuavoTor.Utility.Logging;
 using QuavoTor.ViewModel;
 
 namespace WelneTia.ViewModel

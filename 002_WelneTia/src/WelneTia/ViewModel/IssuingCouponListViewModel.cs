@@ -9,7 +9,6 @@ using System.Linq;
 using WelneTia.Logic.Manager;
 using WelneTia.Model.Bindable;
 using WelneTia.Model.Contract;
-using WelneTia.Model.Manager;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Service.Pagination;
 

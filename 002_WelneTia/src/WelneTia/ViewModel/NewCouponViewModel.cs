@@ -7,7 +7,6 @@ using WelneTia.Logic.Manager;
 using WelneTia.Model.Bindable;
 using WelneTia.Model.Contract;
 using QuavoTor.Common.Utility;
-using static QuavoTor.Consts;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Model.Bindable;
 using QuavoTor.ViewModel;

@@ -12,13 +12,10 @@ using WelneTia.Model.DataRules;
 using WelneTia.Logic.Manager;
 
 using QuavoTor;
-using QuavoTor.Factory.LocalData;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Global.Extension;
 using QuavoTor.Model.Bindable;
 using QuavoTor.Service.Diaglog;
-using QuavoTor.View.Window;
-using QuavoTor.View.Page;
 using QuavoTor.ViewModel;
 using QuavoTor.Common.Utility;
 

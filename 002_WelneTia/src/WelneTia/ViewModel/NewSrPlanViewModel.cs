@@ -13,17 +13,11 @@ using WelneTia.Model.Comparer;
 using QuavoTor.Logic.Manager;
 using QuavoTor;
 using QuavoTor.Global.Extension;
-using QuavoTor.Factory.LocalData;
 using QuavoTor.Service.Navigation;
-using QuavoTor.Views;
 using QuavoTor.Service.Diaglog;
 using QuavoTor.Service;
-using QuavoTor.Service.AppSet;
 using QuavoTor.Common;
-using QuavoTor.Service.Net;
 using QuavoTor.View;
-using QuavoTor.View.Window;
-using QuavoTor.View.Page;
 
 namespace WelneTia.ViewModel
 {

@@ -8,7 +8,6 @@ using System.ComponentModel.DataAnnotations;
 using WelneTia.Logic.Manager;
 using WelneTia.Model.Bindable;
 using WelneTia.Model.Contract;
-using WelneTia.Properties;
 using WelneTia.Service;
 using WelneTia.View;
 using QuavoTor.Common.Logging;

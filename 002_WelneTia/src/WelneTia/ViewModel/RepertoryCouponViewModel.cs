@@ -7,9 +7,6 @@ using WelneTia.Logic.Manager;
 using WelneTia.Model.Bindable;
 using System.Windows;
 using WelneTia.Model.Contract;
-using WelneTia.Logic.Service;
-using WelneTia.Service.ValidationRule;
-using WelneTia.Logic.ValidationRule;
 
 namespace WelneTia.ViewModel
 {

@@ -8,13 +8,10 @@ using GalaSoft.MvvmLight.Command;
 
 using QuavoTor;
 using WelneTia.Model.Bindable;
-using WelneTia.Model.Event;
 using WelneTia.Logic.Manager;
 
 using QuavoTor.Service;
-using QuavoTor.Factory;
 using QuavoTor.Common;
-using QuavoTor.Common.Extensions;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Model;
 using QuavoTor.Model.Bindable;
@@ -22,8 +19,6 @@ using QuavoTor.Service.Diaglog;
 using QuavoTor.Service.Navigation;
 using QuavoTor.Service.Pagination;
 using QuavoTor.Global.Extension;
-using QuavoTor.View.Window;
-using QuavoTor.View.Page;
 using QuavoTor.ViewModel;
 
 namespace WelneTia.ViewModel

@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
-using WelneTia.Logic.Common;
 using WelneTia.Logic.Manager;
 using WelneTia.Model.Bindable;
 using QuavoTor.Logic.Manager;

@@ -5,23 +5,13 @@ using System.Linq;
 using WelneTia.Logic.Manager;
 using WelneTia.Model.Bindable;
 using WelneTia.Model.Contract;
-using QuavoTor.Gesture;
 using QuavoTor.Global.Extension;
 using QuavoTor.Service.Pagination;
 using QuavoTor.ViewModel;
 using BaseManager = QuavoTor.Logic.Manager.BaseManager;
-using static QuavoTor.Logic.Manager.BaseManager;
 
 namespace WelneTia.ViewModel
 {
-    public enum SelectProdType
-    {
-        Gift,
-        GroupProd,
-        AlternativeProd,
-        RequiredProd
-    }
-
     /// <summary>
     /// Product picker list. A full product list is held in memory, and the keyword filters run
     /// locally over it.

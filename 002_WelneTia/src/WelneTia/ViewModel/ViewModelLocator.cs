@@ -1,5 +1,5 @@
 using GalaSoft.MvvmLight.Ioc;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 using WelneTia.ViewModel.Pages;
 using QuavoTor.ViewModel;

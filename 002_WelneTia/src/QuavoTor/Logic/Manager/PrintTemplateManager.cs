@@ -3,7 +3,6 @@ using System.Linq;
 using QuavoTor.Service.Printer;
 using QuavoTor.Service.Printer.Custom;
 using System.IO;
-using QuavoTor.Service.Printer.Default;
 
 namespace QuavoTor.Logic.Manager
 {

@@ -6,8 +6,8 @@ using NIM.Messagelog;
 using Newtonsoft.Json;
 using QuavoTor.Common;
 using QuavoTor.Common.Logging;
-using QuavoTor.Global;
 using QuavoTor.Global.Extension;
+using QuavoTor.Module.IM.Msg;
 
 namespace QuavoTor.Module.IM {
     public class HIMMsgModel : ObservableObject {

@@ -1,6 +1,5 @@
 using QuavoTor.Common.Utility;
 using QuavoTor.Logic;
-using QuavoTor.Logic.Api;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Module.IM.Contact;
 
@@ -34,7 +33,7 @@ namespace QuavoTor.Module.IM
     /// 领取优惠卷事件
     /// </summary>
     /// <param name="orderData"></param>
-    public delegate void PickCouponEventHandler(Msg.CouponData orderData);
+    public delegate void PickCouponEventHandler(CouponData orderData);
 
     /// <summary>
     /// 通知MainWindow推送消息提示

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Media.Animation;
-using QuavoTor.Config;
 using QuavoTor.View;
 
 namespace QuavoTor.Service.Diaglog

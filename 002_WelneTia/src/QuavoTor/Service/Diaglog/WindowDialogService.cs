@@ -5,16 +5,12 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 using MahApps.Metro.Controls;
 using MahApps.Metro.Controls.Dialogs;
-using QuavoTor.Common.AsyncHelper;
 using QuavoTor.Common.Utility;
 using QuavoTor.Global.Extension;
-using QuavoTor.Global.Principal;
 using QuavoTor.Model.Bindable;
-using QuavoTor.Service.CommonService;
 using QuavoTor.Service.Diaglog;
 using QuavoTor.View;
 using QuavoTor.View.Pages;
-using QuavoTor.View.Windows;
 
 namespace QuavoTor.Service.Diaglog
 {

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using QuavoTor.Resource;
 
 namespace QuavoTor.View.Controls
 {

@@ -9,7 +9,7 @@ using System.ComponentModel;
 using System.Threading.Tasks;
 using System.Threading;
 using QuavoTor.Common.Utility;
-using static QuavoTor.Service.Pagination;
+using QuavoTor.Service.Pagination;
 
 namespace QuavoTor.View.Controls
 {

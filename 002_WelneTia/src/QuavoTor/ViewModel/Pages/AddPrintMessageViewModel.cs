@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using QuavoTor.Common.Logging;
-using QuavoTor.Config;
 
 namespace QuavoTor.ViewModel.Pages
 {

@@ -1,15 +1,12 @@
 using System;
 using System.Linq;
-using WelneTia.Common.Logging;
-using WelneTia.Common.Router;
-using WelneTia.Common.Utility;
+using QuavoTor.Common.Logging;
+using QuavoTor.Common.Utility;
 using WelneTia.Logic.Manager;
 using WelneTia.Model;
 using WelneTia.Model.Contract;
-using WelneTia.Model.Contract.Clz;
 using WelneTia.Resource.strings;
 using System.Net;
-using WelneTia.Common.Device;
 using System.Text;
 using System.Threading.Tasks;
 

@@ -1,13 +1,8 @@
-using WinLib.ViewModel;
 using QuavoTor.Model.Contract;
 using Newtonsoft.Json;
-using WelneTia.Msg;
 using GalaSoft.MvvmLight.Messaging;
 using WelneTia.Logic;
-using WelneTia.Properties;
-using QuavoTor.Mvvm.ViewModel;
 using WelneTia.Logic.ApiClient;
-using WelneTia.Window;
 using WelneTia.Logic.Manager;
 using QuavoTor.Logic.ApiClient.RestApi;
 

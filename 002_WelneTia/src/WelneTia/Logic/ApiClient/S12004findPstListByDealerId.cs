@@ -1,4 +1,3 @@
-using QuavoTor.EnumType;
 using QuavoTor.Model.Contract;
 
 namespace WelneTia.Logic.ApiClient

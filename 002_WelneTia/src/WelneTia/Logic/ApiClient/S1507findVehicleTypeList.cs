@@ -2,7 +2,6 @@ using WelneTia.Logic;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Model.Contract;
 using Newtonsoft.Json;
-using QuavoTor.Utils;
 
 namespace WelneTia.Logic.ApiClient
 {

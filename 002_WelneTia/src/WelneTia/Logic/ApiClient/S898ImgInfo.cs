@@ -1,5 +1,4 @@
 using WelneTia.Logic.Manager;        
-using WelneTia.Properties;
 
 using Newtonsoft.Json;
 

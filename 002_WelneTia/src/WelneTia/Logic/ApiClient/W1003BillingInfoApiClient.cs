@@ -1,7 +1,6 @@
 using QuavoTor.Logic.ApiClient;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Model.Contract;
-using QuavoTor.PubMethod;
 using WelneTia.Logic.Manager;
 using WelneTia.Model.Contract;
 

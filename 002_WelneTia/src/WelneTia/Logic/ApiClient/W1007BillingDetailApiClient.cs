@@ -1,10 +1,8 @@
 using QuavoTor.Logic.ApiClient;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Model.Contract;
-using QuavoTor.PubMethod;
 using WelneTia.Logic.Manager;
 using WelneTia.Model.Contract;
-using WelneTia.Model.Logic;
 
 namespace WelneTia.Logic.ApiClient
 {

@@ -1,8 +1,6 @@
-using RestSharp;
 using System.Collections.Generic;
 using WelneTia.Model.Contract;
 using QuavoTor.Common.Utility;
-using QuavoTor.Config;
 using QuavoTor.Logic.ApiClient;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Model.Contract;

@@ -1,5 +1,4 @@
 using WelneTia.Logic;
-using WinLib.ViewModel;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Model.Contract;
 using Newtonsoft.Json;

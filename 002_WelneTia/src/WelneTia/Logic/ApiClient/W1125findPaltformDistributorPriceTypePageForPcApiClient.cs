@@ -1,6 +1,5 @@
 using WelneTia.Model.Contract;
 using WelneTia.Logic;
-using WinLib.ViewModel;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Model.Contract;
 using Newtonsoft.Json;

@@ -1,10 +1,6 @@
 using WelneTia.Logic.Manager;
-using WinLib.ViewModel;
-using QuavoTor.EnumType;
 using QuavoTor.Logic.ApiClient.RestApi;
 using QuavoTor.Model.Contract;
-using QuavoTor.Mvvm.ViewModel;
-using static WelneTia.Logic.ApiClient.W3501getTmcSendOrderPageApiClient;
 
 namespace WelneTia.Logic.ApiClient
 {

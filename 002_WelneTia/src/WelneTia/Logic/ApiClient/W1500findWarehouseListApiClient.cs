@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using WelneTia.Global.Config;
-using WelneTia.Global.Settings;
 using WelneTia.Logic.Manager;
 using QuavoTor.Logic.ApiClient;
 using QuavoTor.Model.Contract;

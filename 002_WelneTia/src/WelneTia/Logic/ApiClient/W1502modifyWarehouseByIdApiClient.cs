@@ -1,5 +1,3 @@
-using WelneTia.Global.Config;
-using WelneTia.Global.Settings;
 using QuavoTor.Logic.ApiClient;
 using QuavoTor.Model.Contract;
 

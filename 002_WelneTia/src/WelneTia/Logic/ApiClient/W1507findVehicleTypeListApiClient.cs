@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using WelneTia.Logic;
-using WinLib.ViewModel;
 using QuavoTor.Logic.ApiClient;
 using QuavoTor.Logic.ApiClient.RestApi;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Model.Contract;
-using QuavoTor.Utils;
 using Newtonsoft.Json;
 
 

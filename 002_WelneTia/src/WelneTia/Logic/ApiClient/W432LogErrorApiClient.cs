@@ -2,7 +2,6 @@ using QuavoTor.Logic.ApiClient;
 using WelneTia.Model.Contract;
 using QuavoTor.Model.Contract;
 using System.Collections.Generic;
-using WelneTia.Model.Logic;
 
 namespace WelneTia.Logic.ApiClient
 {

@@ -1,9 +1,5 @@
-using WelneTia.Global.Config;
-using WelneTia.Global.Settings;
 using QuavoTor.Logic.ApiClient;
 using QuavoTor.Model.Contract;
-using QuavoTor.Utility.Events;
-using QuavoTor.Utility.Misc;
 
 namespace WelneTia.Logic.ApiClient
 {

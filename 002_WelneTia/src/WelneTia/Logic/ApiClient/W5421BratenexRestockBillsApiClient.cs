@@ -1,10 +1,7 @@
-using RestSharp;
 using QuavoTor.Common.Utility;
-using QuavoTor.Config;
 using QuavoTor.Logic.ApiClient;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Model.Contract;
-using QuavoTor.Model.Entity;
 
 namespace WelneTia.Logic.ApiClient
 {

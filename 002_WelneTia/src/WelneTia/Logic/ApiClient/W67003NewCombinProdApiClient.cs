@@ -1,6 +1,5 @@
 using QuavoTor.Model.Contract;
 using QuavoTor.Logic.ApiClient;
-using NimUtility;
 using QuavoTor.Logic.Manager;
 using Newtonsoft.Json;
 

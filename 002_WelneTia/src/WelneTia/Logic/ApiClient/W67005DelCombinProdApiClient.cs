@@ -1,4 +1,3 @@
-using NimUtility;
 using Newtonsoft.Json;
 using QuavoTor.Logic.ApiClient;
 using QuavoTor.Model.Contract;

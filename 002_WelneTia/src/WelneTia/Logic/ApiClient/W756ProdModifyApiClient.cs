@@ -1,6 +1,5 @@
 using WelneTia.Model.Bindable;
 using WelneTia.Model.Contract;
-using WelneTia.Model.DBEntity;
 using QuavoTor.Logic.ApiClient;
 using QuavoTor.Logic.Manager;
 

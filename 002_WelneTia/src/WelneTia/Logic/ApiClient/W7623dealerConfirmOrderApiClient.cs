@@ -1,4 +1,3 @@
-using NimUtility;
 using System.Collections.Generic;
 using QuavoTor.Logic.ApiClient;
 using QuavoTor.Model.Contract;

@@ -1,7 +1,4 @@
-using NimCore.Log;
-using RestSharp;
 using QuavoTor.Common.Utility;
-using QuavoTor.Config;
 using QuavoTor.Logic.ApiClient;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Model.Contract;

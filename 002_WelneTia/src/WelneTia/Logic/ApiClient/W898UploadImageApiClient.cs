@@ -5,8 +5,6 @@ using System.Windows;
 
 
 
-using WelneTia.Properties;
-using WinLib.ViewModel;
 using WelneTia.Logic.Manager;
 using QuavoTor.Logic.ApiClient;
 using QuavoTor.Model.Contract;

@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using WelneTia.Model.Contract;
 using WelneTia.Model.Contract.Share;
 using QuavoTor.Logic.ApiClient;
-using QuavoTor.Model.Common;
 using QuavoTor.Model.Contract;
-using QuavoTor.Model.Entity;
 
 namespace WelneTia.Logic.ApiClient
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using WelneTia.Model.Contract;
-using WelneTia.Model.Enum;
 using QuavoTor;
 using QuavoTor.Logic.ApiClient;
 using QuavoTor.Logic.Manager;

@@ -1,5 +1,4 @@
 using WelneTia.Model.Contract;
-using WelneTia.Model.Enum;
 using QuavoTor;
 using QuavoTor.Logic.ApiClient;
 using QuavoTor.Logic.Manager;

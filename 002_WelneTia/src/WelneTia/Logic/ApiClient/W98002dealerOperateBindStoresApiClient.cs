@@ -1,6 +1,5 @@
 using WelneTia.Logic.ApiClient;
 using WelneTia.Model.Contract;
-using WelneTia.Model.Entity;
 using QuavoTor;
 using QuavoTor.Logic.ApiClient;
 using QuavoTor.Model.Contract;

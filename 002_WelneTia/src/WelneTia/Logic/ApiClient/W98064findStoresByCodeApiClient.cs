@@ -1,8 +1,5 @@
-using WelneTia.Global.Config;
-using WelneTia.Global.Settings;
 using QuavoTor.Logic.ApiClient;
 using QuavoTor.Model.Contract;
-using QuavoTor.Utility.Helper;
 
 namespace WelneTia.Logic.ApiClient
 {

@@ -1,9 +1,7 @@
 using QuavoTor.Common.Utility;
-using QuavoTor.Config;
 using QuavoTor.Logic.ApiClient;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Model.Contract;
-using RestSharp;
 
 namespace WelneTia.Logic.ApiClient
 {

@@ -1,6 +1,4 @@
-using RestSharp;
 using QuavoTor.Common.Utility;
-using QuavoTor.Config;
 using QuavoTor.Logic.ApiClient;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Model.Contract;

@@ -1,7 +1,5 @@
-using RestSharp;
 using System.Collections.Generic;
 using QuavoTor.Common.Utility;
-using QuavoTor.Config;
 using QuavoTor.Logic.ApiClient;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Model.Contract;

@@ -1,7 +1,6 @@
 using QuavoTor.Model.Contract;
 using QuavoTor.Logic.ApiClient;
 using QuavoTor.Logic.Manager;
-using NimUtility;
 
 namespace WelneTia.Logic.ApiClient
 {

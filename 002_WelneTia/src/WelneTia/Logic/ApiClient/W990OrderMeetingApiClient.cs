@@ -1,11 +1,7 @@
 using QuavoTor.Logic.ApiClient;
 using QuavoTor.Logic.Manager;
-using QuavoTor.Main;
 using QuavoTor.Model.Contract;
-using QuavoTor.PubMethod;
-using WelneTia.Main;
 using WelneTia.Model.Contract;
-using WelneTia.Model.Logic;
 
 namespace WelneTia.Logic.ApiClient
 {

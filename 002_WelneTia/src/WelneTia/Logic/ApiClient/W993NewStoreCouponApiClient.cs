@@ -1,12 +1,8 @@
 using System.Windows.Controls;
-using WelneTia.Global.Config;
-using WelneTia.Global.Settings;
 using WelneTia.Logic.ApiClient;
 using WelneTia.Model.Contract;
 using QuavoTor.Logic.ApiClient;
 using QuavoTor.Model.Contract;
-using QuavoTor.Utility.Events;
-using QuavoTor.Utility.Misc;
 
 namespace WelneTia.Logic.ApiClient
 {

@@ -1,8 +1,7 @@
 using System;
 using System.Net;
 using System.Windows;
-using WelneTia.Common.Router;
-using WelneTia.Common.Utility;
+using QuavoTor.Common.Utility;
 using WelneTia.Logic.Manager;
 using WelneTia.Model;
 using WelneTia.Model.Contract;

@@ -1,5 +1,4 @@
 using System;
-using Valretia.Framework.Windows.Utility;
 using QuavoTor.Model.Contract;
 using WelneTia.Logic.ApiClient;
 using WelneTia.Model.Bindable;

@@ -3,7 +3,6 @@ using WelneTia.Logic.ApiClient;
 using WelneTia.Model.Contract;
 using QuavoTor.Common.Utility;
 using QuavoTor.Model.Contract;
-using QuavoTor.Service.Data;
 
 namespace WelneTia.Logic.Manager
 {

@@ -7,13 +7,11 @@ using System.Text;
 using WelneTia.Logic.ApiClient;
 using WelneTia.Model.Bindable;
 using WelneTia.Model.Contract;
-using WelneTia.Model.Entity;
 using QuavoTor;
 using QuavoTor.Global.Extension;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Model.Bindable;
 using QuavoTor.Model.Contract;
-using QuavoTor.Model.Entity;
 using QuavoTor.Service.Navigation;
 using QuavoTor.Service.Pagination;
 

@@ -1,11 +1,8 @@
 using System;
-using NimUtility;
-using WelneTia.Basic.Contract;
 using WelneTia.Logic.ApiClient;
 using WelneTia.Model.Contract;
 using QuavoTor.Logic.ApiClient.RestApi;
 using QuavoTor.Model.Contract;
-using QuavoTor.Model.Helper;
 using QuavoTor.Service.Pagination;
 
 namespace WelneTia.Logic.Manager

@@ -1,8 +1,5 @@
 using WelneTia.Logic.ApiClient;
-using QuavoTor.Common.Constants;
-using QuavoTor.Common.Setting;
 using QuavoTor.Common.Utility;
-using QuavoTor.Model.Bindable.Account;
 using QuavoTor.Model.Contract;
 
 namespace WelneTia.Logic.Manager

@@ -4,7 +4,6 @@ using System.Linq;
 using WelneTia.Model.Contract;
 using QuavoTor.Model;
 using QuavoTor.Logic.ApiClient;
-using QuavoTor.Util;
 using WelneTia.Model.Bindable;
 using System.Collections.ObjectModel;
 

@@ -5,8 +5,6 @@ using WelneTia.Model.Contract;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Model;
 using System.Linq.Expressions;
-using WelneTia.Model.DataGrid;
-using WelneTia.Model.FixModel;
 
 namespace WelneTia.Model.Bindable
 {

@@ -2,12 +2,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using WelneTia.Model.Contract;
-using WelneTia.Model.Enums;
-using WelneTia.Model.Events;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Model.Bindable;
-using QuavoTor.Utils;
-using WelneTia.Utils;
 
 namespace WelneTia.Model.Bindable
 {

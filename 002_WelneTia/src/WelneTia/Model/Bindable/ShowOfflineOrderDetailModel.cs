@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using WelneTia.Logic.ApiClient;
-using WelneTia.Utils;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Model.Bindable;
 

@@ -1,5 +1,4 @@
 using WelneTia.Logic.ApiClient;
-using WelneTia.Utils;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Model.Bindable;
 

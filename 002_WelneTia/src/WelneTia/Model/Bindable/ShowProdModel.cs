@@ -7,7 +7,6 @@ using System.Linq;
 using WelneTia.Logic.ApiClient;
 using WelneTia.Model.Contract;
 using QuavoTor.Model.Bindable;
-using QuavoTor.Utility;
 
 namespace WelneTia.Model.Bindable
 {

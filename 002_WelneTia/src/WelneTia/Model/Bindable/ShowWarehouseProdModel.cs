@@ -1,9 +1,7 @@
 using System.ComponentModel.DataAnnotations;
 using GalaSoft.MvvmLight.Command;
 using WelneTia.Logic.ApiClient;
-using WelneTia.Logic.ApiClient.Model;
 using WelneTia.Logic.Manager;
-using WelneTia.Logic.Service;
 using WelneTia.Model.Bindable;
 using WelneTia.ViewModel;
 using QuavoTor.Logic.Manager;
@@ -11,7 +9,6 @@ using QuavoTor.Model.Bindable;
 using System.Windows;
 using System.Windows.Controls;
 using GalaSoft.MvvmLight;
-using WelneTia.Command;
 using QuavoTor.Model;
 
 namespace WelneTia.Model.Bindable

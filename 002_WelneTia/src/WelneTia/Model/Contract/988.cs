@@ -20,21 +20,6 @@ namespace WelneTia.Model.Contract
         public string minOrderAmount { get; set; }
     }
     /// <summary>
-    /// Price type row; every field, price included, is a string.
-    /// </summary>
-    public class Pricetype2
-    {
-        public string id { get; set; }
-
-        public string isCommonChannelFlag { get; set; }
-        public string name { get; set; }
-
-        public string price { get; set; }
-
-        public string stockRemark { get; set; }
-        public string stockStatus { get; set; }
-    }
-    /// <summary>
     /// Unit row; prices and unitRate come as strings, and isMaster marks the base unit in text
     /// form.
     /// </summary>

@@ -5,7 +5,7 @@ namespace WelneTia.Model.Contract
     /// such as notReceive = storeRealPay + shouldVerify + shouldDeduct must be computed by parsing
     /// each field. Empty or non-numeric text has to be handled before any arithmetic.
     /// </summary>
-    public class List1011
+    public partial class List1011
     {
         /// <summary>
         /// 兑现时间

@@ -5,7 +5,7 @@ namespace WelneTia.Model.Contract
     /// <summary>
     /// 账单列表
     /// </summary>
-   public class List1011
+   public partial class List1011
     {
         /// <summary>
         /// 账期ID
@@ -50,11 +50,6 @@ namespace WelneTia.Model.Contract
         /// 订单类型
         /// </summary>
         public int orderType { get; set; }
-
-        /// <summary>
-        /// 账单摘要
-        /// </summary>
-        public string summaryPeriod { get; set; }
 
         /// <summary>
         /// 订单类型

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using Newtonsoft.Json;
-using QuavoTor.Core;
 using QuavoTor.Model;
 using QuavoTor.Model.Contract;
 

@@ -1,4 +1,3 @@
-using QuavoTor.Core;
 using QuavoTor.Model;
 using QuavoTor.Model.Contract; 
 

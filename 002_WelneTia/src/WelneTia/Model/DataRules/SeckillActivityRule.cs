@@ -6,7 +6,6 @@ using System.Windows.Data;
 using WelneTia.Logic.Manager;
 using WelneTia.Model.Bindable;
 using WelneTia.Model.Contract;
-using WelneTia.Model.Msg;
 using QuavoTor.Logic;
 
 namespace WelneTia.Model.DataRules

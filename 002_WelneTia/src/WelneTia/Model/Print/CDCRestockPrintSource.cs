@@ -4,7 +4,7 @@ using System.Linq;
 using WelneTia.Logic.Manager;
 using WelneTia.Model.Bindable;
 using QuavoTor.Logic.Manager;
-using QuavoTor.Model.Print;
+using WelneTia.Model.Print;
 using QuavoTor.Service.Printer;
 
 namespace WelneTia.Model.Print

@@ -15,12 +15,6 @@ namespace WelneTia.Model.Print
     /// Chooses between one combined summary (None) and summaries split per deliverer (Driver);
     /// Driver also changes templates and paging.
     /// </summary>
-    public enum PrintSummaryType
-    {
-        None = 0,
-        Driver = 1
-    }
-
     public class OrderSummaryPrintSource : BasePrintSource
     {
         /// <summary>

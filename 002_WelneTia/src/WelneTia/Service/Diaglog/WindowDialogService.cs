@@ -7,7 +7,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Threading;
-using WelneTia.Common.Utility;
+using QuavoTor.Common.Utility;
 using WelneTia.Model;
 using WelneTia.Model.Bindable;
 using WelneTia.View;

@@ -47,7 +47,7 @@ namespace WelneTia.Service.HuanXin
         /// integer value.
         /// </summary>
         [DllImport(@"Dll\HxAdapter.dll", CharSet = CharSet.Ansi)]
-        public static extern void SendFileMessage(string sendto, Byte[] msgbody, Model.Bindable.MsgType msgtype, SendCallback sendcallback);
+        public static extern void SendFileMessage(string sendto, Byte[] msgbody, QuavoTor.Module.IM.Msg.MsgType msgtype, SendCallback sendcallback);
 
         /// <summary>
         /// Length is passed separately because the byte array carries no size the adapter can read.
@@ -78,7 +78,7 @@ namespace WelneTia.Service.HuanXin
         /// ref parameters.
         /// </summary>
         [DllImport(@"Dll\HxAdapter.dll", CharSet = CharSet.Ansi)]
-        public static extern IntPtr LoadMoreMessage(string sendto, long time, SearchDirection direction, ref Int32 length, ref Model.Bindable.MsgType msgtype, ref Int64 msgtime);
+        public static extern IntPtr LoadMoreMessage(string sendto, long time, SearchDirection direction, ref Int32 length, ref QuavoTor.Module.IM.Msg.MsgType msgtype, ref Int64 msgtime);
 
         [DllImport(@"Dll\HxAdapter.dll", CharSet = CharSet.Ansi)]
         public static extern bool RemoveMessage(string sendto, string msgid);
@@ -87,7 +87,7 @@ namespace WelneTia.Service.HuanXin
         public static extern bool MarkAllMessagesAsRead(string sendto);
 
         [DllImport(@"Dll\HxAdapter.dll", CharSet = CharSet.Ansi)]
-        public static extern IntPtr GetLatestMessage(string sendto, ref Int32 length, ref Model.Bindable.MsgType msgtype, ref Int64 msgtime);
+        public static extern IntPtr GetLatestMessage(string sendto, ref Int32 length, ref QuavoTor.Module.IM.Msg.MsgType msgtype, ref Int64 msgtime);
 
         /// <summary>
         /// Overload that loads up to count messages before or after time, depending on direction.

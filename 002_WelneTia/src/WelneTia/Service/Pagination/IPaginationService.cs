@@ -1,7 +1,5 @@
-using WelneTia.Bindables.Contract;
 using WelneTia.Model.Bindable;
 using System.Windows.Controls;
-using WelneTia.Model.Contract.Request;
 
 namespace WelneTia.Service.Pagination
 {

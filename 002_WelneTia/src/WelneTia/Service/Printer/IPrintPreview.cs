@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Printing;
 using System.Windows.Documents;
 using WelneTia.Model.Design;
-using WelneTia.Model.Contract.Print;
 
 namespace WelneTia.Service.Printer
 {

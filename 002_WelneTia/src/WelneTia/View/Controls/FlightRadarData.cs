@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Effects;
 using QuavoTor.Common.Logging;
-using QuavoTor.Resource;
 
 namespace WelneTia.View.Controls
 {

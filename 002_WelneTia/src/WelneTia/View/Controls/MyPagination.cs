@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System;
 using WelneTia.Service.Pagination;
-using WelneTia.Common.Utility;
+using QuavoTor.Common.Utility;
 using System.ComponentModel;
 using System.Threading.Tasks;
 using System.Threading;

@@ -5,7 +5,8 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows;
 using System.Collections.Specialized;
-using WelneTia.Common.Utility;
+using QuavoTor.Common.Utility;
+using QuavoTor;
 
 namespace WelneTia.View.Controls
 {

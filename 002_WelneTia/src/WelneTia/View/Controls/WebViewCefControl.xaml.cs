@@ -9,14 +9,12 @@ using CefSharp;
 using CefSharp.Wpf;
 using MahApps.Metro.Controls;
 using Newtonsoft.Json;
-using WelneTia.Resource.Converter;
 using WelneTia.Service.CefNotify;
 using WelneTia.View.Pages;
 using QuavoTor;
 using QuavoTor.Common.Logging;
 using QuavoTor.Common.Utility;
 using QuavoTor.Logic.Manager;
-using QuavoTor.Resource;
 using QuavoTor.View;
 
 namespace WelneTia.View.Controls

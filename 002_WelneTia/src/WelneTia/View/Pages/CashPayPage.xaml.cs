@@ -1,5 +1,5 @@
 using System.Windows;
-using WelneTia.Common;
+using QuavoTor.Common;
 using WelneTia.ViewModel;
 using QuavoTor.View;
 

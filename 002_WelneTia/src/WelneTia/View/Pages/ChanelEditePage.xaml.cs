@@ -2,7 +2,6 @@ using WelneTia.ViewModel;
 using QuavoTor.View;
 using System.Windows.Controls;
 using System.Windows;
-using QuavoTor.Commands;
 
 namespace WelneTia.View.Pages
 {

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using QuavoTor.View;
 using WelneTia.ViewModel;
-using WelneTia.Model.Constant;
 
 namespace WelneTia.View.Pages
 {

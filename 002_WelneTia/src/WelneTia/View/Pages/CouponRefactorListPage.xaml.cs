@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using WelneTia.Model.Bindable;
-using WelneTia.Model.Request;
 using WelneTia.ViewModel;
 using WelneTia.Model;
 using System.Windows.Threading;

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using WelneTia.ViewModel;
-using WelneTia.Model.Request;
 using GalaSoft.MvvmLight.Messaging;
 using WelneTia.Model.Bindable;
 using QuavoTor.View;

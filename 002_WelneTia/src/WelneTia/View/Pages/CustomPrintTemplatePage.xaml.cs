@@ -1,22 +1,16 @@
 using System.Windows;
 using System.Windows.Controls;
-using WelneTia.Common;
-using WelneTia.Common.Utility;
-using WelneTia.Model;
-using QuavoTor.Commands;
+using QuavoTor.Common;
 using QuavoTor.Common.Utility;
-using QuavoTor.Common.Wpf.Adorners;
-using QuavoTor.Model.Entity.Request;
+using WelneTia.Model;
+using QuavoTor.Common.Utility;
 using QuavoTor.Service.Diaglog;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media.Animation;
 using WelneTia.ViewModel;
 using QuavoTor.Model.Bindable;
-using QuavoTor.Model.Entity.Response;
 using QuavoTor.View;
-using QuavoTor.Model.Bindable.Entity;
 using QuavoTor.Common;
-using WelneTia.Service.GoodReceiving;
 
 namespace WelneTia.View.Pages
 {

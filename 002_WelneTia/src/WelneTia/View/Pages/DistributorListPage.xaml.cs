@@ -3,9 +3,7 @@ using System.Windows.Controls;
 using MahApps.Metro.Controls;
 
 using WelneTia.ViewModel;
-using WelneTia.Model.Service.Dealer;
 using WelneTia.Model.Bindable;
-using WelneTia.Model.Business.Service;
 
 namespace WelneTia.View.Pages
 {

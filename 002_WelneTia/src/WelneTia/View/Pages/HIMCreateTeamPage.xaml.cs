@@ -12,7 +12,7 @@ using QuavoTor.View;
 using QuavoTor.Module.IM.Contact;
 using QuavoTor.Model.Bindable;
 using QuavoTor.Module.IM;
-using QuavoTor.Interactions.Attch;
+using WelneTia.Interactions.Attch;
 using QuavoTor.Global.Extension;
 using NIM.Team;
 

@@ -12,7 +12,6 @@ using QuavoTor.Common.Utility;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Model.Bindable;
 using QuavoTor.Service.Diaglog;
-using QuavoTor.Service.HomePageService;
 using QuavoTor.View;
 
 namespace WelneTia.View.Pages

@@ -5,7 +5,6 @@ using CefSharp;
 using WelneTia.Service.CefNotify;
 using QuavoTor.View;
 using QuavoTor.Common.Utility;
-using WelneTia.Model.Entity;
 using QuavoTor.Model.Bindable;
 using QuavoTor.Service.Diaglog;
 using System.IO;

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using WelneTia.Model.Constant;
 using WelneTia.ViewModel;
 using WelneTia.Model;
 using GalaSoft.MvvmLight.Messaging;

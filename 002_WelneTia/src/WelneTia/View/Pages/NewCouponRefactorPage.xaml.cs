@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using WelneTia.Model.Constant;
-using WelneTia.Model.Request;
 using QuavoTor.View;
 using WelneTia.ViewModel;
 

@@ -4,7 +4,6 @@ using WelneTia.ViewModel;
 using QuavoTor.Common.Utility;
 using WelneTia.ViewModel.Pages;
 using QuavoTor.View;
-using QuavoTor.Commands;
 
 
 namespace WelneTia.View.Pages

@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using QuavoTor.View.Style;
 using WelneTia.ViewModel;
 using System.Windows;
 using QuavoTor.View;

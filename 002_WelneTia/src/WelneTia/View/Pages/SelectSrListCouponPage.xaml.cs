@@ -2,11 +2,9 @@ using System.Windows.Controls;
 using WelneTia.ViewModel;
 using QuavoTor.Model.Bindable;
 using QuavoTor.View;
-using WelneTia.Model.Business;
 using MahApps.Metro.Controls;
 using System.Threading.Tasks;
 using WelneTia.Model.Bindable;
-using WelneTia.Model.Service.Dealer;
 
 namespace WelneTia.View.Pages
 {

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using WelneTia.ViewModel;
-using WelneTia.ViewModel.Pages.SfaManager;
 using QuavoTor.Common.Utility;
 using QuavoTor.Model.Contract;
 using QuavoTor.View;

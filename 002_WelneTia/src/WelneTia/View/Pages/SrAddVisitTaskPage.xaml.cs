@@ -3,7 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using WelneTia.Common.Utility;
+using QuavoTor.Common.Utility;
 using WelneTia.Logic;
 using WelneTia.Logic.Manager;
 using WelneTia.Model.Bindable;

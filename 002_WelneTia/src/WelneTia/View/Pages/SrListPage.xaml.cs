@@ -1,11 +1,9 @@
-using WelneTia.Model.Entity;
 
 using WelneTia.View;
 using WelneTia.ViewModel;
 using QuavoTor.Common.Utility;
 using WelneTia.ViewModel.Pages;
 using QuavoTor.View;
-using QuavoTor.Commands;
 
 
 namespace WelneTia.View.Pages

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using WelneTia.View.Converter;
 using WelneTia.ViewModel;
 using QuavoTor.View;
 

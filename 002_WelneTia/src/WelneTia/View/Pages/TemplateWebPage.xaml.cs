@@ -1,4 +1,3 @@
-using QuavoTor.Enums;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Model.Bindable;
 using QuavoTor.Model.Contract;

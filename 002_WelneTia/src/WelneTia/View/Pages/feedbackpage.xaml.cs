@@ -1,6 +1,5 @@
 using WelneTia.ViewModel;
 using QuavoTor.View;
-using QuavoTor.Commands;
 
 
 

@@ -1,16 +1,12 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using GalaSoft.MvvmLight.Command;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using WelneTia.Logic.Manager;
 using WelneTia.Model;
 using WelneTia.Model.Bindable;
 using WelneTia.Model.Contract;
 using WelneTia.Service;
-using WelneTia.Service.Business.Page;
-using WelneTia.ViewModel.Windows;
-using QuavoTor.Banding;
-using QuavoTor.Common.Extension;
 using QuavoTor.Common.Utility;
 using QuavoTor.Model;
 using QuavoTor.Model.Bindable;

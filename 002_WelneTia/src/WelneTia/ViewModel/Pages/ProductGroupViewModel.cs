@@ -7,9 +7,7 @@ using System.Windows.Input;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 
-using NimUtility;
 
-using WelneTia.DB.LocalModel;
 using WelneTia.Logic.ApiClient;
 using WelneTia.Logic.Manager;
 using WelneTia.Model.Bindable;
@@ -22,8 +20,6 @@ using QuavoTor.Service.Diaglog;
 using QuavoTor.Service.Excel.Mode;
 using QuavoTor.Service.Navigation;
 using QuavoTor.Service.Pagination;
-using QuavoTor.Service.Validation;
-using QuavoTor.View.Dialog;
 using QuavoTor.ViewModel;
 
 

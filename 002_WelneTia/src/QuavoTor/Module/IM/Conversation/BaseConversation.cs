@@ -14,7 +14,6 @@ using QuavoTor.Common.Logging;
 using QuavoTor.Global.Extension;
 using System.Collections.ObjectModel;
 using System.IO;
-using QuavoTor.Module.IM.Controls;
 
 namespace QuavoTor.Module.IM.Conversation
 {

@@ -2,16 +2,11 @@ using NIM.Session;
 using System.Collections.Concurrent;
 using System.Drawing.Imaging;
 using QuavoTor.Common.Logging;
-using QuavoTor.Common.NetAccess;
 using QuavoTor.Common.Utility;
 using QuavoTor.Model.Bindable;
-using QuavoTor.Model.Message;
 using QuavoTor.Module.IM.Contact;
-using QuavoTor.Module.IM.IData;
 using QuavoTor.Module.IM.Msg;
-using QuavoTor.Module.Message;
 using QuavoTor.Service.Diaglog;
-using QuavoTor.Service.HttpService;
 
 namespace QuavoTor.Module.IM.Conversation
 {

@@ -9,7 +9,7 @@ using NIM.Messagelog;
 using NIM.Nos;
 using NIM.SessionHistory;
 using NIMAudio;
-using QuavoTor.Interactions.Converters;
+using WelneTia.Interactions.Converters;
 using System.Timers;
 
 

@@ -7,7 +7,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using QuavoTor.Module.IM.Conversation;
-using QuavoTor.Popup;
 
 namespace QuavoTor.Module.IM.Msg
 {
