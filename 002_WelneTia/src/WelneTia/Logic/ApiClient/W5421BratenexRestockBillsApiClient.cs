@@ -37,6 +37,8 @@ namespace WelneTia.Logic.ApiClient
     /// </summary>
     public class S_InOutOrderBills : S_Base
     {        
+        public string dealerId { get; set; }
+        public string dealerCode { get; set; }
         public string verifyDate { get; set; }
         public string pageNo { get; set; }
         public string pageSize { get; set; }

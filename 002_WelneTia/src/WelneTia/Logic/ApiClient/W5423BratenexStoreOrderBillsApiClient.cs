@@ -36,6 +36,7 @@ namespace WelneTia.Logic.ApiClient
     /// </summary>
     public class S5423StoreOrderBills : S_Base
     {
+        public string dealerCode { get; set; }
         public string detailType { get; set; }
         public string verifyDate { get; set; }
         public string pageNo { get; set; }

@@ -35,6 +35,7 @@ namespace WelneTia.Logic.ApiClient
     #region 发送类
     public class S5424StoreOrderBillsDetail : S_Base
     {
+        public string dealerCode { get; set; }
         public string orderNo { get; set; }
         public string pageNo { get; set; }
         public string pageSize { get; set; }

@@ -1,0 +1,50 @@
+using Newtonsoft.Json;
+using QuavoTor.Common.Serializer;
+
+namespace QuavoTor.Model.Contract
+{
+    /// <summary>
+    /// 请求基类：每个请求共有的字段
+    /// </summary>
+    public class S_Base
+    {
+        public string grp { get; set; }
+        public string lang { get; set; }
+        public string platform { get; set; }
+        public string ver { get; set; }
+        public string src { get; set; }
+        public string token { get; set; }
+        public string did { get; set; }
+        public string mac { get; set; }
+        public string imei { get; set; }
+
+        public string ToJson()
+        {
+            return JsonNetSerializer.Serialize(this);
+        }
+    }
+
+    /// <summary>
+    /// 带查询条件的请求
+    /// </summary>
+    public class S_Base_With_Conditions<T> : S_Base where T : new()
+    {
+        public T conditions { get; set; } = new T();
+    }
+
+    /// <summary>
+    /// 带文件内容的请求：文件单独加密后附在报文之后
+    /// </summary>
+    public class S_Base_With_FileBytes : S_Base
+    {
+        [JsonIgnore]
+        public byte[] fileData { get; set; }
+    }
+
+    /// <summary>
+    /// 带客户信息的请求
+    /// </summary>
+    public class S_Base_With_CustomerInfo : S_Base
+    {
+    }
+}
