@@ -8,9 +8,7 @@ using Microsoft.Win32;
 using GalaSoft.MvvmLight.Command;
 using System.Windows.Media.Animation;
 using WixBA;
-using CustomInstallUI.Api;
 using GalaSoft.MvvmLight.Messaging;
-using WixBA.UI.Messages;
 using GalaSoft.MvvmLight.Ioc;
 
 namespace CustomInstallUI
