@@ -4,15 +4,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
-using WelneTia.Model;
-using WelneTia.Model.Bindable;
-using WelneTia.Service;
-using WelneTia.Service.Diaglog;
-using WelneTia.ViewModel;
-using CefSharp.Wpf;
 using QuavoTor.Common.Utility;
+using QuavoTor.Model.Bindable;
+using QuavoTor.Service.Diaglog;
 
-namespace WelneTia.View
+namespace QuavoTor.View
 {
     public class BasePage : Page
     {
@@ -122,7 +118,7 @@ namespace WelneTia.View
             if (!bSetBindings && DataContext != null)
             {
                 // Each page command binds to a view-model property by name, so renaming
-                // InitializedCmd, LoadedCmd or NavigatedCmd silently breaks the link.
+                // InitializedCmd, LoadedCmd or NavigatedToCmd silently breaks the link.
                 SetBinding(InitializedPageCmdProperty, new Binding
                 {
                     Source = DataContext,
@@ -136,7 +132,7 @@ namespace WelneTia.View
                 SetBinding(NavigatedToCmdProperty, new Binding
                 {
                     Source = DataContext,
-                    Path =new PropertyPath("NavigatedCmd")
+                    Path =new PropertyPath("NavigatedToCmd")
                 });
                 bSetBindings = true;
             }

@@ -1,0 +1,14 @@
+using QuavoTor.Model.Bindable;
+
+namespace WelneTia.Model.Bindable
+{
+    /// <summary>
+    /// 业务员拜访计划
+    /// </summary>
+    public class DeliverSfaSrModel : DeliverModel
+    {
+        public ShowSrModel Sr { get; set; }
+
+        public ShowSrVisitPlan VisitPlan { get; set; }
+    }
+}
