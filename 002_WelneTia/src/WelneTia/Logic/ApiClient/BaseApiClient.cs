@@ -188,9 +188,10 @@ namespace WelneTia.Logic.ApiClient
         }
         /// <summary>
         /// With invokeOnUI true the callback runs on the UI thread and may touch controls; with
-        /// false it runs on the pool thread. A null action is ignored.
+        /// false it runs on the pool thread. A null action is ignored. isIncludeContract is the
+        /// caller's mark; the request and the reply do not change with it.
         /// </summary>
-        public virtual void ExecuteAsync(Action<R_InfoResult<R>> action, bool invokeOnUI = true)
+        public virtual void ExecuteAsync(Action<R_InfoResult<R>> action, bool invokeOnUI = true, bool isIncludeContract = false)
         {
             Task.Factory.StartNew(() =>
             {
@@ -207,6 +208,13 @@ namespace WelneTia.Logic.ApiClient
                     action?.Invoke(data);
                 }
             });
+        }
+        /// <summary>
+        /// The callback takes the result as the reply type the caller names.
+        /// </summary>
+        public virtual void ExecuteAsync<T>(Action<T> action, bool invokeOnUI = true) where T : R_InfoResult<R>
+        {
+            ExecuteAsync(result => action?.Invoke((T)result), invokeOnUI);
         }
         /// <summary>
         /// Fills the fields every request shares. Token is read from BaseManager at call time, not

@@ -1,0 +1,17 @@
+namespace WelneTia.Model.Contract
+{
+    /// <summary>
+    /// 结算账单列表返回数据对象
+    /// </summary>
+    public class R981ChargeOrderBills
+    {
+        //列表数据
+        public List981[] list { get; set; }
+
+        //总数量
+        public int totalCount { get; set; }
+
+        //总页数
+        public int totalPage { get; set; }
+    }
+}
