@@ -563,10 +563,10 @@ namespace QuavoTor
         public static String ID_EVENT_PRINT_PAGINATION_ERROR = "EVENT_PRINT_PAGINATION_ERROR";
 
         /// <summary>
-        /// Read once when Consts is first touched. It needs Application.Current with a
-        /// ContentFontFamily resource already loaded; otherwise it throws or comes out null.
+        /// Read from Application.Current's ContentFontFamily resource when asked for, so the
+        /// other constants can be read before the application (or without WPF).
         /// </summary>
-        public static FontFamily Current_FontFamily = System.Windows.Application.Current.Resources["ContentFontFamily"] as FontFamily;
+        public static FontFamily Current_FontFamily => System.Windows.Application.Current.Resources["ContentFontFamily"] as FontFamily;
 
     }
 }

@@ -1,4 +1,3 @@
-using QuavoTor.Service.Printer.Custom;
 namespace WelneTia
 {
     public class Consts : QuavoTor.Consts

@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using QuavoTor.Common.Serializer;
+using QuavoTor.Logic.Manager;
 
 namespace QuavoTor.Model.Contract
 {
@@ -42,9 +43,11 @@ namespace QuavoTor.Model.Contract
     }
 
     /// <summary>
-    /// 带客户信息的请求
+    /// 带客户信息的请求：创建时取当前登录的服务商与经销商
     /// </summary>
     public class S_Base_With_CustomerInfo : S_Base
     {
+        public string customerId { get; set; } = BaseManager.CustomerId;
+        public string dealerId { get; set; } = BaseManager.DealerId;
     }
 }

@@ -7,7 +7,7 @@ namespace WelneTia.Logic.ApiClient
     /// Request body for saving an activity; sourceType picks new, edit, copy or create-below, per
     /// the codes listed on it.
     /// </summary>
-    public class S229010saveOrEditActivity : QuavoTor.Model.Contract.S_Base
+    public class S229010saveOrEditActivity : QuavoTor.Model.Contract.S_Base_With_CustomerInfo
     {
         ///<summary>
         /// 0=新增， 

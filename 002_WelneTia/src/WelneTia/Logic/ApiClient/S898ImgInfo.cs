@@ -16,6 +16,8 @@ namespace WelneTia.Logic.ApiClient
 
         public string userid { get; set; }
 
+        public string customerId { get; set; } = BaseManager.CustomerId;
+
         public string opcode { get; set; }
 
         public string longitude { get; set; }

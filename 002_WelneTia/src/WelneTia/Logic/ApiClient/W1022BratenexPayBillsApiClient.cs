@@ -38,6 +38,7 @@ namespace WelneTia.Logic.ApiClient
     /// </summary>
     public class S1022BratenexPayBills : S_Base
     {
+        public string dealerId { get; set; }
         public string poiCode { get; set; }
         public string startDate { get; set; }
         public string endDate { get; set; }

@@ -1,4 +1,5 @@
 using WelneTia.Model.Contract;
+using QuavoTor.Model.Contract;
 using WelneTia.Model;
 using WelneTia.Logic.Manager;
 

@@ -1,4 +1,6 @@
 using WelneTia.Model.Contract;
+using QuavoTor.Model.Contract;
+using QuavoTor.Logic.Manager;
 using WelneTia.Model;
 using WelneTia.Logic.Manager;
 

@@ -20,7 +20,7 @@ namespace WelneTia.Model.Contract
     /// <summary>
     /// Channel brand query; conditions built in the constructor, and storeType has no default.
     /// </summary>
-    public class S938ChannelBrand : S_Base
+    public class S938ChannelBrand : S_Base_With_CustomerInfo
     {
         /// <summary>
         /// Conditions created up front so callers can set ids directly.
