@@ -1,0 +1,74 @@
+// 经销商后台替身：从客户端程序集（WelneTia）取它自己的东西——AES 密钥和各 REST 接口的返回类型。
+// 密钥种子只在客户端代码里，这里不另写：取的是具体客户端类 GetAesKey() 的结果。
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using QuavoTor.Logic.Manager;
+
+namespace Stubs.Backend
+{
+    public static class ClientCode
+    {
+        static readonly Assembly Client = typeof(ParserManager).Assembly;
+
+        /// <summary>
+        /// 导航文件的密钥第二段，与 W_NaviApiClient 中的一致
+        /// </summary>
+        public const string NaviKeyPart = "http://www.vendor.example";
+
+        /// <summary>
+        /// ParserManager.GetAesKey(种子, salt) = MD5(种子) ++ MD5(salt)。
+        /// 前一半取自客户端 GetAesKey() 的结果，后一半按给定的 salt 算。
+        /// </summary>
+        public static byte[] AesKey(string salt)
+        {
+            var type = Client.GetType("WelneTia.Logic.ApiClient.W102LoginApiClient");
+            var method = type?.GetMethod("GetAesKey", BindingFlags.Instance | BindingFlags.NonPublic);
+            if (method == null)
+            {
+                throw new InvalidOperationException("客户端程序集里还没有 BaseApiClient.GetAesKey，经典接口无法加解密");
+            }
+            var key = (byte[])method.Invoke(Activator.CreateInstance(type), null);
+            return key.Take(16).Concat(ParserManager.GetAesKey(salt, salt).Skip(16)).ToArray();
+        }
+
+        static Dictionary<string, Type> _restReplies;
+
+        /// <summary>
+        /// REST 接口（RestApiTag，去掉首尾空格）对应的返回类型 R，取自客户端的 BaseRestApiClient&lt;S,R&gt; 子类；未知的接口返回 null
+        /// </summary>
+        public static Type RestReplyType(string restApiTag)
+        {
+            if (_restReplies == null)
+            {
+                var map = new Dictionary<string, Type>();
+                Type[] types;
+                try { types = Client.GetTypes(); }
+                catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
+                foreach (var t in types.Where(t => t.IsClass && !t.IsAbstract && !t.ContainsGenericParameters))
+                {
+                    var b = t.BaseType;
+                    while (b != null && !(b.IsGenericType && b.GetGenericTypeDefinition().Name == "BaseRestApiClient`2"))
+                    {
+                        b = b.BaseType;
+                    }
+                    if (b == null)
+                    {
+                        continue;
+                    }
+                    try
+                    {
+                        var tag = t.GetProperty("RestApiTag", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                        map[((string)tag.GetValue(FormatterServices.GetUninitializedObject(t))).Trim()] = b.GetGenericArguments()[1];
+                    }
+                    catch (Exception) { }
+                }
+                _restReplies = map;
+            }
+            _restReplies.TryGetValue(restApiTag, out var r);
+            return r;
+        }
+    }
+}
