@@ -7,6 +7,7 @@ using QuavoTor.Logic.Manager;
 using QuavoTor.Model.Bindable;
 using QuavoTor.Service.Navigation;
 using QuavoTor.ViewModel;
+using QuavoTor.Global.Extension;
 
 namespace WelneTia.ViewModel
 {

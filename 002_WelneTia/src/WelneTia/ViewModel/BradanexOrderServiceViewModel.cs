@@ -5,6 +5,7 @@ using WelneTia.Logic.Manager;
 using WelneTia.Model.Bindable;
 using QuavoTor.Logic.Manager;
 using QuavoTor.ViewModel;
+using QuavoTor.Global.Extension;
 
 namespace WelneTia.ViewModel
 {

@@ -273,7 +273,7 @@ namespace WelneTia.ViewModel
                     // invoked from other threads.
                     CommonHelper.InvokeOnUI(() =>
                     {
-                        this.ViewModelLocator.Common.HomeInnerPageService.GoBack();
+                        ViewModelLocator.Common.HomeInnerPageService.GoBack();
                     }
                     );
                 }));

@@ -34,5 +34,30 @@ namespace QuavoTor.Global.Extension
         {
             return time.ToString("yyyyMMddHHmmss");
         }
+
+        /// <summary>
+        /// 只取日期部分（当天零点）
+        /// </summary>
+        public static DateTime ToyyyyMMdd(this DateTime time)
+        {
+            return time.Date;
+        }
+
+        /// <summary>
+        /// UTC 1970 起的毫秒数转为本地时间
+        /// </summary>
+        public static DateTime GetDateTime(this long utcTimeLong)
+        {
+            return UtcStart.AddMilliseconds(utcTimeLong).ToLocalTime();
+        }
+
+        /// <summary>
+        /// 解析日期文字，不能解析时为null
+        /// </summary>
+        public static DateTime? GetDateTime(this string text)
+        {
+            DateTime time;
+            return DateTime.TryParse(text, out time) ? time : (DateTime?)null;
+        }
     }
 }

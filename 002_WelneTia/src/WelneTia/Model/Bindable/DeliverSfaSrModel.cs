@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using QuavoTor.Model.Bindable;
 
 namespace WelneTia.Model.Bindable
@@ -10,5 +11,10 @@ namespace WelneTia.Model.Bindable
         public ShowSrModel Sr { get; set; }
 
         public ShowSrVisitPlan VisitPlan { get; set; }
+
+        /// <summary>
+        /// 计划中已有的门店
+        /// </summary>
+        public List<ShowSrVisitPlanDetail> VisitStoreList { get; set; }
     }
 }

@@ -30,6 +30,11 @@ namespace WelneTia.Model.Bindable
         private KeyValuePair<string, string> _offlineOrderType;
         public R98052SrOrder SrOrder { get; set; }
 
+        /// <summary>
+        /// 合计行
+        /// </summary>
+        public bool IsSummary { get; set; }
+
         private bool _waitConfirm;
         private bool _waitReceive;
         private KeyValuePair<string, string> _pstAccept;
