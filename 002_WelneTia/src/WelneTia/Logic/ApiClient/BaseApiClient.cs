@@ -212,7 +212,7 @@ namespace WelneTia.Logic.ApiClient
         /// <summary>
         /// The callback takes the result as the reply type the caller names.
         /// </summary>
-        public virtual void ExecuteAsync<T>(Action<T> action, bool invokeOnUI = true) where T : R_InfoResult<R>
+        public virtual void ExecuteAsync<T>(Action<T> action, bool invokeOnUI = true, bool isIncludeContract = false) where T : R_InfoResult<R>
         {
             ExecuteAsync(result => action?.Invoke((T)result), invokeOnUI);
         }

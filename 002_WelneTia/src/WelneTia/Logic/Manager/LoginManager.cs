@@ -104,19 +104,19 @@ namespace WelneTia.Logic.Manager
         {
             // A start-up task that finished with false is restarted once before login; one still
             // running is simply awaited.
-            if (SharedApp.AppStartTask.IsCompleted)
+            if (StartupManager.AppStartTask.IsCompleted)
             {
-                if (!SharedApp.AppStartTask.Result)
+                if (!StartupManager.AppStartTask.Result)
                 {
                     Logger.Log(LogType.Warning, "执行初始化AppStartTask任务失败，尝试重启AppStartTask..");
-                    // StartupManager.AppStart is expected to replace SharedApp.AppStartTask,
-                    // otherwise the continuation below sees the old failed result.
+                    // StartupManager.AppStart replaces StartupManager.AppStartTask, so the
+                    // continuation below waits for the new start.
                     StartupManager.AppStart();
                 }
             }
             // Login runs as a continuation of start-up, so it always waits for initialisation and
             // never runs on the UI thread.
-            SharedApp.AppStartTask.ContinueWith(startTask =>
+            StartupManager.AppStartTask.ContinueWith(startTask =>
             {
                 bool loginSuccess = false;
                 string errorCode = "";

@@ -50,7 +50,7 @@ namespace QuavoTor.Logic.ApiClient.RestApi
             Run(ExecutePost, action, invokeOnUI);
         }
 
-        public virtual void ExecutePostAsync<T>(Action<T> action, bool invokeOnUI = true) where T : R_Rest_InfoResult<R>
+        public virtual void ExecutePostAsync<T>(Action<T> action, bool invokeOnUI = true, bool isIncludeContract = false) where T : R_Rest_InfoResult<R>
         {
             ExecutePostAsync(result => action?.Invoke((T)result), invokeOnUI);
         }
