@@ -193,9 +193,15 @@ namespace QuavoTor
 
             if (this.CheckRunning())
             {
+                IsOtherInstanceRunning = true;
                 this.Shutdown();
             }
         }
+
+        /// <summary>
+        /// 已有进程在运行，本进程正在退出
+        /// </summary>
+        protected bool IsOtherInstanceRunning { get; private set; }
 
         /// <summary>
         /// 处理UI线程异常

@@ -405,7 +405,7 @@ namespace QuavoTor
                     new SubMenu("首页") { Page = Page_InfoPanel },
                     new SubMenu("当期促销") { Page = Page_CurrentSales }
                 }},
-                new MainMenu("订单管理") { Id = "_dzgl", Items = new List<SubMenu>
+                new MainMenu("订单管理") { Id = Id_DDGL, Items = new List<SubMenu>
                 {
                     new SubMenu("订单明细") { Page = Page_OrderDetail },
                    new SubMenu("待确认") { Page = Page_OrderSpecial,Param = ViewMapping.WaittingConfirm },
@@ -699,7 +699,7 @@ namespace QuavoTor
         // 根据用户类型过滤菜单
         private static List<MainMenu> FilterByRole(List<MainMenu> menus, string accessRight)
         {
-            // Each entry has the form "menuId:item,item"; items are matched against SubMenu.Name,
+            // Each entry has the form "menuId:page,page"; pages are matched against SubMenu.Page,
             // and matches are disabled rather than hidden.
             var access = accessRight.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0; i < access.Length; i++)
@@ -711,7 +711,7 @@ namespace QuavoTor
                 {
                     foreach (var submenu in mainmenu.Items)
                     {
-                        if (submenu.Name == sids[j])
+                        if (submenu.Page == sids[j])
                         {
                             submenu.AccessEnable = false;
                         }

@@ -1,4 +1,5 @@
 using WelneTia.Model;
+using QuavoTor.View;
 using WelneTia.Service;
 using WelneTia.View.Pages;
 using WelneTia.ViewModel;

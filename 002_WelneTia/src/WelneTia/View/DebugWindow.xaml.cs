@@ -1,5 +1,6 @@
 using QuavoTor.Common.Logging;
 using QuavoTor.Common.Utility;
+using QuavoTor.View;
 using WelneTia.Logic.ApiClient;
 using WelneTia.Logic.Manager;
 using WelneTia.Model.Contract;

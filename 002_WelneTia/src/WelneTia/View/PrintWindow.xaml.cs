@@ -1,4 +1,5 @@
 using System.Windows.Controls;
+using QuavoTor.View;
 using WelneTia.Model;
 using WelneTia.Service;
 using WelneTia.ViewModel;

@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Input;
-using WelneTia.Service.Navigation;
+using QuavoTor.Service.Navigation;
 using WelneTia.View.Pages;
 
 namespace WelneTia.View.Controls
