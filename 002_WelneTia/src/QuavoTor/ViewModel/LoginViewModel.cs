@@ -219,6 +219,12 @@ namespace QuavoTor.ViewModel
         protected override void OnInit()
         {
             base.OnInit();
+            var pwdModified = DeliverContext?.Info as string == Consts.Deliver_PwdModify;
+            if (pwdModified)
+            {
+                // 记住的是旧密码
+                LocalConfig.DeleteConfigKey(Consts.LOGIN_PWD);
+            }
             UserName = LocalConfig.GetConfigValue(Consts.LOGIN_NAME);
             IsRememberPwd = LocalConfig.GetConfigValue(Consts.ISREMEMBER_PWD) == bool.TrueString;
             IsAutoLogin = LocalConfig.GetConfigValue(Consts.AUTO_LOGIN) == bool.TrueString;
@@ -226,7 +232,6 @@ namespace QuavoTor.ViewModel
             {
                 Password = LocalConfig.GetConfigValue(Consts.LOGIN_PWD);
             }
-            var pwdModified = DeliverContext?.Info as string == Consts.Deliver_PwdModify;
             if (IsAutoLogin && !pwdModified && !string.IsNullOrEmpty(UserName) && !string.IsNullOrEmpty(Password))
             {
                 Login(true);
