@@ -16,7 +16,7 @@ using QuavoTor.Service.Diaglog;
 using QuavoTor.Service.Navigation;
 using WelneTia.View.Pages;
 using QuavoTor.ViewModel;
-using WelneTia.ViewModel;
+using WelneTia.View;
 
 namespace QuavoTor.View
 {

@@ -261,11 +261,11 @@ namespace QuavoTor.ViewModel
         }
 
         /// <summary>
-        /// 登录成功后检查程序能否继续使用：启动任务已成功且网络可用
+        /// 登录成功后、进入主页前检查网络仍可用
         /// </summary>
         protected Task<bool> CheckAndUpdate()
         {
-            return SharedApp.AppStartTask.ContinueWith(t => t.Result && CommonHelper.GetNetworkStatus());
+            return Task.Run(() => CommonHelper.GetNetworkStatus());
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Windows;
+using WelneTia.EnumType;
 using WelneTia.Logic.Manager;
 using QuavoTor;
 using QuavoTor.Common.Logging;

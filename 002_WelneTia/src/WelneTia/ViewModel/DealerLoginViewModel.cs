@@ -1,5 +1,6 @@
 using System;
 using System.Windows;
+using WelneTia.EnumType;
 using WelneTia.Logic.Manager;
 using QuavoTor.Common.Logging;
 using QuavoTor.Common.Utility;

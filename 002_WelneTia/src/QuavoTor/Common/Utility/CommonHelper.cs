@@ -3,6 +3,7 @@ using System.Configuration;
 using System.Linq;
 using System.Net.NetworkInformation;
 using System.Threading;
+using System.Threading.Tasks;
 
 namespace QuavoTor.Common.Utility
 {
@@ -27,6 +28,14 @@ namespace QuavoTor.Common.Utility
             {
                 context.Send(_ => action(), null);
             }
+        }
+
+        /// <summary>
+        /// 等 delayMs 毫秒后在界面线程执行
+        /// </summary>
+        public static void InvokeOnUI(Action action, int delayMs)
+        {
+            Task.Delay(delayMs).ContinueWith(_ => InvokeOnUI(action));
         }
 
         /// <summary>
