@@ -143,7 +143,7 @@ namespace WelneTia.View
         /// </summary>
         private void AddKvContent(Panel panel, string title, string value)
         {
-            panel.Children.Add(new WelneTia.View.Controls.CustomContentPanel()
+            panel.Children.Add(new QuavoTor.View.Controls.CustomContentPanel()
             {
                 Title = title + "：",
                 Content = new TextBox()

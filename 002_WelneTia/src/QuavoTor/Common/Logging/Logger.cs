@@ -54,7 +54,7 @@ namespace QuavoTor.Common.Logging
                 lock (SyncRoot)
                 {
                     Directory.CreateDirectory(LogFolder);
-                    File.AppendAllText(Path.Combine(LogFolder, DateTime.Now.ToString("yyyyMMdd") + ".log"),
+                    File.AppendAllText(string.Format(FileLogger.LOG_FILENAME_FORMAT, DateTime.Now.ToString("yyyy_MM_dd")),
                         $"{DateTime.Now:HH:mm:ss.fff} [{level}] {message}{(exception == null ? "" : Environment.NewLine + exception)}{Environment.NewLine}");
                 }
             }

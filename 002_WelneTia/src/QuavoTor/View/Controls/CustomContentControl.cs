@@ -89,4 +89,11 @@ namespace QuavoTor.View.Controls
             set { SetValue(TitleVerticalAlignmentProperty, value); }
         }
     }
+
+    /// <summary>
+    /// 标题加内容的面板（调用处用这个名字）
+    /// </summary>
+    public class CustomContentPanel : CustomContentControl
+    {
+    }
 }
