@@ -57,6 +57,7 @@ namespace NIM
             handler?.Invoke(code);
         }
 
+        /// <summary>The friends added, and the accounts this account has talked with one to one.</summary>
         public static void GetFriendsList(Action<string[]> handler)
         {
             string[] ids;
@@ -64,7 +65,8 @@ namespace NIM
             {
                 ids = ClientAPI.Account != null && Friends.TryGetValue(ClientAPI.Account, out var list) ? list.ToArray() : new string[0];
             }
-            handler?.Invoke(ids);
+            var talked = MessagelogAPI.All().Where(m => m.SessionType == NIMSessionType.P2P).Select(m => m.TalkID);
+            handler?.Invoke(ids.Union(talked).Where(id => !string.IsNullOrEmpty(id) && id != ClientAPI.Account).ToArray());
         }
     }
 
@@ -151,6 +153,11 @@ namespace NIM.Messagelog
             lock (Logs) Log.Add(message);
         }
 
+        internal static NIMIMMessage[] All()
+        {
+            lock (Logs) return Log.ToArray();
+        }
+
         /// <summary>At most limit messages of the session older than anchorTime (all when it is 0).</summary>
         public static void QueryMsglogLocally(string accountId, NIMSessionType sessionType, int limit, long anchorTime, QueryMsglogResultDelegate handler)
         {
@@ -212,6 +219,22 @@ namespace NIM.Session
             }
             // Nothing arrives from other accounts here, so no message is ever unread.
             handler?.Invoke(ResponseCode.RES_SUCCESS, info, 0);
+        }
+
+        /// <summary>The sessions of the account's message log, the one with the newest message first.</summary>
+        public static void QueryAllRecentSession(Action<int, SessionInfo[]> handler)
+        {
+            var sessions = MessagelogAPI.All().OrderByDescending(m => m.TimeStamp)
+                .Select(m => new SessionInfo { Id = m.TalkID, SessionType = m.SessionType })
+                .GroupBy(i => (int)i.SessionType + ":" + i.Id).Select(g => g.First()).ToArray();
+            lock (Sessions)
+            {
+                foreach (var info in sessions)
+                {
+                    if (Sessions.TryGetValue((int)info.SessionType + ":" + info.Id, out var kept)) info.IsPinnedOnTop = kept.IsPinnedOnTop;
+                }
+            }
+            handler?.Invoke(0, sessions);
         }
     }
 }

@@ -60,6 +60,13 @@ namespace NIM.Team
             handler?.Invoke(team != null ? ResponseCode.RES_SUCCESS : ResponseCode.RES_FAILED, team);
         }
 
+        public static void QueryTeamInfo(string teamId, Action<NIMTeamInfo> handler)
+        {
+            NIMTeamInfo team;
+            lock (Members) Teams.TryGetValue(teamId, out team);
+            handler?.Invoke(team);
+        }
+
         public static void QueryTeamMembersInfo(string teamId, Action<ResponseCode, NIMTeamMemberInfo[]> handler)
         {
             NIMTeamMemberInfo[] members;

@@ -25,6 +25,18 @@ namespace QuavoTor.Service.Diaglog
 
         public IsOpenChangedEventHandler IsOpenChangedEvent = null;
 
+        /// <summary>
+        /// forceNew 为 false 时沿用已建好的聊天页
+        /// </summary>
+        public Task<bool> ShowSlidePopPage(string pageName, DialogType dialogType, Model.Bindable.DeliverModel parameter, bool forceNew)
+        {
+            if (forceNew)
+            {
+                chatPage = null;
+            }
+            return ((WindowDialogService)this).ShowSlidePopPage(pageName, dialogType, parameter, false);
+        }
+
         public override Task<bool> ShowSlidePopPage(string pageName, DialogType dialogType, Model.Bindable.DeliverModel parameter = null, bool isShowTitle = false)
         {
             string path = ViewMapping.GetViewPath(pageName);

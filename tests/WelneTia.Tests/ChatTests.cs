@@ -1,0 +1,121 @@
+using System;
+using System.IO;
+using System.Linq;
+using NIM;
+using NIM.Session;
+using QuavoTor;
+using QuavoTor.Module.IM;
+using QuavoTor.Module.IM.Contact;
+using QuavoTor.Module.IM.Conversation;
+using QuavoTor.Module.IM.Msg;
+using Xunit;
+
+namespace WelneTia.Tests
+{
+    /// <summary>
+    /// 惠聊：HIMClient 与会话，对着 NIM 的替身
+    /// </summary>
+    public class ChatTests : IDisposable
+    {
+        private static HIMClient Client => HIMClient.Instance;
+
+        public ChatTests()
+        {
+            Config.IsEnableHim = true;
+            HIMConfig.Username = "dealer" + Guid.NewGuid().ToString("N");
+            HIMConfig.Password = "pwd";
+            Client.Login();
+        }
+
+        public void Dispose()
+        {
+            Client.Logout();
+        }
+
+        private static BaseConversation Reopen(string id)
+        {
+            // 重新登录后从会话列表取回会话，历史只能来自替身的消息记录
+            Client.Logout();
+            Client.Login();
+            var conversation = Client.ConversationList.Single(c => c.Id == id);
+            conversation.LoadHistoryMsg();
+            return conversation;
+        }
+
+        [Fact]
+        public void SentTextAndImageComeBackAsHistoryAfterLoggingInAgain()
+        {
+            var image = Path.GetTempFileName();
+            File.WriteAllBytes(image, new byte[] { 1, 2, 3 });
+            var conversation = Client.GetOrCreateConversation(new P2pContact("store1"));
+            conversation.SendTextMessage("你好");
+            conversation.SendFileMessage(image, true);
+            Assert.All(conversation.ChatMsgList, m => Assert.Equal(MsgStatus.Success, m.Status));
+
+            var history = Reopen("store1").ChatMsgList;
+
+            Assert.Equal(new[] { NIMMessageType.EText, NIMMessageType.EImage }, history.Select(m => m.NimType).ToArray());
+            Assert.Equal("你好", ((NIMTextMessage)history[0].Data).TextContent);
+            Assert.All(history, m => Assert.Equal(MsgDirection.Send, m.Direction));
+            Assert.Contains(Client.AllFriendContacts, f => f.Id == "store1");
+        }
+
+        [Fact]
+        public void OrderCardIsSentAsCustomMessage()
+        {
+            var conversation = Client.GetOrCreateConversation(new P2pContact("store2"));
+            conversation.SendCustomMessage(new CustomOrder { Type = "1", Data = { OrderId = "NO1", GoodsCount = "3" } });
+
+            var sent = Reopen("store2").ChatMsgList.Single().Data as NIMCustomMessage<object>;
+
+            Assert.Equal("NO1", ((CustomOrder)sent.CustomContent).Data.OrderId);
+        }
+
+        [Fact]
+        public void TeamIsCreatedWithItsMembersAndMoreCanBeAdded()
+        {
+            Client.CreateTeam(new[] { "store1", "sr1" }, "华东群");
+            var team = (TeamContact)Client.ConversationList.First().Contact;
+            Assert.Equal("华东群", team.NickName);
+            Assert.Equal(NIMSessionType.Team, Client.ConversationList.First().SessionType);
+
+            Client.AddToTeam(new[] { "store3" }, team.Id);
+
+            Assert.Equal(new[] { HIMConfig.Username, "store1", "sr1", "store3" }, team.MemberList.Select(m => m.ContactInfo.Id));
+            Assert.Equal("群主", team.MemberList[0].TeamRoleName);
+        }
+
+        [Fact]
+        public void HistoryIsReadTwentyAtATimeOldestFirst()
+        {
+            var conversation = Client.GetOrCreateConversation(new P2pContact("store4"));
+            for (int i = 0; i < 25; i++) conversation.SendTextMessage(i.ToString());
+            // 发送时间精确到毫秒，相同则先后不定；这里按序拉开
+            var log = conversation.ChatMsgList.Select(m => m.Data).ToList();
+            for (int i = 0; i < log.Count; i++) log[i].TimeStamp = 1000000 + i * 1000;
+
+            conversation.LoadHistoryMsg();
+            Assert.Equal(Enumerable.Range(5, 20).Select(i => i.ToString()), conversation.ChatMsgList.Select(m => ((NIMTextMessage)m.Data).TextContent));
+            Assert.True(conversation.IsShowLoadMore);
+
+            conversation.LoadMoreMsgCmd.Execute(null);
+            Assert.Equal(Enumerable.Range(0, 25).Select(i => i.ToString()), conversation.ChatMsgList.Select(m => ((NIMTextMessage)m.Data).TextContent));
+            Assert.False(conversation.IsShowLoadMore);
+            Assert.True(conversation.IsShowUnLoadMore);
+        }
+
+        [Fact]
+        public void AMissingFileFailsToSendAndChatOffKeepsLoginOut()
+        {
+            var conversation = Client.GetOrCreateConversation(new P2pContact("store5"));
+            conversation.SendFileMessage(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt"));
+            Assert.Equal(MsgStatus.Fail, conversation.ChatMsgList.Single().Status);
+
+            Client.Logout();
+            Config.IsEnableHim = false;
+            Assert.False(Client.CheckLoginStatusAndLogin());
+            Config.IsEnableHim = true;
+            Assert.True(Client.CheckLoginStatusAndLogin());
+        }
+    }
+}
