@@ -312,7 +312,7 @@ namespace QuavoTor.Module.IM.Msg {
         /// 获取消息体自定义数据对象
         /// </summary>
         /// <returns></returns>
-        protected virtual object GetCustomData<T>() {
+        protected virtual T GetCustomData<T>() where T : class {
             object result = null;
             try {
                 // If Data is not a NIMCustomMessage<object>, obj is null and the failure is only
@@ -330,7 +330,7 @@ namespace QuavoTor.Module.IM.Msg {
             catch(Exception ex) {
                 Logger.LogException("GetCustomData Failed",ex);
             }
-            return result;
+            return result as T;
         }
 
         public BaseHMsgView() {
