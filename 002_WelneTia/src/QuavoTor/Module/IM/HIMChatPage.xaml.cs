@@ -27,6 +27,8 @@ namespace QuavoTor.Module.IM
         public override void Init(DeliverModel deliver)
         {
             base.Init(deliver);
+            // 关闭时由对话框服务的 IsOpenChangedEvent 置回
+            HIMClient.Instance.ChatPageIsOpen = true;
             if (!HIMClient.Instance.CheckLoginStatusAndLogin())
             {
                 return;
