@@ -1,5 +1,6 @@
 using QuavoTor.Common.Logging;
 using QuavoTor.Common.Utility;
+using QuavoTor.View;
 using WelneTia.Logic.ApiClient;
 using WelneTia.Logic.Manager;
 using WelneTia.Model.Contract;
@@ -142,7 +143,7 @@ namespace WelneTia.View
         /// </summary>
         private void AddKvContent(Panel panel, string title, string value)
         {
-            panel.Children.Add(new WelneTia.View.Controls.CustomContentPanel()
+            panel.Children.Add(new QuavoTor.View.Controls.CustomContentPanel()
             {
                 Title = title + "：",
                 Content = new TextBox()
