@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
 
 namespace QuavoTor.Global.Extension
 {
@@ -14,6 +16,19 @@ namespace QuavoTor.Global.Extension
             {
                 action(item);
             }
+        }
+
+        public static ObservableCollection<T> ToObservableCollection<T>(this IEnumerable<T> source)
+        {
+            return new ObservableCollection<T>(source);
+        }
+
+        /// <summary>
+        /// 按键去重，保留每个键的第一项
+        /// </summary>
+        public static IEnumerable<T> DistinctBy<T, TKey>(this IEnumerable<T> source, Func<T, TKey> keySelector)
+        {
+            return source.GroupBy(keySelector).Select(g => g.First());
         }
     }
 }
