@@ -57,6 +57,11 @@ namespace QuavoTor.ViewModel
         public List<KeyValuePair<string, Func<T, object>>> ExportMapping { get; } = new List<KeyValuePair<string, Func<T, object>>>();
 
         /// <summary>
+        /// 列表中有未保存的修改
+        /// </summary>
+        public bool DataChanged { get; set; }
+
+        /// <summary>
         /// 全选：选中或取消所有显示的行
         /// </summary>
         public bool IsSelectedAll

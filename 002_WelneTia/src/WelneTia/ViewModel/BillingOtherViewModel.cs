@@ -1,4 +1,5 @@
 using QuavoTor.ViewModel;
+using QuavoTor.Model.Bindable;
 using System;
 using GalaSoft.MvvmLight.Command;
 using QuavoTor.Service.Navigation;

@@ -277,7 +277,7 @@ namespace WelneTia.ViewModel
                                                                                               {
                                                                                                   DiaLogService = DialogService,
                                                                                                   Info = data
-                                                                                              }, okBtnText: "开启", cancelBtnText: "取消", isShowCrossBtn: true)
+                                                                                              }, okContent: "开启", cancelContent: "取消")
                                                                                          .ContinueWith(result =>
                                                                                          {
                                                                                              if (result.Result)
@@ -296,7 +296,7 @@ namespace WelneTia.ViewModel
                                                                                               {
                                                                                                   DiaLogService = DialogService,
                                                                                                   Info = data
-                                                                                              },okBtnText:"停止",cancelBtnText:"取消",isShowCrossBtn:true)
+                                                                                              },okContent: "停止", cancelContent: "取消")
                                                                                           .ContinueWith(result =>
                                                                                           {
                                                                                               if (result.Result)
@@ -321,7 +321,7 @@ namespace WelneTia.ViewModel
                                                                                                   DiaLogService = DialogService,
                                                                                                   Info = data,
                                                                                                   Key = OpType.add.ToString()
-                                                                                              },okBtnText: "开启", cancelBtnText: "取消", isShowCrossBtn: true)
+                                                                                              },okContent: "开启", cancelContent: "取消")
                                                                                           .ContinueWith(result =>
                                                                                           {
                                                                                               if (result.Result)
@@ -343,7 +343,7 @@ namespace WelneTia.ViewModel
                                                                                            DiaLogService = DialogService,
                                                                                            Info = data,
                                                                                            Key = OpType.get.ToString()
-                                                                                       },okBtnText:"停止",cancelBtnText: "取消", isShowCrossBtn: true)
+                                                                                       },okContent: "停止", cancelContent: "取消")
                                                                                    .ContinueWith(result =>
                                                                                    {
                                                                                        if (result.Result)

@@ -101,7 +101,7 @@ namespace WelneTia.ViewModel {
                         }
                     }
                 }
-            });
+            }, null);
 
             // 查询有没有未处理的配送单
             if (BaseManager.IsBRATENEX)

@@ -360,7 +360,7 @@ namespace WelneTia.ViewModel
 
             //请求订单概况
             OrderManager.GetOrderOverview(
-                onSuccess: orderQuery =>
+                successAction: orderQuery =>
                 {
                     // A parse failure is logged and not shown to the user. Any counters set before
                     // the failure are kept.

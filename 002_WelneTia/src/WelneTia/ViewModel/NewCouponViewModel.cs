@@ -125,7 +125,7 @@ namespace WelneTia.ViewModel
             ProdPost = new DeliverPostBackModel();
             // Only the gift picker receives selection info. The product and brand pickers start
             // with empty models.
-            GiftPost = new DeliverPostBackModel() { Info = Deliver_Selection_Gift };
+            GiftPost = new DeliverPostBackModel() { Info = Consts.Deliver_Selection_Gift };
             // When an existing coupon is passed in, the screen opens read-only with its type taken
             // from the coupon. Otherwise Info carries the type key for a new coupon.
             if (DeliverContext.Info is ShowCouponModel)

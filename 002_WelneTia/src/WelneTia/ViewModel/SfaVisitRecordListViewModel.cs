@@ -174,7 +174,7 @@ namespace WelneTia.ViewModel
 
                     // The feedback item is matched to its visit by object reference in
                     // sfaTaskFeedbackList. If no row contains it, the click does nothing.
-                    SrVisitLog visitPlanLog = ShowList.FirstOrDefault(p => p.SrVisitLog.sfaTaskFeedbackList != null && p.SrVisitLog.sfaTaskFeedbackList.Contains(visitLog))?.SrVisitLog;
+                    R98008findSrVisitLogList visitPlanLog = ShowList.FirstOrDefault(p => p.SrVisitLog.sfaTaskFeedbackList != null && p.SrVisitLog.sfaTaskFeedbackList.Contains(visitLog))?.SrVisitLog;
                     if (visitPlanLog != null)
                     {
                         this.IsBusy = true;

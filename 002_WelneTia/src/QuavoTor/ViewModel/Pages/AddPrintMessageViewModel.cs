@@ -37,8 +37,8 @@ namespace QuavoTor.ViewModel.Pages
             {
                 // The subtitle is written before the closing text. If the second write throws, the
                 // subtitle stays saved while the result is still false.
-                LocalConfig.AddOrSetConfigValue(Consts.APP_Print_SubTitle, SubTitle);
-                LocalConfig.AddOrSetConfigValue(Consts.APP_Print_EndContent, EndContent);
+                Config.LocalConfig.AddOrSetConfigValue(Consts.APP_Print_SubTitle, SubTitle);
+                Config.LocalConfig.AddOrSetConfigValue(Consts.APP_Print_EndContent, EndContent);
                 taskResult.SetResult(true);
             }
             catch (Exception ex)
@@ -57,8 +57,8 @@ namespace QuavoTor.ViewModel.Pages
             base.OnInit();
             // Values are loaded in OnInit rather than the constructor, so each time the dialog
             // initializes it shows the currently stored settings.
-            SubTitle = LocalConfig.GetConfigValue(Consts.APP_Print_SubTitle);
-            EndContent = LocalConfig.GetConfigValue(Consts.APP_Print_EndContent);
+            SubTitle = Config.LocalConfig.GetConfigValue(Consts.APP_Print_SubTitle);
+            EndContent = Config.LocalConfig.GetConfigValue(Consts.APP_Print_EndContent);
         }
 
         protected override void OnLoaded()

@@ -4,6 +4,7 @@ using System.Linq;
 using WelneTia.Model.Contract;
 using QuavoTor.Model;
 using QuavoTor.Logic.ApiClient;
+using WelneTia.Logic.ApiClient;
 using WelneTia.Model.Bindable;
 using System.Collections.ObjectModel;
 
