@@ -9,7 +9,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Threading;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using QuavoTor.Logic.Manager;
@@ -75,20 +74,24 @@ namespace Stubs.Backend
         public BackendServer Start()
         {
             _listener.Start();
-            new Thread(() =>
-            {
-                while (_listener.IsListening)
-                {
-                    try
-                    {
-                        var context = _listener.GetContext();
-                        ThreadPool.QueueUserWorkItem(_ => Handle(context));
-                    }
-                    catch (Exception) when (_listener.IsListening) { }
-                    catch (Exception) { break; }
-                }
-            }) { IsBackground = true }.Start();
+            _listener.BeginGetContext(Accept, null);
             return this;
+        }
+
+        void Accept(IAsyncResult ar)
+        {
+            HttpListenerContext context;
+            try
+            {
+                context = _listener.EndGetContext(ar);
+                _listener.BeginGetContext(Accept, null);
+            }
+            catch (Exception)
+            {
+                // 已停止
+                return;
+            }
+            Handle(context);
         }
 
         public void Stop()

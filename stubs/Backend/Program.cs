@@ -1,5 +1,5 @@
 // 经销商后台替身的命令行入口：Backend.exe 端口 [数据目录] [salt]
-// 数据目录放 accounts.json 和 data/，默认是程序所在目录；salt 默认 ""（客户端 HOST 模式）。
+// 端口为 0 时取空闲端口；启动后第一行输出本服务地址。数据目录放 accounts.json 和 data/，默认是程序所在目录；salt 默认 ""（客户端 HOST 模式）。
 using System;
 using System.Threading;
 
