@@ -8,7 +8,7 @@ namespace WelneTia.Tests
 {
     public class ParserManagerTests
     {
-        private static readonly byte[] Key = ParserManager.GetAesKey("AES_KEY_SEED_PLACEHOLDER", "salt");
+        private static readonly byte[] Key = ParserManager.GetAesKey("seed", "salt");
 
         [Fact]
         public void EncodedQueryDecodesBackToTheSameJson()
@@ -26,7 +26,7 @@ namespace WelneTia.Tests
         public void KeyIsTwoMd5DigestsAndDependsOnBothParts()
         {
             Assert.Equal(32, Key.Length);
-            Assert.False(Key.SequenceEqual(ParserManager.GetAesKey("AES_KEY_SEED_PLACEHOLDER", "other")));
+            Assert.False(Key.SequenceEqual(ParserManager.GetAesKey("seed", "other")));
         }
 
         [Fact]
