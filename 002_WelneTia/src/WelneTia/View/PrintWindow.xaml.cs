@@ -3,6 +3,7 @@ using QuavoTor.View;
 using WelneTia.Model;
 using WelneTia.Service;
 using WelneTia.ViewModel;
+using QuavoTor.ViewModel;
 
 namespace WelneTia.View
 {
