@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
 using QuavoTor.Common.Serializer;
+using QuavoTor.Service.Printer;
 using WelneTia.Model.Contract;
 
 namespace QuavoTor.Logic.Manager
@@ -96,6 +97,7 @@ namespace QuavoTor.Logic.Manager
         public static List<Employee> Employeelist { get; set; }
         public static List<Employee> DeliverManlist { get; set; } = new List<Employee>();
         public static List<KeyValuePair<int, string>> DealerSrList { get; set; }
+        public static List<PrintTemplateModel> PrintTemplateList { get; set; }
         #endregion
 
         /// <summary>
