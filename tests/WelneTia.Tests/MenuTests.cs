@@ -4,6 +4,9 @@ using QuavoTor;
 using QuavoTor.Logic.Manager;
 using Xunit;
 
+// The client keeps its user, role and server addresses in static BaseManager state: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace WelneTia.Tests
 {
     public class MenuTests
