@@ -28,13 +28,13 @@ namespace QuavoTor.Service.Diaglog
         /// <summary>
         /// forceNew 为 false 时沿用已建好的聊天页
         /// </summary>
-        public Task<bool> ShowSlidePopPage(string pageName, DialogType dialogType, Model.Bindable.DeliverModel parameter, bool forceNew)
+        public Task<bool> ShowSlidePopPage(string pageName, DialogType dialogType, Model.Bindable.DeliverModel parameter, bool isShowTitle = false, bool forceNew = true)
         {
             if (forceNew)
             {
                 chatPage = null;
             }
-            return ((WindowDialogService)this).ShowSlidePopPage(pageName, dialogType, parameter, false);
+            return ((WindowDialogService)this).ShowSlidePopPage(pageName, dialogType, parameter, isShowTitle);
         }
 
         public override Task<bool> ShowSlidePopPage(string pageName, DialogType dialogType, Model.Bindable.DeliverModel parameter = null, bool isShowTitle = false)
