@@ -10,6 +10,7 @@ using QuavoTor.Common.Serializer;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Model;
 using QuavoTor.Model.Contract;
+using QuavoTor.Module.IM;
 
 namespace WelneTia.Logic.Manager
 {
@@ -145,6 +146,9 @@ namespace WelneTia.Logic.Manager
             BaseManager.DealerTelephone = string.IsNullOrEmpty(customer.telephone) ? customer.mobile : customer.telephone;
             BaseManager.UserPeople = customer.lastName;
             BaseManager.MainBrands = customer.brandcode;
+            // 惠聊账号，打开聊天时用它登录
+            HIMConfig.Username = customer.imuser;
+            HIMConfig.Password = customer.impwd;
 
             LoadAccessRights(false, null);
             CheckQuality(false);
