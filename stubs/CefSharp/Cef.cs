@@ -63,13 +63,56 @@ namespace CefSharp
         void CloseDevTools();
     }
 
-    // Handlers the pages hand to the browser; the stand-in downloads, requests, shows menus,
-    // opens popups and drags nothing, so it calls none of them.
-    public interface IDownloadHandler { }
-    public interface IRequestHandler { }
-    public interface IContextMenuHandler { }
-    public interface ILifeSpanHandler { }
-    public interface IDragHandler { }
+    /// <summary>The browser control as the handlers see it.</summary>
+    public interface IWebBrowser
+    {
+        string Address { get; }
+        void Load(string url);
+    }
+
+    /// <summary>A file the page downloads.</summary>
+    public class DownloadItem
+    {
+        public string Url { get; set; }
+        public string SuggestedFileName { get; set; }
+        public string FullPath { get; set; }
+        public bool IsComplete { get; set; }
+    }
+
+    // Handlers the pages hand to the browser. The stand-in fetches no page, so it downloads
+    // nothing, shows no menu, opens no popup and takes no drop; it asks only the request handler,
+    // before each load.
+    public interface IDownloadHandler
+    {
+        /// <summary>Answers the full path to save the file to; null cancels the download.</summary>
+        string OnBeforeDownload(IWebBrowser browser, DownloadItem item);
+
+        void OnDownloadUpdated(IWebBrowser browser, DownloadItem item);
+    }
+
+    public interface IRequestHandler
+    {
+        /// <summary>True cancels the navigation to url.</summary>
+        bool OnBeforeBrowse(IWebBrowser browser, string url);
+    }
+
+    public interface IContextMenuHandler
+    {
+        /// <summary>The items of the right-click menu about to show, which the handler may change.</summary>
+        void OnBeforeContextMenu(IWebBrowser browser, IList<string> items);
+    }
+
+    public interface ILifeSpanHandler
+    {
+        /// <summary>True keeps the popup window from opening.</summary>
+        bool OnBeforePopup(IWebBrowser browser, string targetUrl);
+    }
+
+    public interface IDragHandler
+    {
+        /// <summary>True refuses the files dragged onto the page.</summary>
+        bool OnDragEnter(IWebBrowser browser, IList<string> fileNames);
+    }
 
     public class FrameLoadStartEventArgs : EventArgs
     {

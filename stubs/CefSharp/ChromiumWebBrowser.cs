@@ -1,7 +1,7 @@
 // Stand-in for CefSharp.Wpf.ChromiumWebBrowser (the WPF control of the embedded Chromium browser,
 // which is not served here). It keeps the address it is given and its back history, shows that
-// address as text, keeps the objects registered for scripts, and raises the load events as a
-// page load would; no page is fetched, rendered or scripted.
+// address as text, keeps the objects registered for scripts, lets the request handler cancel a
+// load, and raises the load events as a page load would; no page is fetched, rendered or scripted.
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -10,7 +10,7 @@ using System.Windows.Controls;
 
 namespace CefSharp.Wpf
 {
-    public class ChromiumWebBrowser : ContentControl
+    public class ChromiumWebBrowser : ContentControl, IWebBrowser
     {
         private readonly List<string> _history = new List<string>();
         private readonly Dictionary<string, object> _jsObjects = new Dictionary<string, object>();
@@ -62,6 +62,7 @@ namespace CefSharp.Wpf
                 return;
             }
             if (string.IsNullOrEmpty(url)) return;
+            if (RequestHandler != null && RequestHandler.OnBeforeBrowse(this, url)) return;
             Navigate(url, _history.Count == 0 || _history[_history.Count - 1] != url);
         }
 
