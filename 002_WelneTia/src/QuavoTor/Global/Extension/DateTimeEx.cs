@@ -34,5 +34,13 @@ namespace QuavoTor.Global.Extension
         {
             return time.ToString("yyyyMMddHHmmss");
         }
+
+        /// <summary>
+        /// UTC 1970 起的毫秒数转为本地时间
+        /// </summary>
+        public static DateTime GetDateTime(this long utcTimeLong)
+        {
+            return UtcStart.AddMilliseconds(utcTimeLong).ToLocalTime();
+        }
     }
 }
