@@ -9,10 +9,5 @@ namespace WelneTia.Model.Contract
         /// 升级包版本号
         /// </summary>
         public string ver { get; set; }
-
-        /// <summary>
-        /// 下载到本机的升级程序
-        /// </summary>
-        public string file { get; set; }
     }
 }
