@@ -34,6 +34,54 @@ namespace Stubs.Backend
             return key.Take(16).Concat(ParserManager.GetAesKey(salt, salt).Skip(16)).ToArray();
         }
 
+        static Dictionary<short, Type> _classicReplies;
+
+        /// <summary>
+        /// 经典接口（ApiTag）对应的返回类型 R，取自客户端的 BaseApiClient&lt;S,R&gt; 子类（同一 ApiTag 取先找到的）；未知的接口返回 null
+        /// </summary>
+        public static Type ClassicReplyType(short apiTag)
+        {
+            if (_classicReplies == null)
+            {
+                var map = new Dictionary<short, Type>();
+                foreach (var (t, b) in ClientClasses("BaseApiClient`2"))
+                {
+                    try
+                    {
+                        var tag = t.GetProperty("ApiTag", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                        var key = (short)tag.GetValue(FormatterServices.GetUninitializedObject(t));
+                        if (!map.ContainsKey(key)) map[key] = b.GetGenericArguments()[1];
+                    }
+                    catch (Exception) { }
+                }
+                _classicReplies = map;
+            }
+            _classicReplies.TryGetValue(apiTag, out var r);
+            return r;
+        }
+
+        /// <summary>
+        /// 客户端里派生自该泛型基类的具体类，及该基类的构造类型
+        /// </summary>
+        static IEnumerable<(Type, Type)> ClientClasses(string baseName)
+        {
+            Type[] types;
+            try { types = Client.GetTypes(); }
+            catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
+            foreach (var t in types.Where(t => t.IsClass && !t.IsAbstract && !t.ContainsGenericParameters))
+            {
+                var b = t.BaseType;
+                while (b != null && !(b.IsGenericType && b.GetGenericTypeDefinition().Name == baseName))
+                {
+                    b = b.BaseType;
+                }
+                if (b != null)
+                {
+                    yield return (t, b);
+                }
+            }
+        }
+
         static Dictionary<string, Type> _restReplies;
 
         /// <summary>
@@ -44,20 +92,8 @@ namespace Stubs.Backend
             if (_restReplies == null)
             {
                 var map = new Dictionary<string, Type>();
-                Type[] types;
-                try { types = Client.GetTypes(); }
-                catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
-                foreach (var t in types.Where(t => t.IsClass && !t.IsAbstract && !t.ContainsGenericParameters))
+                foreach (var (t, b) in ClientClasses("BaseRestApiClient`2"))
                 {
-                    var b = t.BaseType;
-                    while (b != null && !(b.IsGenericType && b.GetGenericTypeDefinition().Name == "BaseRestApiClient`2"))
-                    {
-                        b = b.BaseType;
-                    }
-                    if (b == null)
-                    {
-                        continue;
-                    }
                     try
                     {
                         var tag = t.GetProperty("RestApiTag", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
