@@ -6,11 +6,7 @@ namespace WelneTia
         /// Settings key for the default number of days before delivery.
         /// </summary>
         public const string OrderDeliverDefaultDaysInterval = "orderDeliverDefaultDaysInterval";
-        /// <summary>
-        /// This key has the same string value as OrderDeliverDefaultDaysInterval, so both read and
-        /// write one setting.
-        /// </summary>
-        public const string OrderDeliverDefaultDriver = "orderDeliverDefaultDaysInterval";
+        public const string OrderDeliverDefaultDriver = "orderDeliverDefaultDriver";
         /// <summary>
         /// 所有
         /// </summary>

@@ -38,6 +38,8 @@ namespace WelneTia.ViewModel
         public CodOrderProductViewModel()
         {
             if(IsInDesignModeStatic){}
+            // 回车与点击确认按钮相同
+            ConfirmCmd = OrderConfirmCmd;
         }
         #endregion
 

@@ -646,7 +646,7 @@ namespace WelneTia.ViewModel
                     // orders. Because the totals row sits at position 0, indexes are shifted by
                     // one.
                     int index = ShowList.IndexOf(item);
-                    ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("OrderProductPage", new DeliverModel
+                    ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("CodOrderProductPage", new DeliverModel
                     {
                         Info = new DeliverOrderModel
                         {
@@ -890,6 +890,19 @@ namespace WelneTia.ViewModel
         #endregion
 
         #region [Private Methods]
+
+        /// <summary>
+        /// 按业代姓名查到订单后，把该姓名加入当前经销商的缓存业代数据
+        /// </summary>
+        private void UpdateDealerSrCache(string srName)
+        {
+            var srList = BaseManager.DealerSrList ?? (BaseManager.DealerSrList = new List<KeyValuePair<int, string>>());
+            if (!srList.Any(p => p.Value == srName))
+            {
+                srList.Add(new KeyValuePair<int, string>(srList.Count, srName));
+                RaisePropertyChanged(() => SrList);
+            }
+        }
 
         /// <summary>
         /// 根据不同状态设置筛选数据，控制按钮显示隐藏等功能

@@ -475,6 +475,8 @@ namespace WelneTia.ViewModel
 
         public OrderProductViewModel()
         {
+            // 回车与点击确认按钮相同
+            ConfirmCmd = OrderConfirmCmd;
         }
 
         protected override void OnInit()
