@@ -137,6 +137,8 @@ namespace WelneTia.Logic.Manager {
         /// <param name="regionCode"></param>
         /// <param name="action"></param>
         public static void GetRegion(string regionCode, Action<R_InfoResult<R399Config<Region399>>> action) {
+            var api = new W399RegionListApiClient { Code = regionCode };
+            api.ExecuteAsync(action);
         }
 
         /// <summary>
