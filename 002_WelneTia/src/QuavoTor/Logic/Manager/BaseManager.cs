@@ -93,13 +93,13 @@ namespace QuavoTor.Logic.Manager
         public static List<Prod931> FullProdList { get; set; }
         public static List<Channel> ChannelList { get; set; }
         public static List<Brand> BrandList { get; set; }
-        public static List<Employee> Employeelist { get; set; }
-        public static List<Employee> DeliverManlist { get; set; } = new List<Employee>();
-        public static List<KeyValuePair<int, string>> DealerSrList { get; set; }
         /// <summary>
         /// 门店列表取得的全部门店，门店选择与按渠道发券用它
         /// </summary>
         public static List<WelneTia.Model.Bindable.ShowStoreModel> FullStoreList { get; set; }
+        public static List<Employee> Employeelist { get; set; }
+        public static List<Employee> DeliverManlist { get; set; } = new List<Employee>();
+        public static List<KeyValuePair<int, string>> DealerSrList { get; set; }
         #endregion
 
         /// <summary>
