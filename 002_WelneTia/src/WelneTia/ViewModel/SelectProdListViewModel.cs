@@ -339,7 +339,7 @@ namespace WelneTia.ViewModel
             // non-empty list is kept as it is.
             if (fullProdList != null && fullProdList.Count == 0)
             {
-                fullProdList = FullProdList.Select(p => new ShowProdModel(p, true) { SortIndex = ++_sortIndex }).ToList();
+                fullProdList = BaseManager.FullProdList.Select(p => new ShowProdModel(p, true) { SortIndex = ++_sortIndex }).ToList();
             }
 
             switch (_selectProdType)

@@ -8,6 +8,7 @@ using QuavoTor;
 using QuavoTor.Logic;
 using QuavoTor.Model;
 using QuavoTor.Model.Contract;
+using WelneTia.Model.Contract;
 using QuavoTor.ViewModel;
 
 

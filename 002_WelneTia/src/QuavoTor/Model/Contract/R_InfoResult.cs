@@ -34,6 +34,14 @@ namespace QuavoTor.Model.Contract
         public string Info { get; set; }
         public int? HttpCode { get; set; }
 
+        /// <summary>
+        /// 服务应答了且成功（同 GotData）
+        /// </summary>
+        public bool Ok
+        {
+            get { return GotData(); }
+        }
+
         public bool GotData()
         {
             return HttpCode == 200 && code == SuccessCode;

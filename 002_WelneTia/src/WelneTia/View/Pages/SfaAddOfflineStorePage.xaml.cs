@@ -9,6 +9,7 @@ using WelneTia.View.Controls;
 using WelneTia.ViewModel;
 using QuavoTor;
 using QuavoTor.Model.Contract;
+using WelneTia.Model.Contract;
 using QuavoTor.View;
 
 namespace WelneTia.View.Pages

@@ -17,7 +17,6 @@ using QuavoTor.Logic.Manager;
 using QuavoTor.Model.Bindable;
 using QuavoTor.Model.Contract;
 using QuavoTor.Service.Diaglog;
-using QuavoTor.Service.Excel.Mode;
 using QuavoTor.Service.Navigation;
 using QuavoTor.Service.Pagination;
 using QuavoTor.ViewModel;
