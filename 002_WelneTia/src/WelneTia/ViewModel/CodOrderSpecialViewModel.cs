@@ -928,19 +928,6 @@ namespace WelneTia.ViewModel
             }
         }
 
-        /// <summary>
-        /// 查询过的业代名加入当前经销商的业代缓存
-        /// </summary>
-        private void UpdateDealerSrCache(string srName)
-        {
-            var list = SrList;
-            if (list.Any(p => p.Value == srName))
-                return;
-            list.Add(new KeyValuePair<int, string>(list.Count, srName));
-            BaseManager.DealerSrList = list;
-            RaisePropertyChanged(() => SrList);
-        }
-
         #endregion
     }
 }
