@@ -201,7 +201,7 @@ namespace WelneTia.Model.Bindable
                     var resultValue = result.JData.list;
                     for (var i = 0; i < resultValue.Count(); i++)
                     {
-                        regionList.Add(new KeyValuePair<string, string>(resultValue[i].regionCode, resultValue[i].name));
+                        regionList.Add(new KeyValuePair<string, string>(resultValue[i].regionCode, resultValue[i].regionName));
                     }
                 }
             }, true);
