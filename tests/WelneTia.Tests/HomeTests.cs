@@ -1,11 +1,11 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using QuavoTor;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Model.Contract;
-using Stubs.Backend;
 using WelneTia.Logic.Manager;
 using WelneTia.Model.Contract;
 using Xunit;
@@ -13,14 +13,15 @@ using Xunit;
 namespace WelneTia.Tests
 {
     /// <summary>
-    /// The stand-in backend on a data folder of the test's own: accounts.json and the records the
-    /// test puts there (data/&lt;type&gt;.json); the client's query address points at it.
+    /// The stand-in backend, as its own process, on a data folder of the test's own: accounts.json
+    /// and the records the test puts there (data/&lt;type&gt;.json); the client's query address points at it.
     /// </summary>
     public sealed class DataStandIn : IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "standin-" + Guid.NewGuid().ToString("N"));
+        private readonly Process _backend;
 
-        public BackendServer Server { get; }
+        public string Url { get; }
 
         public DataStandIn(params (string type, string json)[] records)
         {
@@ -30,9 +31,16 @@ namespace WelneTia.Tests
             {
                 File.WriteAllText(Path.Combine(_dir, "data", type + ".json"), json);
             }
-            Server = new BackendServer(0, _dir).Start();
+            var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Backend.exe");
+            var mono = Type.GetType("Mono.Runtime") != null;
+            _backend = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + "0 \"" + _dir + "\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            Url = _backend.StandardOutput.ReadLine().Split(' ').Last();
             BaseManager.NaviSalt = "";
-            BaseManager.Url_Query = Server.Url + "query";
+            BaseManager.Url_Query = Url + "query";
         }
 
         /// <summary>
@@ -48,7 +56,8 @@ namespace WelneTia.Tests
 
         public void Dispose()
         {
-            Server.Stop();
+            _backend.Kill();
+            _backend.WaitForExit();
             Directory.Delete(_dir, true);
         }
     }

@@ -14,7 +14,7 @@ namespace WelneTia.Tests
             using (var standIn = new DataStandIn())
             {
                 Assert.Equal(Config.H5PcAddressUrl + "/#/wallet", BaseManager.RemakeUrl("{H5_PC_ADDRESS_URL}/#/wallet"));
-                Assert.Equal(standIn.Server.Url + "H5/dealerRatings/rewardDetails/rebate.html", BaseManager.RemakeUrl("{H5HostDomain}/H5/dealerRatings/rewardDetails/rebate.html"));
+                Assert.Equal(standIn.Url + "H5/dealerRatings/rewardDetails/rebate.html", BaseManager.RemakeUrl("{H5HostDomain}/H5/dealerRatings/rewardDetails/rebate.html"));
                 Assert.Equal(new Uri(Config.LocalH5File).AbsoluteUri + "#/grade", BaseManager.RemakeTemplatePageUrl("grade"));
             }
         }
