@@ -16,6 +16,7 @@ using QuavoTor.Global.Extension;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Model.Bindable;
 using QuavoTor.Module.IM.Contact;
+using QuavoTor.Module.IM;
 using QuavoTor.Module.IM.Msg;
 using QuavoTor.Service;
 using QuavoTor.Service.Diaglog;

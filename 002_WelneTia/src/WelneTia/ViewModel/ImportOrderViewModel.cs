@@ -397,7 +397,7 @@ namespace WelneTia.ViewModel
 
             // Selection is cleared when the popup task finishes, whatever the outcome.
             // ContinueWith has no UI scheduler here.
-            DialogService.ShowPopPage("SelectPrintDataTypePage", DialogType.OkCancle, delvier, true, "确定", "取消", isShowCancel: true).ContinueWith(t =>
+            DialogService.ShowPopPage("SelectPrintDataTypePage", DialogType.OkCancle, delvier, true, "确定", "取消", true).ContinueWith(t =>
             {
                 foreach (var item in list)
                 {
@@ -427,7 +427,7 @@ namespace WelneTia.ViewModel
                             CommonHelper.InvokeOnUI(() =>
                             {
                                 Print(printList);
-                            }, delaySeconds: 200);
+                            }, 200);
 
                         }
                     });

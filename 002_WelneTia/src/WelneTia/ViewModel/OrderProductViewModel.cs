@@ -19,6 +19,7 @@ using QuavoTor.Service.Diaglog;
 using QuavoTor.Service.Pagination;
 using QuavoTor.ViewModel;
 using WelneTia.Logic.ApiClient;
+using QuavoTor.Module.IM;
 using QuavoTor.Module.IM.Msg;
 using QuavoTor.Module.IM.Contact;
 

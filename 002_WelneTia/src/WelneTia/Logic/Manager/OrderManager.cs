@@ -88,7 +88,7 @@ namespace WelneTia.Logic.Manager
 
         }
 
-        public static void GetOrderOverview(Action<R731QueryOrder> successAction, Action<string> onFailed)
+        public static void GetOrderOverview(Action<R731QueryOrder> successAction, Action<string> onFailed = null)
         {
             var agent = new W731OrderOverviewApiClient();
 
