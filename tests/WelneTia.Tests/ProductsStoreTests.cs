@@ -66,6 +66,7 @@ namespace WelneTia.Tests
             });
             var url = backend.StandardOutput.ReadLine().Split(' ').Last();
             BaseManager.Url_Query = url + "query";
+            BaseManager.Url_Upload = url + "upload";
             BaseManager.NaviSalt = "";
             BaseManager.Url_MicroService = url.TrimEnd('/');
             return backend;
