@@ -4,6 +4,7 @@ using GalaSoft.MvvmLight.Command;
 using WelneTia.Logic.Manager;
 using WelneTia.Model.Bindable;
 using WelneTia.Model.Contract;
+using QuavoTor.Common.Utility;
 using QuavoTor.Global.Extension;
 using QuavoTor.Model.Bindable;
 using QuavoTor.Service.Diaglog;
@@ -121,7 +122,7 @@ namespace WelneTia.ViewModel
                     }
                     DialogService.ShowSlidePopPage("SelectProdPage", DialogType.None,
                         new DeliverModel { Key = _storeType, Info = SelectedChannel, DiaLogService = DialogService })
-                        .ContinueWith(t => RefreshShowList());
+                        .ContinueWith(t => CommonHelper.InvokeOnUI(RefreshShowList));
                 }));
             }
         }
@@ -159,9 +160,17 @@ namespace WelneTia.ViewModel
             SelectedOnSale = OnSaleList.First();
         }
 
+        /// <summary>
+        /// 首次进入先取渠道与品牌；从修改页返回时按当前条件重新加载
+        /// </summary>
         protected override void OnLoaded()
         {
             base.OnLoaded();
+            if (ChannelList != null)
+            {
+                RefreshShowList();
+                return;
+            }
             LoadingStatus = LoadingStatusType.Loading;
             ProdManager.GetChannelBrands(list =>
             {
