@@ -7,7 +7,6 @@ using QuavoTor.Global.Extension;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Service.Diaglog;
 using QuavoTor.ViewModel;
-using DialogService = QuavoTor.Service.DialogService;
 
 namespace WelneTia.ViewModel
 {

@@ -24,7 +24,6 @@ using QuavoTor.Service;
 using QuavoTor.Service.Navigation;
 using QuavoTor.Service.Pagination;
 using QuavoTor.ViewModel;
-using PrintJobViewModel = WelneTia.Model.Bindable.PrintJobViewModel;
 
 namespace WelneTia.ViewModel
 {
