@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using WelneTia.ViewModel;
+using QuavoTor.ViewModel;
 using QuavoTor.Common.Utility;
 
 namespace QuavoTor.View.Controls
