@@ -22,7 +22,7 @@ namespace WelneTia.Tests
         private static DataStandIn Start(params (string type, string json)[] records)
         {
             var standIn = new DataStandIn(records);
-            BaseManager.Url_MicroService = standIn.Server.Url.TrimEnd('/');
+            BaseManager.Url_MicroService = standIn.Url.TrimEnd('/');
             return standIn;
         }
 
