@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Linq;
 using QuavoTor.Model.Contract;
 using QuavoTor.Service.Pagination;
@@ -18,28 +17,24 @@ namespace WelneTia.Tests
     /// </summary>
     public class ProductsShelfTests : IDisposable
     {
-        private readonly Process _backend;
+        private readonly DataStandIn _backend;
         private static readonly Channel Retail = new Channel { pricetypeId = "1", pricetypeName = "零售价" };
         private static readonly Brand Brand = new Brand { brandCode = "B1", brandName = "海之言" };
 
         public ProductsShelfTests()
         {
-            _backend = StartBackend(new Dictionary<string, string>
-            {
-                ["931"] = "[{\"prodId\":\"P1\",\"linkId\":\"L1\",\"prodNameZh\":\"海之言柠檬\",\"brandCode\":\"B1\",\"pricetype\":10,\"minPrice\":\"5\",\"maxPrice\":\"20\"," +
-                          "\"minOrderNum\":1,\"minOrderRatio\":1,\"sort\":1,\"issale\":\"1\",\"ownerType\":\"1\"}]"
-            });
+            _backend = Start(("931", "[{\"prodId\":\"P1\",\"linkId\":\"L1\",\"prodNameZh\":\"海之言柠檬\",\"brandCode\":\"B1\",\"pricetype\":10,\"minPrice\":\"5\",\"maxPrice\":\"20\"," +
+                          "\"minOrderNum\":1,\"minOrderRatio\":1,\"sort\":1,\"issale\":\"1\",\"ownerType\":\"1\"}]"));
         }
 
         public void Dispose()
         {
-            _backend.Kill();
-            _backend.WaitForExit();
+            _backend.Dispose();
         }
 
         private static ShowProdModel ListedProduct()
         {
-            var reply = Answer<object>(cb => ProdManager.GetProdList(Retail, Brand, "1", "saler", (ok, msg, data) => cb(data)));
+            var reply = DataStandIn.Wait<object>(cb => ProdManager.GetProdList(Retail, Brand, "1", "saler", (ok, msg, data) => cb(data)));
             return new ShowProdModel(((R931Prod)reply).list.Single(), false);
         }
 
@@ -54,7 +49,7 @@ namespace WelneTia.Tests
             Assert.Equal(12, change.pricetype);
             Assert.Equal("L1", change.linkId);
             Assert.Null(change.minOrderNum);
-            Assert.True(Answer<bool>(cb => ProdManager.SubmitProdsChanges(Retail, Brand, new List<ProdModify> { change }, (ok, m) => cb(ok))));
+            Assert.True(DataStandIn.Wait<bool>(cb => ProdManager.SubmitProdsChanges(Retail, Brand, new List<ProdModify> { change }, (ok, m) => cb(ok))));
         }
 
         [Theory]
@@ -77,16 +72,16 @@ namespace WelneTia.Tests
         public void StandardProductGoesOnSale()
         {
             var prod = ListedProduct();
-            Assert.True(Answer<bool>(cb => ProdManager.SubmitProdOnSale(Retail, Brand, new List<ShowProdModel> { prod }, "1", "saler", (ok, msg) => cb(ok))));
+            Assert.True(DataStandIn.Wait<bool>(cb => ProdManager.SubmitProdOnSale(Retail, Brand, new List<ShowProdModel> { prod }, "1", "saler", (ok, msg) => cb(ok))));
         }
 
         [Fact]
         public void ProductIsAddedToAndRemovedFromHotSale()
         {
             var prods = new List<ShowProdModel> { ListedProduct() };
-            Assert.True(Answer<bool>(cb => ProdManager.SubmitProdHotSale(prods, (ok, msg) => cb(ok))));
-            Assert.True(Answer<bool>(cb => ProdManager.GetHotSaleProdList((ok, msg, ids) => cb(ok))));
-            Assert.True(Answer<bool>(cb => ProdManager.DeleteProdHotSale(prods, (ok, msg) => cb(ok))));
+            Assert.True(DataStandIn.Wait<bool>(cb => ProdManager.SubmitProdHotSale(prods, (ok, msg) => cb(ok))));
+            Assert.True(DataStandIn.Wait<bool>(cb => ProdManager.GetHotSaleProdList((ok, msg, ids) => cb(ok))));
+            Assert.True(DataStandIn.Wait<bool>(cb => ProdManager.DeleteProdHotSale(prods, (ok, msg) => cb(ok))));
         }
 
         [Fact]
@@ -98,8 +93,8 @@ namespace WelneTia.Tests
             item.ProdCount = "2";
             Assert.Equal(20, group.Price);
 
-            Assert.True(Answer<bool>(cb => ProdManager.NewCombinProd(group.GetModifyModel(), (ok, msg, data) => cb(ok))));
-            var list = Answer<R_List<CombinProd>>(cb => ProdManager.GetCombinProdList(null, null, "", new PaginationParam { PageCount = 10 }, (ok, msg, data) => cb(data)));
+            Assert.True(DataStandIn.Wait<bool>(cb => ProdManager.NewCombinProd(group.GetModifyModel(), (ok, msg, data) => cb(ok))));
+            var list = DataStandIn.Wait<R_List<CombinProd>>(cb => ProdManager.GetCombinProdList(null, null, "", new PaginationParam { PageCount = 10 }, (ok, msg, data) => cb(data)));
 
             Assert.Equal(1, list.totalRows);
             Assert.Equal("20", list.data.Single().ProdPrice);

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
-using System.Threading.Tasks;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Model.Contract;
 using QuavoTor.Service.Pagination;
@@ -17,77 +14,43 @@ using Xunit;
 namespace WelneTia.Tests
 {
     /// <summary>
-    /// 门店、渠道、分销商的各项工作，经由页面所调的 Manager 方法，对着替身后台（独立进程，数据目录由测试备好）
+    /// 门店、渠道、分销商的各项工作，经由页面所调的 Manager 方法，对着替身后台
     /// </summary>
     public class ProductsStoreTests : IDisposable
     {
-        private readonly Process _backend;
+        private readonly DataStandIn _backend;
 
         public ProductsStoreTests()
         {
-            _backend = StartBackend(new Dictionary<string, string>
-            {
-                ["399_CRM_REGION"] = "[{\"regionCode\":\"370000\",\"regionName\":\"山东省\"},{\"regionCode\":\"320000\",\"regionName\":\"江苏省\"}]",
-                ["938"] = "[{\"pricetypeId\":\"1\",\"pricetypeName\":\"零售价\",\"brandList\":[{\"brandCode\":\"B1\",\"brandName\":\"海之言\"}]},{\"pricetypeId\":\"2\",\"pricetypeName\":\"批发价\"}]"
-            });
+            _backend = Start(
+                ("950", "[{\"salerPoiCode\":30001,\"salerPoiName\":\"海边便利店\",\"pricetypeId\":\"1\",\"storeTag\":0}]"),
+                ("399_CRM_REGION", "[{\"regionCode\":\"370000\",\"regionName\":\"山东省\"},{\"regionCode\":\"320000\",\"regionName\":\"江苏省\"}]"),
+                ("938", "[{\"pricetypeId\":\"1\",\"pricetypeName\":\"零售价\",\"brandList\":[{\"brandCode\":\"B1\",\"brandName\":\"海之言\"}]},{\"pricetypeId\":\"2\",\"pricetypeName\":\"批发价\"}]"));
             BaseManager.CommonDicts["orderDeliverDefaultDaysInterval"] = new List<KeyValuePair<string, string>> { new KeyValuePair<string, string>("3", "3天") };
             BaseManager.CommonDicts["storeTag"] = new List<KeyValuePair<string, string>> { new KeyValuePair<string, string>("0", "无") };
         }
 
         public void Dispose()
         {
-            _backend.Kill();
-            _backend.WaitForExit();
+            _backend.Dispose();
         }
 
         /// <summary>
-        /// 替身后台另起进程，数据目录是临时目录：账号与自带数据之外，再放上测试给的记录（文件名 → JSON 数组）
+        /// 替身后台放上测试给的记录；上传与微服务地址也指向它
         /// </summary>
-        internal static Process StartBackend(Dictionary<string, string> records)
+        internal static DataStandIn Start(params (string type, string json)[] records)
         {
-            var bin = AppDomain.CurrentDomain.BaseDirectory;
-            var dir = Path.Combine(Path.GetTempPath(), "backend" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(dir, "data"));
-            File.Copy(Path.Combine(bin, "accounts.json"), Path.Combine(dir, "accounts.json"));
-            foreach (var file in Directory.GetFiles(Path.Combine(bin, "data")))
-            {
-                File.Copy(file, Path.Combine(dir, "data", Path.GetFileName(file)));
-            }
-            foreach (var record in records)
-            {
-                File.WriteAllText(Path.Combine(dir, "data", record.Key + ".json"), record.Value);
-            }
-            var exe = Path.Combine(bin, "Backend.exe");
-            var mono = Type.GetType("Mono.Runtime") != null;
-            var backend = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + "0 \"" + dir + "\"")
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            });
-            var url = backend.StandardOutput.ReadLine().Split(' ').Last();
-            BaseManager.Url_Query = url + "query";
-            BaseManager.Url_Upload = url + "upload";
-            BaseManager.NaviSalt = "";
-            BaseManager.Url_MicroService = url.TrimEnd('/');
+            var backend = new DataStandIn(records);
+            BaseManager.Url_Upload = backend.Url + "upload";
+            BaseManager.Url_MicroService = backend.Url.TrimEnd('/');
             return backend;
-        }
-
-        /// <summary>
-        /// 等 Manager 的回调
-        /// </summary>
-        internal static T Answer<T>(Action<Action<T>> call)
-        {
-            var done = new TaskCompletionSource<T>();
-            call(r => done.TrySetResult(r));
-            Assert.True(done.Task.Wait(20000), "没有应答");
-            return done.Task.Result;
         }
 
         [Fact]
         public void StoreChannelChangeIsSentForAListedStore()
         {
-            var stores = Answer<R950Store>(cb => StoreManager.GetStoreList(null, (data, msg, ok) => cb(data)));
-            var channels = Answer<List<Channel>>(cb => SalesChannelManager.GetChannelBrands(cb));
+            var stores = DataStandIn.Wait<R950Store>(cb => StoreManager.GetStoreList(null, (data, msg, ok) => cb(data)));
+            var channels = DataStandIn.Wait<List<Channel>>(cb => SalesChannelManager.GetChannelBrands(cb));
             var store = new ShowStoreModel(stores.list.First(s => s.salerPoiName == "海边便利店"), channels, new List<Employee>());
             Assert.Equal("零售价", store.BelongChannel.pricetypeName);
 
@@ -97,7 +60,7 @@ namespace WelneTia.Tests
             var change = store.GetChangedModel();
             Assert.Equal("2", change.pricetypeId);
             Assert.Null(change.dealerSalerAddress);
-            Assert.True(Answer<bool>(cb => StoreManager.SubmitStoreChanges(change, (ok, msg) => cb(ok))));
+            Assert.True(DataStandIn.Wait<bool>(cb => StoreManager.SubmitStoreChanges(change, (ok, msg) => cb(ok))));
             Assert.Equal(2, BaseManager.ChannelList.Count);
         }
 
@@ -105,26 +68,26 @@ namespace WelneTia.Tests
         public void StoreGoesOnThePreOrderWhiteList()
         {
             var info = new WhiteListModifyInfo { partnerPoiCode = "30001", partnerPoiType = "saler", relationStatus = "1" };
-            Assert.True(Answer<bool>(cb => EmployeeManager.ModifyWhiteList(new[] { info }, r => cb(r.Ok))));
+            Assert.True(DataStandIn.Wait<bool>(cb => EmployeeManager.ModifyWhiteList(new[] { info }, r => cb(r.Ok))));
         }
 
         [Fact]
         public void StoreIsRechargedAndItsRecordsAreAsked()
         {
-            Assert.True(Answer<bool>(cb => StoreManager.SubmitStoreRecharge(30001, 100, 10, "开业", r => cb(r.GotData()))));
-            var log = Answer<R_Rest_InfoResult<R_List<R11806StoreRechargeLog>>>(cb => StoreManager.GetStoreRechargeLog(30001, new PaginationParam(), cb));
+            Assert.True(DataStandIn.Wait<bool>(cb => StoreManager.SubmitStoreRecharge(30001, 100, 10, "开业", r => cb(r.GotData()))));
+            var log = DataStandIn.Wait<R_Rest_InfoResult<R_List<R11806StoreRechargeLog>>>(cb => StoreManager.GetStoreRechargeLog(30001, new PaginationParam(), cb));
             Assert.True(log.GotData());
         }
 
         [Fact]
         public void SalesChannelIsAddedRenamedAndDeleted()
         {
-            Assert.True(Answer<bool>(cb => SalesChannelManager.NewAddChannel("团购价", (ok, msg) => cb(ok))));
+            Assert.True(DataStandIn.Wait<bool>(cb => SalesChannelManager.NewAddChannel("团购价", (ok, msg) => cb(ok))));
             var channel = new ShowChannelModel(new Channel { pricetypeId = "2", pricetypeName = "批发价" });
             channel.Name = "大客户价";
             Assert.True(channel.DataChanged);
-            Assert.True(Answer<bool>(cb => SalesChannelManager.SubmitChannelChanges(channel.GetChangedModel(), (ok, msg) => cb(ok))));
-            Assert.True(Answer<bool>(cb => SalesChannelManager.DeleteChannels(new List<ShowChannelModel> { channel }, (ok, msg) => cb(ok))));
+            Assert.True(DataStandIn.Wait<bool>(cb => SalesChannelManager.SubmitChannelChanges(channel.GetChangedModel(), (ok, msg) => cb(ok))));
+            Assert.True(DataStandIn.Wait<bool>(cb => SalesChannelManager.DeleteChannels(new List<ShowChannelModel> { channel }, (ok, msg) => cb(ok))));
         }
 
         [Fact]
@@ -132,10 +95,10 @@ namespace WelneTia.Tests
         {
             foreach (var name in new[] { "一级分销", "二级分销" })
             {
-                Assert.True(Answer<bool>(cb => SalesChannelManager.NewAddDstChannel("dst", name, (ok, msg) => cb(ok))));
+                Assert.True(DataStandIn.Wait<bool>(cb => SalesChannelManager.NewAddDstChannel("dst", name, (ok, msg) => cb(ok))));
             }
 
-            var list = Answer<R_List<Channel>>(cb => SalesChannelManager.GetDstOrCodChannelList("dst", (ok, data, msg) => cb(data)));
+            var list = DataStandIn.Wait<R_List<Channel>>(cb => SalesChannelManager.GetDstOrCodChannelList("dst", (ok, data, msg) => cb(data)));
 
             Assert.Equal(new[] { "一级分销", "二级分销" }, list.data.Select(c => c.pricetypeName).ToArray());
             // 替身存下的渠道没有价格类型ID，这里补上
@@ -144,22 +107,22 @@ namespace WelneTia.Tests
             dst.BelongChannel = list.data[1];
             Assert.True(dst.DataChanged);
             Assert.Equal("9", dst.GetDistributorModel().pricetypeId);
-            Assert.True(Answer<bool>(cb => SalesChannelManager.UpdateDistributorPriceType(null, dst.GetDistributorModel(), (ok, data, msg) => cb(ok))));
+            Assert.True(DataStandIn.Wait<bool>(cb => SalesChannelManager.UpdateDistributorPriceType(null, dst.GetDistributorModel(), (ok, data, msg) => cb(ok))));
         }
 
         [Fact]
         public void VtcContractDriverAndStatisticsListsAnswer()
         {
-            Assert.True(Answer<bool>(cb => SalesChannelManager.GetVctList((ok, data, msg) => cb(ok))));
-            Assert.True(Answer<bool>(cb => SalesChannelManager.GetContractDriverList((ok, data, msg) => cb(ok))));
+            Assert.True(DataStandIn.Wait<bool>(cb => SalesChannelManager.GetVctList((ok, data, msg) => cb(ok))));
+            Assert.True(DataStandIn.Wait<bool>(cb => SalesChannelManager.GetContractDriverList((ok, data, msg) => cb(ok))));
             var filter = new ShowDstStatisticsFilterModel { StoreId = "40001", ShowBeginDate = new DateTime(2024, 1, 1) };
-            Assert.True(Answer<bool>(cb => SalesChannelManager.GetDstBrandStatistics(new PaginationParam(), filter, (ok, data, msg) => cb(ok))));
+            Assert.True(DataStandIn.Wait<bool>(cb => SalesChannelManager.GetDstBrandStatistics(new PaginationParam(), filter, (ok, data, msg) => cb(ok))));
         }
 
         [Fact]
         public void OfflineStoreFormGetsTheRegions()
         {
-            var regions = Answer<List<Region399>>(cb => StoreManager.GetRegion("", r => cb(r.JData?.list)));
+            var regions = DataStandIn.Wait<List<Region399>>(cb => StoreManager.GetRegion("", r => cb(r.JData?.list)));
             Assert.Equal(new[] { "山东省", "江苏省" }, regions.Select(r => r.regionName).ToArray());
         }
     }
