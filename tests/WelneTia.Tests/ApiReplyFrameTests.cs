@@ -24,29 +24,30 @@ namespace WelneTia.Tests
             var payload = ParserManager.EncodeDataByKey(Encoding.UTF8.GetBytes("{\"list\":[{\"salerPoiName\":\"海边便利店\"}]}"), ClientCode.AesKey(""), true);
             var frame = new byte[] { 0x03, 0xB6, 0, 0, 0, 7 }.Concat(Enumerable.Reverse(BitConverter.GetBytes(payload.Length)))
                 .Concat(payload).Concat(Encoding.ASCII.GetBytes("tail")).ToArray();
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var url = $"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}/";
-            probe.Stop();
-            using (var listener = new HttpListener { Prefixes = { url } })
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var serve = Task.Run(() =>
             {
-                listener.Start();
-                Task.Run(() =>
+                using (var client = listener.AcceptTcpClient())
                 {
-                    var context = listener.GetContext();
-                    context.Response.OutputStream.Write(frame, 0, frame.Length);
-                    context.Response.Close();
-                });
-                BaseManager.Url_Query = url + "query";
-                BaseManager.NaviSalt = "";
+                    var stream = client.GetStream();
+                    stream.Read(new byte[8192], 0, 8192);
+                    var head = Encoding.ASCII.GetBytes($"HTTP/1.1 200 OK\r\nContent-Length: {frame.Length}\r\nConnection: close\r\n\r\n");
+                    stream.Write(head.Concat(frame).ToArray(), 0, head.Length + frame.Length);
+                }
+            });
+            var query = BaseManager.Url_Query;
+            BaseManager.Url_Query = $"http://127.0.0.1:{((IPEndPoint)listener.LocalEndpoint).Port}/query";
 
-                var result = new W950StoresQueryApiClient().Execute();
+            var result = new W950StoresQueryApiClient().Execute();
 
-                Assert.Equal(950, result.Type);
-                Assert.Equal(7, result.Error);
-                Assert.Equal(QuavoTor.Resource.strings.R.action_failed, result.Msg);
-                Assert.Equal("海边便利店", result.JData.list.Single().salerPoiName);
-            }
+            BaseManager.Url_Query = query;
+            serve.Wait();
+            listener.Stop();
+            Assert.Equal(950, result.Type);
+            Assert.Equal(7, result.Error);
+            Assert.Equal(QuavoTor.Resource.strings.R.action_failed, result.Msg);
+            Assert.Equal("海边便利店", result.JData.list.Single().salerPoiName);
         }
     }
 }

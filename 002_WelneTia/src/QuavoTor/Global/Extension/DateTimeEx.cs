@@ -30,6 +30,14 @@ namespace QuavoTor.Global.Extension
             return time?.ToTodayString();
         }
 
+        /// <summary>
+        /// 只留日期（当天零点）
+        /// </summary>
+        public static DateTime ToyyyyMMdd(this DateTime time)
+        {
+            return time.Date;
+        }
+
         public static string ToyyyyMMddHHmmss(this DateTime time)
         {
             return time.ToString("yyyyMMddHHmmss");

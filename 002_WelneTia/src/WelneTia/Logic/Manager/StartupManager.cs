@@ -131,7 +131,7 @@ namespace WelneTia.Logic.Manager
         }
 
         /// <summary>
-        /// 登录成功后：记下用户与令牌，取角色标记、资质、配送人，并开始加载渠道品牌与全部商品
+        /// 登录成功后：记下用户与令牌，取角色标记、资质、配送人，并开始加载渠道与品牌
         /// </summary>
         public static void AfterLogin(R102Login info, string usr, string pwd)
         {
@@ -149,17 +149,10 @@ namespace WelneTia.Logic.Manager
             LoadAccessRights(false, null);
             CheckQuality(false);
             BaseManager.DeliverManlist = EmployeeManager.QueryDeliverManList() ?? new List<Employee>();
-            ProdManager.GetChannelBrands(channels =>
+            SalesChannelManager.GetChannelBrands(channels =>
             {
                 BaseManager.BrandList = channels?.SelectMany(c => c.brandList ?? new Brand[0])
                     .GroupBy(b => b.brandCode).Select(g => g.First()).ToList();
-            });
-            ProdManager.GetFullProdList((ok, prods) =>
-            {
-                if (ok)
-                {
-                    BaseManager.FullProdList = prods;
-                }
             });
         }
 

@@ -1,0 +1,137 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
+using QuavoTor.Logic.Manager;
+using QuavoTor.Model.Contract;
+using QuavoTor.Service.Pagination;
+using WelneTia.Logic.Manager;
+using WelneTia.Model.Contract;
+using Xunit;
+
+namespace WelneTia.Tests
+{
+    /// <summary>
+    /// The stand-in backend started as the README says (Backend.exe port dataDir [salt]) on a free
+    /// loopback port, and the program started against it as App.config sets it up (HOST mode), with
+    /// this run's port.
+    /// </summary>
+    public class StandIn : IDisposable
+    {
+        public string Url { get; }
+        private readonly Process _process;
+
+        public StandIn() : this("")
+        {
+            StartHost(Url);
+        }
+
+        internal StandIn(string salt)
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            var dir = AppDomain.CurrentDomain.BaseDirectory;
+            var exe = Path.Combine(dir, "Backend.exe");
+            var args = $"{port} \"{dir}\" {salt}";
+            var mono = Type.GetType("Mono.Runtime") != null;
+            _process = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, mono ? $"\"{exe}\" {args}" : args)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            Url = _process.StandardOutput.ReadLine().Split(' ').Last();
+        }
+
+        public static bool StartHost(string url)
+        {
+            Config.ServerMode = Consts.SERVER_MODE_HOST;
+            Config.HostServerUrl = url + "query";
+            Config.MsServerUrl = url.TrimEnd('/');
+            return StartupManager.AppStart().Result;
+        }
+
+        public void Dispose()
+        {
+            _process.Kill();
+            _process.WaitForExit();
+        }
+
+        /// <summary>
+        /// Waits for a manager's callback.
+        /// </summary>
+        public static T Wait<T>(Action<Action<T>> call)
+        {
+            var done = new TaskCompletionSource<T>();
+            call(done.SetResult);
+            Assert.True(done.Task.Wait(TimeSpan.FromSeconds(20)));
+            return done.Task.Result;
+        }
+    }
+
+    [CollectionDefinition("BaseManager")]
+    public class StandInCollection : ICollectionFixture<StandIn>
+    {
+    }
+
+    [Collection("BaseManager")]
+    public class ApiManagerTests
+    {
+        private readonly StandIn _standIn;
+
+        public ApiManagerTests(StandIn standIn)
+        {
+            _standIn = standIn;
+        }
+
+        [Fact]
+        public void StoreListPageComesFromTheStandInsStores()
+        {
+            var page = StandIn.Wait<R950Store>(done => StoreManager.GetStoreList(new PaginationParam { PageNumber = 2, PageCount = 2 },
+                (stores, msg, ok) => done(ok ? stores : null)));
+
+            Assert.Equal("路口小卖部", page.list.Single().salerPoiName);
+        }
+
+        [Fact]
+        public void SavedChannelComesBackInTheChannelList()
+        {
+            var saved = StandIn.Wait<bool>(done => SalesChannelManager.NewAddDstChannel("dst", "批发渠道", (ok, msg) => done(ok)));
+            var list = StandIn.Wait<R_List<Channel>>(done => SalesChannelManager.GetDstOrCodChannelList("dst", (ok, channels, msg) => done(ok ? channels : null)));
+
+            Assert.True(saved);
+            Assert.Equal(1, list.totalRows);
+            Assert.Equal(1, list.totalPages);
+            Assert.Equal("批发渠道", list.data.Single().pricetypeName);
+        }
+
+        /// <summary>
+        /// NAVI mode: the addresses and the key's salt come from the navi reply, so the error codes only
+        /// decode when the salt was taken from it.
+        /// </summary>
+        [Fact]
+        public void NaviModeTakesAddressesAndSaltFromTheNaviReply()
+        {
+            try
+            {
+                using (var salted = new StandIn("salt1"))
+                {
+                    Config.ServerMode = Consts.SERVER_MODE_NAVI;
+                    Config.NaviServerUrl = salted.Url + "navi";
+
+                    Assert.True(StartupManager.AppStart().Result);
+                    Assert.Equal(salted.Url + "query", BaseManager.Url_Query);
+                    Assert.Equal("账号或密码错误", BaseManager.ErrorCodes["102101"]);
+                }
+            }
+            finally
+            {
+                StandIn.StartHost(_standIn.Url);
+            }
+        }
+    }
+}
