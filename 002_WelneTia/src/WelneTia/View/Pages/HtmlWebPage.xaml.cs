@@ -150,7 +150,7 @@ namespace WelneTia.View.Pages
         private void OnBack_Click(object sender, RoutedEventArgs e)
         {
             if(!WebCtrl.Back())
-                ViewModelLocator.Common.HomeInnerPageService.GoBack();
+                QuavoTor.ViewModel.ViewModelLocator.Common.HomeInnerPageService.GoBack();
         }
     }
 }
