@@ -4,7 +4,7 @@ using QuavoTor.Model.Contract;
 namespace WelneTia.Logic.ApiClient
 {
     /// <summary>
-    /// Fetches pending order counts; the request adds no fields beyond S_Base.
+    /// Fetches pending order counts; the request adds the dealer code to S_Base.
     /// </summary>
     public class W5377DistributorCountApiClient : BaseBratenexRestApiClient<S_DistributorCount, R_DistributorCount>
     {
@@ -29,6 +29,7 @@ namespace WelneTia.Logic.ApiClient
 
     public class S_DistributorCount : QuavoTor.Model.Contract.S_Base
     {
+        public string dealerCode { get; set; }
     }
 
     /// <summary>
