@@ -9,7 +9,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Threading;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using QuavoTor.Logic.Manager;
@@ -75,20 +74,24 @@ namespace Stubs.Backend
         public BackendServer Start()
         {
             _listener.Start();
-            new Thread(() =>
-            {
-                while (_listener.IsListening)
-                {
-                    try
-                    {
-                        var context = _listener.GetContext();
-                        ThreadPool.QueueUserWorkItem(_ => Handle(context));
-                    }
-                    catch (Exception) when (_listener.IsListening) { }
-                    catch (Exception) { break; }
-                }
-            }) { IsBackground = true }.Start();
+            _listener.BeginGetContext(Accept, null);
             return this;
+        }
+
+        void Accept(IAsyncResult ar)
+        {
+            HttpListenerContext context;
+            try
+            {
+                context = _listener.EndGetContext(ar);
+                _listener.BeginGetContext(Accept, null);
+            }
+            catch (Exception)
+            {
+                // 已停止
+                return;
+            }
+            Handle(context);
         }
 
         public void Stop()
@@ -163,7 +166,7 @@ namespace Stubs.Backend
 
         /// <summary>
         /// 经典接口：102 按 accounts.json 登录；上传（POST）的请求按 type 存下；其余（GET）返回该 type 存着的记录，
-        /// 399 的各数据源按请求的 datasrc 分开。应答帧：type(2) + error(4) + len(4) + AES(deflate(JSON))，大端。
+        /// 399 的各数据源按请求的 datasrc 分开；客户端的应答类型不是列表的，GET 所带的值存进该 type 的那条记录并返回它。应答帧：type(2) + error(4) + len(4) + AES(deflate(JSON))，大端。
         /// </summary>
         byte[] Classic(short tag, JObject sent, bool posted)
         {
@@ -196,6 +199,19 @@ namespace Stubs.Backend
                 {
                     lock (records) records.Add(Record(sent));
                     reply = new JObject();
+                }
+                else if (ClientCode.ClassicReplyType(tag)?.GetProperty("list") == null)
+                {
+                    // 应答不是列表（如 393 的公告、988 的起订金额）：该 type 只存一条记录，请求里有值的字段存进去，应答就是这条记录
+                    lock (records)
+                    {
+                        if (records.Count == 0) records.Add(new JObject());
+                        foreach (var p in Record(sent).Properties().Where(p => !(p.Value.Type == JTokenType.Null || Str(p.Value) == "" || p.Value is JContainer c && !c.HasValues)))
+                        {
+                            records[0][p.Name] = p.Value;
+                        }
+                        reply = (JObject)records[0].DeepClone();
+                    }
                 }
                 else
                 {

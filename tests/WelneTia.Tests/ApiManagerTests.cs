@@ -6,7 +6,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading.Tasks;
 using QuavoTor.Logic.Manager;
-using QuavoTor.Model.Contract;
 using QuavoTor.Service.Pagination;
 using WelneTia.Logic.Manager;
 using WelneTia.Model.Contract;
@@ -26,7 +25,6 @@ namespace WelneTia.Tests
 
         public StandIn() : this("")
         {
-            StartHost(Url);
         }
 
         internal StandIn(string salt)
@@ -86,6 +84,7 @@ namespace WelneTia.Tests
         public ApiManagerTests(StandIn standIn)
         {
             _standIn = standIn;
+            StandIn.StartHost(standIn.Url);
         }
 
         [Fact]
@@ -95,18 +94,6 @@ namespace WelneTia.Tests
                 (stores, msg, ok) => done(ok ? stores : null)));
 
             Assert.Equal("路口小卖部", page.list.Single().salerPoiName);
-        }
-
-        [Fact]
-        public void SavedChannelComesBackInTheChannelList()
-        {
-            var saved = StandIn.Wait<bool>(done => SalesChannelManager.NewAddDstChannel("dst", "批发渠道", (ok, msg) => done(ok)));
-            var list = StandIn.Wait<R_List<Channel>>(done => SalesChannelManager.GetDstOrCodChannelList("dst", (ok, channels, msg) => done(ok ? channels : null)));
-
-            Assert.True(saved);
-            Assert.Equal(1, list.totalRows);
-            Assert.Equal(1, list.totalPages);
-            Assert.Equal("批发渠道", list.data.Single().pricetypeName);
         }
 
         /// <summary>

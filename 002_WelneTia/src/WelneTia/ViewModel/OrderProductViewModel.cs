@@ -19,6 +19,7 @@ using QuavoTor.Service.Diaglog;
 using QuavoTor.Service.Pagination;
 using QuavoTor.ViewModel;
 using WelneTia.Logic.ApiClient;
+using QuavoTor.Module.IM;
 using QuavoTor.Module.IM.Msg;
 using QuavoTor.Module.IM.Contact;
 
@@ -475,6 +476,8 @@ namespace WelneTia.ViewModel
 
         public OrderProductViewModel()
         {
+            // 回车与点击确认按钮相同
+            ConfirmCmd = OrderConfirmCmd;
         }
 
         protected override void OnInit()

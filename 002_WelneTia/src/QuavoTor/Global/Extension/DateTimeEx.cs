@@ -50,5 +50,14 @@ namespace QuavoTor.Global.Extension
         {
             return UtcStart.AddMilliseconds(utcTimeLong).ToLocalTime();
         }
+
+        /// <summary>
+        /// 解析日期文字，不能解析时为null
+        /// </summary>
+        public static DateTime? GetDateTime(this string text)
+        {
+            DateTime time;
+            return DateTime.TryParse(text, out time) ? time : (DateTime?)null;
+        }
     }
 }

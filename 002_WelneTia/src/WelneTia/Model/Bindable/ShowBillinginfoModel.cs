@@ -4,6 +4,7 @@ using System.Linq;
 using WelneTia.Model.Contract;
 using QuavoTor.Model;
 using QuavoTor.Logic.ApiClient;
+using WelneTia.Logic.ApiClient;
 using WelneTia.Model.Bindable;
 using System.Collections.ObjectModel;
 
@@ -200,7 +201,7 @@ namespace WelneTia.Model.Bindable
                     var resultValue = result.JData.list;
                     for (var i = 0; i < resultValue.Count(); i++)
                     {
-                        regionList.Add(new KeyValuePair<string, string>(resultValue[i].regionCode, resultValue[i].name));
+                        regionList.Add(new KeyValuePair<string, string>(resultValue[i].regionCode, resultValue[i].regionName));
                     }
                 }
             }, true);

@@ -1,0 +1,64 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using QuavoTor;
+using QuavoTor.Logic.Manager;
+using QuavoTor.Model.Contract;
+using WelneTia.Logic.Manager;
+using WelneTia.Model.Contract;
+using Xunit;
+
+namespace WelneTia.Tests
+{
+    /// <summary>
+    /// The stand-in backend, as its own process, on a data folder of the test's own: accounts.json
+    /// and the records the test puts there (data/&lt;type&gt;.json); the client's query address points at it.
+    /// </summary>
+    public sealed class DataStandIn : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "standin-" + Guid.NewGuid().ToString("N"));
+        private readonly Process _backend;
+
+        public string Url { get; }
+
+        public DataStandIn(params (string type, string json)[] records)
+        {
+            Directory.CreateDirectory(Path.Combine(_dir, "data"));
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "accounts.json"), Path.Combine(_dir, "accounts.json"));
+            foreach (var (type, json) in records)
+            {
+                File.WriteAllText(Path.Combine(_dir, "data", type + ".json"), json);
+            }
+            var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Backend.exe");
+            var mono = Type.GetType("Mono.Runtime") != null;
+            _backend = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + "0 \"" + _dir + "\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            Url = _backend.StandardOutput.ReadLine().Split(' ').Last();
+            BaseManager.NaviSalt = "";
+            BaseManager.Url_Query = Url + "query";
+        }
+
+        /// <summary>
+        /// Waits for a manager's callback.
+        /// </summary>
+        public static T Wait<T>(Action<Action<T>> call)
+        {
+            var done = new TaskCompletionSource<T>();
+            call(done.SetResult);
+            Assert.True(done.Task.Wait(TimeSpan.FromSeconds(20)));
+            return done.Task.Result;
+        }
+
+        public void Dispose()
+        {
+            _backend.Kill();
+            _backend.WaitForExit();
+            Directory.Delete(_dir, true);
+        }
+    }
+}
