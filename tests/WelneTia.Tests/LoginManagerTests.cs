@@ -9,6 +9,7 @@ namespace WelneTia.Tests
     {
         public LoginManagerTests(StandIn standIn)
         {
+            StandIn.StartHost(standIn.Url);
         }
 
         private static (bool ok, string msg) Login(string usr, string pwd)
