@@ -45,6 +45,10 @@ namespace WelneTia.Logic.ApiClient
     {
         public string coordinateType { get; set; }
 
+        public string dealerCode { get; set; }
+
+        public string dealerId { get; set; }
+
         public string emulatordid { get; set; }
 
         public string lat { get; set; }

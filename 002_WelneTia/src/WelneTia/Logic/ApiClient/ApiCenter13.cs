@@ -284,6 +284,7 @@ namespace WelneTia.Logic.ApiClient {
       public string apiRemark { get; set; }
       public string areaSysNo { get; set; }
       public string binding { get; set; }
+      public string customerId { get; set; }
       public System.Collections.Generic.List<OrderCreateConditionShopCarInfo> carList { get; set; }
       public System.Collections.Generic.List<OrderCreateConditionCashCouponInfo> cashCouponList { get; set; }
       public System.Collections.Generic.List<OrderCreateConditionCouponInfo> couponList { get; set; }
@@ -318,6 +319,7 @@ namespace WelneTia.Logic.ApiClient {
     }
 
     public class ShopCar704Condition : S_Base {
+      public string customerId { get; set; }
       public string filterDealerId { get; set; }
       public string preOrderNo { get; set; }
       public System.Collections.Generic.List<ProdInfo704Condition> prodInfos { get; set; }
