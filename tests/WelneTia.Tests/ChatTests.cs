@@ -8,6 +8,9 @@ using QuavoTor.Module.IM;
 using QuavoTor.Module.IM.Contact;
 using QuavoTor.Module.IM.Conversation;
 using QuavoTor.Module.IM.Msg;
+using WelneTia.Logic.Manager;
+using WelneTia.Model.Bindable;
+using WelneTia.Model.Contract;
 using Xunit;
 
 namespace WelneTia.Tests
@@ -83,6 +86,26 @@ namespace WelneTia.Tests
 
             Assert.Equal(new[] { HIMConfig.Username, "store1", "sr1", "store3" }, team.MemberList.Select(m => m.ContactInfo.Id));
             Assert.Equal("群主", team.MemberList[0].TeamRoleName);
+        }
+
+        [Fact]
+        public void CouponRedPacketIsSentAndWhoPickedItIsRead()
+        {
+            using (new DataStandIn(
+                ("1101", "[{\"couponList\":[{\"couponId\":\"c1\",\"title\":\"满100减10\",\"memo\":\"开业\"}]}]"),
+                ("1103", "[{\"redPackageId\":\"rp1\"}]"),
+                ("1105", "[{\"redPackCouponInfo\":{\"amount\":\"2\",\"receivedAmount\":\"1\"},\"redPackRecevieds\":[{\"name\":\"门店甲\"}]}]")))
+            {
+                var coupon = new ShowCouponModel(DataStandIn.Wait<R1101QueryCouponsDetail>(done => CouponManager.GetCouponsAndDetail((ok, msg, data) => done(data))).couponList.Single());
+                var created = DataStandIn.Wait<R1103CreateRedPackage>(done => CouponManager.CreateCouponRedPackage(coupon.CouponId, 2, "2024-01-01", "2024-01-02", "0", (ok, msg, data) => done(data)));
+                Client.GetOrCreateConversation(new P2pContact("store6")).SendCustomMessage(new CustomCoupon { Type = "3", Data = { Memo = coupon.Memo, RedPackageId = created.redPackageId } });
+
+                var sent = (CustomCoupon)((NIMCustomMessage<object>)Reopen("store6").ChatMsgList.Single().Data).CustomContent;
+                var picked = DataStandIn.Wait<R1105GetCouponPickRecord>(done => CouponManager.GetCollectCouponsDetail(sent.Data.RedPackageId, (ok, msg, data) => done(data)));
+
+                Assert.Equal(new[] { "开业", "rp1" }, new[] { sent.Data.Memo, sent.Data.RedPackageId });
+                Assert.Equal("门店甲", picked.redPackRecevieds.Single().name);
+            }
         }
 
         [Fact]

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
+using System.Windows;
 using Newtonsoft.Json;
 using NIM;
 using NIM.Session;
@@ -10,6 +11,8 @@ using QuavoTor.Common.Logging;
 using QuavoTor.Common.Utility;
 using QuavoTor.Module.IM.Contact;
 using QuavoTor.Module.IM.Conversation;
+using QuavoTor.Service.Diaglog;
+using QuavoTor.View;
 
 namespace QuavoTor.Module.IM
 {
@@ -24,6 +27,8 @@ namespace QuavoTor.Module.IM
         private const uint MOD_CONTROL_ALT = 2 | 1;
         private const uint VK_A = 0x41;
 
+        private HIMChatDialogService _dialogService;
+        private object _dialogOwner;
         private HotKey _shotHotKey;
 
         public static HIMClient Instance { get; } = new HIMClient();
@@ -72,6 +77,24 @@ namespace QuavoTor.Module.IM
         /// 能否发优惠券红包
         /// </summary>
         public bool IsCanIssueCoupon { get; set; } = true;
+
+        /// <summary>
+        /// 聊天弹出页挂在主窗口上，主窗口换了就重建
+        /// </summary>
+        public HIMChatDialogService DialogService
+        {
+            get
+            {
+                var owner = Application.Current?.MainWindow as BaseWindow;
+                if (owner != null && owner != _dialogOwner)
+                {
+                    _dialogOwner = owner;
+                    _dialogService = new HIMChatDialogService(owner);
+                    _dialogService.IsOpenChangedEvent = isOpen => ChatPageIsOpen = isOpen;
+                }
+                return _dialogService;
+            }
+        }
 
         /// <summary>
         /// 截图热键

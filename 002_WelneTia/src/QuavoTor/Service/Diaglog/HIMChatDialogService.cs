@@ -6,6 +6,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Media.Animation;
+using QuavoTor.Service.Diaglog.Custom;
 using QuavoTor.View;
 
 namespace QuavoTor.Service.Diaglog

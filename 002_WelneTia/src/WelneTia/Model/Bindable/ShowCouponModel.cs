@@ -56,6 +56,7 @@ namespace WelneTia.Model.Bindable
         {
             CouponId = data.couponId;
             Title = data.title;
+            Memo = data.memo;
             Detail = data.detail;
             GiftDesc = data.giftDesc;
             BrandCode = data.brandCode;
@@ -79,6 +80,11 @@ namespace WelneTia.Model.Bindable
         public List974 ShowData { get; private set; }
 
         public string CouponId { get; set; }
+
+        /// <summary>
+        /// 备注（发红包时随消息带上）
+        /// </summary>
+        public string Memo { get; set; }
 
         public KeyValuePair<string, string> CouponType { get; private set; }
 
