@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using QuavoTor;
@@ -9,7 +10,7 @@ using Xunit;
 
 namespace WelneTia.Tests
 {
-    public class MenuTests
+    public class MenuTests : IDisposable
     {
         public MenuTests()
         {
@@ -19,6 +20,11 @@ namespace WelneTia.Tests
             {
                 File.Copy(Path.Combine(Config.ExeFolder, "Resource", "ui", "view.xml"), path);
             }
+            Dispose();
+        }
+
+        public void Dispose()
+        {
             BaseManager.UserRole = "经销商";
             BaseManager.IsDst = BaseManager.IsVtc = BaseManager.IsBRATENEX = BaseManager.IsPlatformDealer = false;
         }
