@@ -85,7 +85,7 @@ namespace WelneTia.View
         private void BackBtn_Click(object sender, RoutedEventArgs e)
         {
             if (!this.WebCtrl.Back())
-                ViewModelLocator.Common.HomeInnerPageService.GoBack();
+                QuavoTor.ViewModel.ViewModelLocator.Common.HomeInnerPageService.GoBack();
         }
     }
 }

@@ -9,7 +9,7 @@ namespace WelneTia.Service.CefNotify
         /// <summary>
         /// Both defaults are read once, when the object is created, not when it is later sent.
         /// </summary>
-        public string dealerName { get; set; } = ViewModelLocator.Common.CurrentUserName;
+        public string dealerName { get; set; } = QuavoTor.ViewModel.ViewModelLocator.Common.CurrentUserName;
         public string dealerMobile { get; set; } = BaseManager.DealerTelephone;
     }
 }

@@ -149,7 +149,7 @@ namespace WelneTia.View.Pages
            //交给Cef处理
            if (!WebCtrl.Back())
             {
-                ViewModelLocator.Common.HomeInnerPageService.GoBack();
+                QuavoTor.ViewModel.ViewModelLocator.Common.HomeInnerPageService.GoBack();
             }
         }
         //关闭事件
