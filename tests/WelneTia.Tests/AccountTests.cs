@@ -11,9 +11,18 @@ using Xunit;
 
 namespace WelneTia.Tests
 {
-    [Collection("BaseManager")]
     public class AccountTests
     {
+        [Fact]
+        public void ForgottenPasswordIsVerifiedThenReset()
+        {
+            using (new DataStandIn())
+            {
+                var reply = DataStandIn.Wait<string>(done => LoginManager.ModifyPwd("13800000000", "abc12345", "6688", done, failed => done("failed: " + failed)));
+                Assert.DoesNotContain("failed", reply);
+            }
+        }
+
         [Fact]
         public void PasswordChangeIsAccepted()
         {
@@ -21,6 +30,17 @@ namespace WelneTia.Tests
             {
                 var result = new W107PasswordModifyApiClient { OriginPassword = MD5.GetMd5String("123456"), NewPassword = MD5.GetMd5String("abc12345") }.Execute();
                 Assert.True(result.Ok && result.Error == 0);
+            }
+        }
+
+        [Fact]
+        public void MinimumOrderAmountIsSavedAndReadBack()
+        {
+            using (new DataStandIn(("988", "[{\"minOrderAmount\":\"100\"}]")))
+            {
+                Assert.Equal("100", DataStandIn.Wait<R988MinOrderAmount>(done => StartupManager.UpdateMinOrderAmount(null, (ok, msg, r) => done(r))).minOrderAmount);
+                Assert.Equal("150", DataStandIn.Wait<R988MinOrderAmount>(done => StartupManager.UpdateMinOrderAmount("150", (ok, msg, r) => done(r))).minOrderAmount);
+                Assert.Equal("150", DataStandIn.Wait<R988MinOrderAmount>(done => StartupManager.UpdateMinOrderAmount(null, (ok, msg, r) => done(r))).minOrderAmount);
             }
         }
 

@@ -61,4 +61,47 @@ namespace WelneTia.Tests
             Directory.Delete(_dir, true);
         }
     }
+
+    public class HomeTests
+    {
+        [Fact]
+        public void DashboardShowsTheBackendsSalesNoticesAndOrderCounts()
+        {
+            using (new DataStandIn(
+                ("399_WR_HOME_RETAIL", "[{\"title\":\"春季主推\",\"type\":\"5\"},{\"title\":\"品牌墙\",\"type\":\"3\"}]"),
+                ("393", "[{\"items\":[{\"resname\":\"重要通知标题\"},{\"resname\":\"五一放假通知\",\"resurl\":\"http://127.0.0.1/n/1\"}]}]"),
+                ("731", "[{\"subtotal\":[{\"status\":\"1\",\"cnt\":\"4\"},{\"status\":\"82\",\"cnt\":\"2\"}]}]")))
+            {
+                var sales = DataStandIn.Wait<R399Config<BrandTree399>>(done => HomeManager.GetCurrentSales(done, Assert.Fail));
+                Assert.Equal(new[] { "春季主推", "品牌墙" }, sales.list.Select(s => s.title));
+
+                var notices = DataStandIn.Wait<R393Notice>(done => HomeManager.GetImportantNotice(done, Assert.Fail));
+                Assert.Equal("五一放假通知", notices.items[1].resname);
+            }
+        }
+
+        [Fact]
+        public void ReloadedAccessRightsMarkADistributorsMenus()
+        {
+            BaseManager.IsDst = false;
+            using (new DataStandIn(("968", "[{\"role\":{\"title\":\"" + Consts.Param_RoleType_DstDealer + "\",\"mark\":\"0\"}}]")))
+            {
+                Assert.True(DataStandIn.Wait<bool>(done => StartupManager.LoadAccessRights(true, done)));
+                Assert.True(BaseManager.IsDst);
+                Assert.False(BaseManager.IsPlatformDealer);
+            }
+            BaseManager.IsDst = false;
+        }
+
+        [Fact]
+        public void FailedReloadKeepsTheAccessRightsHeld()
+        {
+            BaseManager.IsDst = true;
+            var standIn = new DataStandIn();
+            standIn.Dispose();
+            Assert.False(DataStandIn.Wait<bool>(done => StartupManager.LoadAccessRights(false, done)));
+            Assert.True(BaseManager.IsDst);
+            BaseManager.IsDst = false;
+        }
+    }
 }

@@ -5,7 +5,6 @@ using Xunit;
 
 namespace WelneTia.Tests
 {
-    [Collection("BaseManager")]
     public class WebTests
     {
         [Fact]
