@@ -98,6 +98,10 @@ namespace QuavoTor.Logic.Manager
         /// 门店列表取得的全部门店，门店选择与按渠道发券用它
         /// </summary>
         public static List<WelneTia.Model.Bindable.ShowStoreModel> FullStoreList { get; set; }
+        /// <summary>
+        /// 优惠券列表最近取得的一页模板，查看优惠券时按它还原不可叠加的券
+        /// </summary>
+        public static List<WelneTia.Model.Bindable.ShowCouponRefactorModel> FullCouponList { get; set; }
         public static List<Employee> Employeelist { get; set; }
         public static List<Employee> DeliverManlist { get; set; } = new List<Employee>();
         public static List<KeyValuePair<int, string>> DealerSrList { get; set; }
