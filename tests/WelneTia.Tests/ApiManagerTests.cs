@@ -2,9 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading.Tasks;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Service.Pagination;
 using WelneTia.Logic.Manager;
@@ -14,9 +11,9 @@ using Xunit;
 namespace WelneTia.Tests
 {
     /// <summary>
-    /// The stand-in backend started as the README says (Backend.exe port dataDir [salt]) on a free
-    /// loopback port, and the program started against it as App.config sets it up (HOST mode), with
-    /// this run's port.
+    /// The stand-in backend started as the README says (Backend.exe port dataDir [salt]) with the data
+    /// it ships, on a free loopback port; StartHost starts the program against it as App.config sets
+    /// it up (HOST mode), with this run's port.
     /// </summary>
     public class StandIn : IDisposable
     {
@@ -29,13 +26,10 @@ namespace WelneTia.Tests
 
         internal StandIn(string salt)
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            // Port 0: the stand-in takes a free port and prints the address it listens on.
             var dir = AppDomain.CurrentDomain.BaseDirectory;
             var exe = Path.Combine(dir, "Backend.exe");
-            var args = $"{port} \"{dir}\" {salt}";
+            var args = $"0 \"{dir}\" {salt}";
             var mono = Type.GetType("Mono.Runtime") != null;
             _process = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, mono ? $"\"{exe}\" {args}" : args)
             {
@@ -58,17 +52,6 @@ namespace WelneTia.Tests
             _process.Kill();
             _process.WaitForExit();
         }
-
-        /// <summary>
-        /// Waits for a manager's callback.
-        /// </summary>
-        public static T Wait<T>(Action<Action<T>> call)
-        {
-            var done = new TaskCompletionSource<T>();
-            call(done.SetResult);
-            Assert.True(done.Task.Wait(TimeSpan.FromSeconds(20)));
-            return done.Task.Result;
-        }
     }
 
     [CollectionDefinition("BaseManager")]
@@ -90,7 +73,7 @@ namespace WelneTia.Tests
         [Fact]
         public void StoreListPageComesFromTheStandInsStores()
         {
-            var page = StandIn.Wait<R950Store>(done => StoreManager.GetStoreList(new PaginationParam { PageNumber = 2, PageCount = 2 },
+            var page = DataStandIn.Wait<R950Store>(done => StoreManager.GetStoreList(new PaginationParam { PageNumber = 2, PageCount = 2 },
                 (stores, msg, ok) => done(ok ? stores : null)));
 
             Assert.Equal("路口小卖部", page.list.Single().salerPoiName);

@@ -14,7 +14,7 @@ namespace WelneTia.Tests
 
         private static (bool ok, string msg) Login(string usr, string pwd)
         {
-            return StandIn.Wait<(bool, string)>(done => LoginManager.Login(usr, pwd, null,
+            return DataStandIn.Wait<(bool, string)>(done => LoginManager.Login(usr, pwd, null,
                 (msg, code) => done((true, msg)), (msg, code) => done((false, msg))));
         }
 
