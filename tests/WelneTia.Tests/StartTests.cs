@@ -31,7 +31,7 @@ namespace WelneTia.Tests
                 try
                 {
                     Assert.True(StandIn.StartHost(backend.Url));
-                    Assert.True(StandIn.Wait<bool>(done => LoginManager.Login("dealer01", "123456", null, (msg, code) => done(true), (msg, code) => done(false))));
+                    Assert.True(DataStandIn.Wait<bool>(done => LoginManager.Login("dealer01", "123456", null, (msg, code) => done(true), (msg, code) => done(false))));
 
                     var menus = ViewMapping.CreateMenu();
 
