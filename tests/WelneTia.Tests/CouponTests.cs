@@ -42,10 +42,63 @@ namespace WelneTia.Tests
                 var list = Wait<R_List<R9908getTemplateList>>(done => CouponManager.GetCoupons(FirstPage, new ShowCouponFilterModel(), (ok, msg, r) => done(r)));
 
                 Assert.Equal(new[] { "满100减10", "满200减30" }, list.data.Select(t => t.exolian));
+                // 列表行：状态 1 为有效，只有有效的模板可以发放、撤回、置为无效
+                Assert.All(list.data.Select((t, i) => new ShowCouponRefactorModel(t, i + 1)), row => Assert.True(row.CouponStatus.Value == "有效" && row.IsOperationVisble));
                 var ids = list.data.Select(t => t.id).ToList();
                 Assert.True(Wait<bool>(done => CouponManager.InvalidateCoupon(ids, (ok, msg, r) => done(ok))));
                 Assert.True(Wait<bool>(done => CouponManager.RecallCoupon(ids, (ok, msg, r) => done(ok))));
             }
+        }
+
+        private static ShowCouponRefactorModel NewFullReduction(double reducedAmt, double discountedAmt)
+        {
+            var coupon = new ShowCouponRefactorModel("1")
+            {
+                TemplateName = "满" + reducedAmt + "减" + discountedAmt,
+                Title = "门店专享",
+                ValidityDateEnd = DateTime.Today.AddMonths(1),
+                IsOrderDiscount = true,
+                IsUseRangeUnlimit = true,
+                IsSuperpositionUse = false
+            };
+            coupon.CouponLadderList.Single().ReducedAmt = reducedAmt;
+            coupon.CouponLadderList.Single().DiscountedAmt = discountedAmt;
+            coupon.FillDetail();
+            return coupon;
+        }
+
+        // G2：新建满减券保存后按模板读回（查看、复用都从它开始）
+        [Fact]
+        public void NewFullReductionCouponIsSavedAndReadBack()
+        {
+            using (Start())
+            {
+                var template = NewFullReduction(100, 10).GetCouponTemplateData();
+                Assert.True(Wait<bool>(done => CouponManager.CreateCoupon(template, (ok, msg, r) => done(ok))));
+
+                var saved = Wait<List<BradanexCouponTemplate>>(done => CouponManager.GetCouponsInfo(new List<string> { "1" }, (ok, msg, r) => done(r))).Single();
+                var view = new ShowCouponRefactorModel(saved, 1);
+
+                Assert.Equal("满100减10", view.TemplateName);
+                Assert.Equal("满减", view.CouponType.Value);
+                Assert.True(view.IsFullReductionAmount);
+                Assert.Equal(new double?[] { 100, 10 }, new[] { view.CouponLadderList.Single().ReducedAmt, view.CouponLadderList.Single().DiscountedAmt });
+                Assert.Contains("满100元，减10元", view.Detail);
+            }
+        }
+
+        // 满减的最低消费不大于优惠金额、没有选叠加规则：不生成模板，给出原因
+        [Fact]
+        public void CouponTemplateIsRefusedWithTheReason()
+        {
+            var coupon = NewFullReduction(10, 10);
+            Assert.Null(coupon.GetCouponTemplateData());
+            Assert.Equal("消费最低金额需大于优惠金额", coupon.ErrorMsg);
+
+            coupon = NewFullReduction(100, 10);
+            coupon.IsSuperpositionUse = null;
+            Assert.Null(coupon.GetCouponTemplateData());
+            Assert.Equal("请选择可叠加使用规则", coupon.ErrorMsg);
         }
 
         // G3：发给业代（先查业代的可领取张数）；G5：发放记录与撤回一次发放
