@@ -77,6 +77,9 @@ namespace WelneTia.Tests
 
                 var notices = DataStandIn.Wait<R393Notice>(done => HomeManager.GetImportantNotice(done, Assert.Fail));
                 Assert.Equal("五一放假通知", notices.items[1].resname);
+
+                var overview = DataStandIn.Wait<R731QueryOrder>(done => OrderManager.GetOrderOverview(done, Assert.Fail));
+                Assert.Equal("4", overview.subtotal.Single(s => s.status == "1").cnt);
             }
         }
 

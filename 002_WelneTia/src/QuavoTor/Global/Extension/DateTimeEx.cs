@@ -30,17 +30,17 @@ namespace QuavoTor.Global.Extension
             return time?.ToTodayString();
         }
 
-        public static string ToyyyyMMddHHmmss(this DateTime time)
-        {
-            return time.ToString("yyyyMMddHHmmss");
-        }
-
         /// <summary>
-        /// 只取日期部分（当天零点）
+        /// 只留日期（当天零点）
         /// </summary>
         public static DateTime ToyyyyMMdd(this DateTime time)
         {
             return time.Date;
+        }
+
+        public static string ToyyyyMMddHHmmss(this DateTime time)
+        {
+            return time.ToString("yyyyMMddHHmmss");
         }
 
         /// <summary>
