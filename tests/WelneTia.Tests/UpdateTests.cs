@@ -10,7 +10,7 @@ namespace WelneTia.Tests
         [Fact]
         public void NewestVersionOnTheBackendIsOffered()
         {
-            using (new DataStandIn(("399_WR_APP_UPDATE", "[{\"ver\":\"2.9.9\"},{\"ver\":\"2.10.1\"},{\"ver\":\"2.3.0\"}]")))
+            using (new DataStandIn(("399_WR_APP_UPDATE", "[{\"ver\":\"测试版\"},{\"ver\":\"2.9.9\"},{\"ver\":\"2.10.1\"},{\"ver\":\"2.3.0\"}]")))
             {
                 Assert.True(UpdateManager.CheckUpdate(out var latest, new Version("2.3.0")));
                 Assert.Equal("2.10.1", latest.ver);
