@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using QuavoTor.Model.Bindable;
 using QuavoTor.Service.Printer;
 using WelneTia.Logic.Manager;
+using WelneTia.Model.Bindable;
 
 namespace QuavoTor.ViewModel
 {

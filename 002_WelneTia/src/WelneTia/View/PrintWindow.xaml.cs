@@ -18,7 +18,7 @@ namespace WelneTia.View
             InitializeComponent();
             // Each window gets its own view model, so nothing set in one print window carries into
             // the next.
-            DataContext= new PrintViewModel();
+            DataContext= new DealerPrintViewModel();
         }
     }
 }

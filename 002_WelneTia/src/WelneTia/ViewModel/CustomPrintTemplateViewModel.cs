@@ -9,6 +9,7 @@ using System.Windows.Controls;
 using WelneTia.Model.Bindable;
 using QuavoTor;
 using QuavoTor.Common.Logging;
+using QuavoTor.Common.Utility;
 using QuavoTor.Global.Extension;
 using QuavoTor.Service;
 using QuavoTor.Service.Diaglog;
@@ -26,6 +27,7 @@ namespace WelneTia.ViewModel
     public class CustomPrintTemplateViewModel : BaseViewModel
     {
         public ShowPrintModel PrintModel = new ShowPrintModel();
+        protected CustomConfig LocalConfig { get; } = Config.LocalConfig;
         public CustomPrintTemplateViewModel()
         {
             if (IsInDesignMode) { }

@@ -13,6 +13,8 @@ using QuavoTor.Model.Bindable;
 using QuavoTor.Service.Diaglog;
 using QuavoTor.Service.Navigation;
 using QuavoTor.Service.Printer;
+// 公共视图模型（主页内页导航）由 QuavoTor 的定位器给出，与经销商定位器的 Common 是同一个
+using ViewModelLocator = QuavoTor.ViewModel.ViewModelLocator;
 
 namespace WelneTia.Logic.Manager
 {

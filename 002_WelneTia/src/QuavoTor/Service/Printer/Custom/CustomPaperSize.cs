@@ -37,7 +37,7 @@ namespace QuavoTor.Service.Printer.Custom
         /// 系统设置的纸张
         /// </summary>
         /// <param name="paper"></param>
-        public CustomPaperSize(PaperSize paper, PrintQueue queue)
+        public CustomPaperSize(PaperSize paper, PrintQueue queue = null)
         {
             _sysPaperSize = paper;
             _name = paper.PaperName;
