@@ -197,7 +197,7 @@ namespace QuavoTor.ViewModel
             }
             else
             {
-                WindowNaviService.Current.CloseOnly("PrintPreviewWindow", false); //关闭窗体
+                WindowNaviService.Current.CloseOnly("PrintPreview", false); //关闭窗体
             }
         }
 
@@ -281,7 +281,7 @@ namespace QuavoTor.ViewModel
                         {
                             CommonHelper.InvokeOnUI(() =>
                             {
-                                WindowNaviService.Current.CloseOnly("PrintPreviewWindow", false);
+                                WindowNaviService.Current.CloseOnly("PrintPreview", false);
                             });
                         }
                     });

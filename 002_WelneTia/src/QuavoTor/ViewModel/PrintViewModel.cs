@@ -294,6 +294,15 @@ namespace QuavoTor.ViewModel
                 return _newPrintTemplateCmd ?? (_newPrintTemplateCmd = new RelayCommand(
               () =>
               {
+                  // 在当前模板上设计，确定后按它重新排版
+                  DialogService.ShowPopPage("CustomPrintTemplatePage", DialogType.OkCancle, new WelneTia.Model.Bindable.DeliverPrintModel() { DiaLogService = DialogService, CurrentTemplate = CurrentTemplate }, true, "确定", "取消", true)
+                  .ContinueWith((arg) =>
+                  {
+                      if (arg.Result)
+                      {
+                          CommonHelper.InvokeOnUI(() => PrintRender.Render());
+                      }
+                  });
               }));
             }
         }

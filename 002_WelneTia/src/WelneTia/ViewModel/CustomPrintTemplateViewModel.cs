@@ -128,7 +128,7 @@ namespace WelneTia.ViewModel
                 {
                     BaseWindow mainWindow = Application.Current.MainWindow as BaseWindow;
                     WindowDialogService wds = new WindowDialogService(mainWindow);
-
+                    wds.ShowPopPage("PrintPreviewPage", DialogType.OkCancle, new DeliverPrintModel { DiaLogService = wds, CurrentTemplate = CustomTable, Info = PageMediaSize });
                 }));
             }
         }
@@ -535,6 +535,12 @@ namespace WelneTia.ViewModel
                 // The template to edit comes from the opener; other contexts leave CustomTable
                 // unset.
                 this.CustomTable = model.CurrentTemplate;
+                // 可选的列与字段取自模板已有的列与单元格
+                ContentkeyMap = CustomTable.Columns.GroupBy(p => p.Header).ToDictionary(p => p.Key, p => p.First().PropertyName);
+                OtherKeyMap = new[] { new KeyValuePair<string, string>("空文本", "Empty") }
+                    .Concat(CustomTable.Rows.SelectMany(p => p.Cells).Where(p => !string.IsNullOrEmpty(p.PropertyName))
+                        .Select(p => new KeyValuePair<string, string>(string.IsNullOrEmpty(p.CellTitle) ? p.PropertyName : p.CellTitle, p.PropertyName)))
+                    .GroupBy(p => p.Key).ToDictionary(p => p.Key, p => p.First().Value);
             }
         }
 
