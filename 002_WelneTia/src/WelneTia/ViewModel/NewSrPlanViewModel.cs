@@ -57,11 +57,24 @@ namespace WelneTia.ViewModel
         protected override void OnInit()
         {
             base.OnInit();
-            // The sales rep code is read only when the context info is a string; otherwise it
-            // stays null.
+            // 计划列表传来业代（ShowSrModel），计划详情传来业代和当天计划（DeliverSfaSrModel）
             if (DeliverContext.Info is string)
             {
                 SrCode = DeliverContext.Info.ToString();
+            }
+            else if (DeliverContext.Info is ShowSrModel)
+            {
+                SrCode = (DeliverContext.Info as ShowSrModel).SfaSrData?.id;
+            }
+            else if (DeliverContext.Info is DeliverSfaSrModel)
+            {
+                var sfa = DeliverContext.Info as DeliverSfaSrModel;
+                SrCode = sfa.Sr?.SfaSrData?.id ?? sfa.VisitPlan?.Info?.srCode;
+                DateTime planDate;
+                if (DateTime.TryParse(sfa.VisitPlan?.Info?.planTime, out planDate))
+                {
+                    SelectedPlanDate = planDate;
+                }
             }
         }
 
@@ -120,8 +133,28 @@ namespace WelneTia.ViewModel
             }
         }
 
+        /// <summary>
+        /// 业代绑定的门店（98006）
+        /// </summary>
         protected override void LoadDataForPagination()
         {
+            base.LoadDataForPagination();
+            Task.Run(() => SfaSrManager.QuerySrBindingStoreList(SrCode)).ContinueWith(t =>
+            {
+                var list = new System.Collections.ObjectModel.ObservableCollection<ShowStoreModel>();
+                if (t.Status == TaskStatus.RanToCompletion)
+                {
+                    for (int i = 0; i < t.Result.Count; i++)
+                    {
+                        list.Add(new ShowStoreModel(t.Result[i], i + 1));
+                    }
+                }
+                QuavoTor.Common.Utility.CommonHelper.InvokeOnUI(() =>
+                {
+                    CurrentPagination.TotalCount = list.Count;
+                    ShowList = list;
+                });
+            });
         }
 
     }

@@ -178,11 +178,11 @@ namespace WelneTia.ViewModel
             {
                 return _goVisitTaskCmd ?? (_goVisitTaskCmd = new RelayCommand<ShowSrModel>(model =>
                 {
-                    // The visit-record page receives a fresh filter carrying only the rep's name,
-                    // so records are matched by name rather than by id.
+                    // The visit-record summary receives a fresh filter carrying only the rep's name,
+                    // so records are matched by name rather than by id; its rows open SfaVisitRecordListPage.
                     ShowSrFilterModel filter = new ShowSrFilterModel();
                     filter.SrName = model.SfaSrData.srName;
-                    ViewModelLocator.Common.HomeInnerPageService.NavigateBy("SfaVisitRecordListPage", new DeliverModel() { DiaLogService = DialogService, Info = filter });
+                    ViewModelLocator.Common.HomeInnerPageService.NavigateBy("SfaVisitRecordSummaryListPage", new DeliverModel() { DiaLogService = DialogService, Info = filter });
                 }));
             }
         }
