@@ -5,13 +5,12 @@ using Xunit;
 
 namespace WelneTia.Tests
 {
-    [Collection("BaseManager")]
     public class UpdateTests
     {
         [Fact]
         public void NewestVersionOnTheBackendIsOffered()
         {
-            using (new DataStandIn(("399_WR_APP_UPDATE", "[{\"ver\":\"2.9.9\"},{\"ver\":\"2.10.1\"},{\"ver\":\"2.3.0\"}]")))
+            using (new DataStandIn(("399_WR_APP_UPDATE", "[{\"ver\":\"测试版\"},{\"ver\":\"2.9.9\"},{\"ver\":\"2.10.1\"},{\"ver\":\"2.3.0\"}]")))
             {
                 Assert.True(UpdateManager.CheckUpdate(out var latest, new Version("2.3.0")));
                 Assert.Equal("2.10.1", latest.ver);
