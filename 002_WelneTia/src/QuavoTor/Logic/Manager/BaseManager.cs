@@ -98,6 +98,10 @@ namespace QuavoTor.Logic.Manager
         /// 门店列表取得的全部门店，门店选择与按渠道发券用它
         /// </summary>
         public static List<WelneTia.Model.Bindable.ShowStoreModel> FullStoreList { get; set; }
+        /// <summary>
+        /// 优惠券列表取得的全部优惠券，编辑优惠券时按ID找回不可叠加的券
+        /// </summary>
+        public static List<WelneTia.Model.Bindable.ShowCouponRefactorModel> FullCouponList { get; set; }
         public static List<Employee> Employeelist { get; set; }
         public static List<Employee> DeliverManlist { get; set; } = new List<Employee>();
         public static List<KeyValuePair<int, string>> DealerSrList { get; set; }

@@ -418,7 +418,7 @@ namespace WelneTia.Model.Bindable
                             // and the description read GiftPost.BackInfo, not GiftList.
                             gradeModel.GiftList = null;
 
-                            var dialogService = WelneTia.ViewModel.ViewModelLocator.Common.HomeInnerPageService.GetDialogService();
+                            var dialogService = QuavoTor.ViewModel.ViewModelLocator.Common.HomeInnerPageService.GetDialogService();
                             dialogService.ShowSlidePopPage("SelectProdListPage", QuavoTor.Service.Diaglog.DialogType.None, giftPost).ContinueWith(task =>
                             {
                                 if (giftPost.BackInfo != null)
