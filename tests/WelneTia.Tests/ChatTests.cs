@@ -116,9 +116,12 @@ namespace WelneTia.Tests
             // 发送时间精确到毫秒，相同则先后不定；这里按序拉开
             var log = conversation.ChatMsgList.Select(m => m.Data).ToList();
             for (int i = 0; i < log.Count; i++) log[i].TimeStamp = 1000000 + i * 1000;
+            // 与上一条隔了五分钟以上才显示时间
+            log[24].TimeStamp += 300000;
 
             conversation.LoadHistoryMsg();
             Assert.Equal(Enumerable.Range(5, 20).Select(i => i.ToString()), conversation.ChatMsgList.Select(m => ((NIMTextMessage)m.Data).TextContent));
+            Assert.Equal(new[] { 0, 19 }, Enumerable.Range(0, 20).Where(i => conversation.ChatMsgList[i].IsShowTime));
             Assert.True(conversation.IsShowLoadMore);
 
             conversation.LoadMoreMsgCmd.Execute(null);
@@ -128,11 +131,13 @@ namespace WelneTia.Tests
         }
 
         [Fact]
-        public void AMissingFileFailsToSendAndChatOffKeepsLoginOut()
+        public void AMissingFileFailsToSendIsDeletedAndChatOffKeepsLoginOut()
         {
             var conversation = Client.GetOrCreateConversation(new P2pContact("store5"));
             conversation.SendFileMessage(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt"));
             Assert.Equal(MsgStatus.Fail, conversation.ChatMsgList.Single().Status);
+            conversation.ChatMsgList.Single().RemoveMessage();
+            Assert.Empty(conversation.ChatMsgList);
 
             Client.Logout();
             Config.IsEnableHim = false;
