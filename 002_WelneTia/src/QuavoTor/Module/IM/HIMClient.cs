@@ -79,13 +79,13 @@ namespace QuavoTor.Module.IM
         public bool IsCanIssueCoupon { get; set; } = true;
 
         /// <summary>
-        /// 聊天弹出页挂在主窗口上，主窗口换了就重建
+        /// 聊天弹出页挂在当前窗口（首页）上，窗口换了就重建
         /// </summary>
         public HIMChatDialogService DialogService
         {
             get
             {
-                var owner = Application.Current?.MainWindow as BaseWindow;
+                var owner = Application.Current?.Windows.OfType<BaseWindow>().FirstOrDefault(w => w.IsActive) ?? Application.Current?.MainWindow as BaseWindow;
                 if (owner != null && owner != _dialogOwner)
                 {
                     _dialogOwner = owner;
