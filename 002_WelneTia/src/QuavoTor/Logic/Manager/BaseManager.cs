@@ -99,11 +99,7 @@ namespace QuavoTor.Logic.Manager
         /// </summary>
         public static List<WelneTia.Model.Bindable.ShowStoreModel> FullStoreList { get; set; }
         /// <summary>
-<<<<<<< HEAD
         /// 优惠券列表最近取得的一页模板，查看优惠券时按它还原不可叠加的券
-=======
-        /// 优惠券列表取得的全部优惠券，编辑优惠券时按ID找回不可叠加的券
->>>>>>> vm
         /// </summary>
         public static List<WelneTia.Model.Bindable.ShowCouponRefactorModel> FullCouponList { get; set; }
         public static List<Employee> Employeelist { get; set; }
