@@ -9,15 +9,18 @@ namespace QuavoTor.Global.Extension
     public static class FlowDocumentEx
     {
         /// <summary>
-        /// 内容在首页排版后的高度（px），不含页边距；排版时页高取 maxHeight
+        /// 内容在首页排版后的高度（px），不含页边距；量时页高取 maxHeight，量完复原
         /// </summary>
         public static double GetSize(this FlowDocument doc, double maxHeight)
         {
+            var pageHeight = doc.PageHeight;
             doc.PageHeight = maxHeight;
             doc.PagePadding = new Thickness(0);
             var paginator = ((IDocumentPaginatorSource)doc).DocumentPaginator;
             paginator.GetPage(0);
-            return doc.ContentEnd.GetCharacterRect(LogicalDirection.Backward).Bottom;
+            var height = doc.ContentEnd.GetCharacterRect(LogicalDirection.Backward).Bottom;
+            doc.PageHeight = pageHeight;
+            return height;
         }
     }
 }
