@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using GalaSoft.MvvmLight.Command;
+using WelneTia.Logic.Manager;
+using WelneTia.Model.Bindable;
+using WelneTia.Model.Contract;
+using QuavoTor.Global.Extension;
+using QuavoTor.Model.Bindable;
+using QuavoTor.Service.Pagination;
+using QuavoTor.ViewModel;
+
+namespace WelneTia.ViewModel
+{
+    /// <summary>
+    /// 订货会-门店订货：按活动分页列出门店，选中门店看其商品，查看门店的兑奖凭证
+    /// </summary>
+    public class OrderMeetingStoreViewModel : BaseDataGridViewModel<ShowOrderMeetingRowModel<Store990>>
+    {
+        private ObservableCollection<Product990> _productList;
+        private RelayCommand _queryCmd;
+        private RelayCommand<ShowOrderMeetingRowModel<Store990>> _showProductCmd;
+        private RelayCommand<ShowOrderMeetingRowModel<Store990>> _payVoucherCmd;
+
+        public OrderMeetingStoreViewModel()
+        {
+            OrderMeeting = new OrderMeetingListViewModel { OnSelectedActivityChanged = a => RefreshShowList() };
+        }
+
+        /// <summary>
+        /// 活动
+        /// </summary>
+        public OrderMeetingListViewModel OrderMeeting { get; private set; }
+
+        /// <summary>
+        /// 选中门店的商品
+        /// </summary>
+        public ObservableCollection<Product990> ProductList
+        {
+            get { return _productList; }
+            set { Set(() => ProductList, ref _productList, value); }
+        }
+
+        public RelayCommand QueryCmd
+        {
+            get { return _queryCmd ?? (_queryCmd = new RelayCommand(RefreshShowList)); }
+        }
+
+        public RelayCommand<ShowOrderMeetingRowModel<Store990>> ShowProductCmd
+        {
+            get
+            {
+                return _showProductCmd ?? (_showProductCmd = new RelayCommand<ShowOrderMeetingRowModel<Store990>>(store =>
+                {
+                    OrderMeetingManager.GetProductFromStore(OrderMeeting.SelectedActivity?.activityId, store.Info.storeId.ToString(), (isSuc, msg, data) =>
+                    {
+                        if (isSuc)
+                        {
+                            ProductList = new ObservableCollection<Product990>(data.list ?? new Product990[0]);
+                        }
+                        else
+                        {
+                            DialogService.ShowMessage(msg, "提示");
+                        }
+                    });
+                }));
+            }
+        }
+
+        /// <summary>
+        /// 兑奖凭证
+        /// </summary>
+        public RelayCommand<ShowOrderMeetingRowModel<Store990>> PayVoucherCmd
+        {
+            get
+            {
+                return _payVoucherCmd ?? (_payVoucherCmd = new RelayCommand<ShowOrderMeetingRowModel<Store990>>(store =>
+                {
+                    DialogService.ShowPopPage("PaymentVoucherPage", new DeliverModel { Info = store.Info, Key = store.Info.receiptStatus, DiaLogService = DialogService });
+                }));
+            }
+        }
+
+        protected override void OnInit()
+        {
+            base.OnInit();
+            OrderMeeting.InitializedCmd.Execute(DeliverContext);
+        }
+
+        protected override void OnLoaded()
+        {
+            base.OnLoaded();
+            OrderMeeting.LoadedCmd.Execute(null);
+        }
+
+        protected override void LoadDataForPagination()
+        {
+            base.LoadDataForPagination();
+            if (OrderMeeting.SelectedActivity == null)
+            {
+                LoadingStatus = LoadingStatusType.LoadedAndNoOne;
+                return;
+            }
+            OrderMeetingManager.GetStoreFromList(CurrentPagination, OrderMeeting.SelectedActivity.activityId, (isSuc, msg, data) =>
+            {
+                if (isSuc)
+                {
+                    CurrentPagination.TotalCount = data.totalCount;
+                    CurrentPagination.TotalPage = data.totalPage;
+                    int sortIndex = 0;
+                    ShowList = (data.list ?? new Store990[0]).Select(s => new ShowOrderMeetingRowModel<Store990>(s, ++sortIndex)).ToObservableCollection();
+                }
+                else
+                {
+                    ShowList?.Clear();
+                    LoadingStatus = LoadingStatusType.Error;
+                    DialogService.ShowMessage(msg, "提示");
+                }
+            });
+        }
+
+        protected override string ExportFieldMapping()
+        {
+            base.ExportFieldMapping();
+            if (ExportMapping.Count == 0)
+            {
+                ExportMapping.Add(new KeyValuePair<string, Func<ShowOrderMeetingRowModel<Store990>, object>>("序号", p => p.SortIndex));
+                ExportMapping.Add(new KeyValuePair<string, Func<ShowOrderMeetingRowModel<Store990>, object>>("门店名称", p => p.Info.storeName));
+                ExportMapping.Add(new KeyValuePair<string, Func<ShowOrderMeetingRowModel<Store990>, object>>("已下单数量", p => p.Info.totalCount));
+                ExportMapping.Add(new KeyValuePair<string, Func<ShowOrderMeetingRowModel<Store990>, object>>("合计金额", p => p.Info.totalPrice));
+                ExportMapping.Add(new KeyValuePair<string, Func<ShowOrderMeetingRowModel<Store990>, object>>("已清商品数", p => p.Info.closedProductNum));
+                ExportMapping.Add(new KeyValuePair<string, Func<ShowOrderMeetingRowModel<Store990>, object>>("未清商品数", p => p.Info.unclearProductNum));
+            }
+            return "订货会门店订货";
+        }
+    }
+}
