@@ -159,6 +159,8 @@ namespace WelneTia.ViewModel
             {
                 return _exportAllCmd ?? (_exportAllCmd = new RelayCommand(() =>
                 {
+                    // 按ExportFieldMapping的列导出已加载的行
+                    base.ExportAllCmd.Execute(null);
                 }));
             }
         }
