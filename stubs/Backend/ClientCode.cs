@@ -44,7 +44,7 @@ namespace Stubs.Backend
             if (_classicReplies == null)
             {
                 var map = new Dictionary<short, Type>();
-                foreach (var (t, b) in ClientClasses("BaseApiClient`2"))
+                foreach (var (t, b) in ClientClasses("BaseApiClient`2", true))
                 {
                     try
                     {
@@ -63,13 +63,21 @@ namespace Stubs.Backend
         /// <summary>
         /// 客户端里派生自该泛型基类的具体类，及该基类的构造类型
         /// </summary>
-        static IEnumerable<(Type, Type)> ClientClasses(string baseName)
+        static IEnumerable<(Type, Type)> ClientClasses(string baseName, bool closeGenerics = false)
         {
             Type[] types;
             try { types = Client.GetTypes(); }
             catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
-            foreach (var t in types.Where(t => t.IsClass && !t.IsAbstract && !t.ContainsGenericParameters))
+            foreach (var c in types.Where(t => t.IsClass && !t.IsAbstract))
             {
+                // 泛型的经典客户端（如 991 按返回内容取类型参数）按 object 封闭，取得它的接口号与返回类型
+                var t = c;
+                if (t.ContainsGenericParameters)
+                {
+                    if (!closeGenerics) continue;
+                    try { t = t.MakeGenericType(t.GetGenericArguments().Select(a => typeof(object)).ToArray()); }
+                    catch (Exception) { continue; }
+                }
                 var b = t.BaseType;
                 while (b != null && !(b.IsGenericType && b.GetGenericTypeDefinition().Name == baseName))
                 {
