@@ -2,7 +2,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using QuavoTor.Common.Utility;
 using QuavoTor.View;
-using QuavoTor.ViewModel;
 using WelneTia.ViewModel;
 
 namespace WelneTia.View.Pages
