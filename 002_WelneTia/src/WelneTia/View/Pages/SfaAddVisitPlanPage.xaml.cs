@@ -29,14 +29,14 @@ namespace WelneTia.View.Pages
             {
                 if (t.Result)
                 {
-                    CommonHelper.InvokeOnUI(() => ViewModelLocator.Common.HomeInnerPageService.GoBack());
+                    CommonHelper.InvokeOnUI(() => QuavoTor.ViewModel.ViewModelLocator.Common.HomeInnerPageService.GoBack());
                 }
             });
         }
 
         private void GoBack_Click(object sender, RoutedEventArgs e)
         {
-            ViewModelLocator.Common.HomeInnerPageService.GoBack();
+            QuavoTor.ViewModel.ViewModelLocator.Common.HomeInnerPageService.GoBack();
         }
     }
 }
