@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using System.Linq;
+using QuavoTor.Logic.Manager;
+using QuavoTor.Model.Contract;
+using WelneTia.Logic.ApiClient;
+using WelneTia.Logic.Manager;
+using WelneTia.Model.Bindable;
+using Xunit;
+using static WelneTia.Tests.DataStandIn;
+
+namespace WelneTia.Tests
+{
+    /// <summary>
+    /// 仓库：仓库列表页的视图模型最终调用的 WarehouseManager 方法，对着替身后端
+    /// </summary>
+    public class WarehouseTests
+    {
+        // J1：新增仓库后在列表中出现，可修改、删除
+        [Fact]
+        public void AddedWarehouseIsListedEditedAndDeleted()
+        {
+            using (var standIn = new DataStandIn())
+            {
+                BaseManager.Url_MicroService = standIn.Url.TrimEnd('/');
+                var added = Wait<R_Rest_InfoResult<object>>(done => WarehouseManager.AddWarehouse(
+                    new ShowWarehouseModel { Name = "一号车", CarNumber = "沪A12345", IsOpen = true }, done));
+                Assert.True(added.GotData(), added.subMessage);
+
+                var list = Wait<R_Rest_InfoResult<List<R1500findWarehouseList>>>(done => WarehouseManager.FetchWarehouseList(null, "2", done));
+                var row = list.data.Single(w => w.carNumber == "沪A12345");
+
+                var model = new ShowWarehouseModel(1, row) { Name = "二号车", CarNumber = row.carNumber, IsOpen = true };
+                Assert.True(Wait<R_Rest_InfoResult<object>>(done => WarehouseManager.EditWarehouse(model, done)).GotData());
+                Assert.True(Wait<R_Rest_InfoResult<object>>(done => WarehouseManager.DeleteWarehouse(model, done)).GotData());
+            }
+        }
+    }
+}
