@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Model.Contract;
+using QuavoTor.Service.Pagination;
 using WelneTia.Logic.ApiClient;
 using WelneTia.Logic.Manager;
 using WelneTia.Model.Bindable;
@@ -32,6 +33,28 @@ namespace WelneTia.Tests
                 var model = new ShowWarehouseModel(1, row) { Name = "二号车", CarNumber = row.carNumber, IsOpen = true };
                 Assert.True(Wait<R_Rest_InfoResult<object>>(done => WarehouseManager.EditWarehouse(model, done)).GotData());
                 Assert.True(Wait<R_Rest_InfoResult<object>>(done => WarehouseManager.DeleteWarehouse(model, done)).GotData());
+            }
+        }
+
+        // J2：仓库库存分页；J3：调拨单分页与审核
+        [Fact]
+        public void StockAndTransferOrdersComePagedAndOrdersAreChecked()
+        {
+            using (var standIn = new DataStandIn(
+                ("warehouse_150", "[{\"id\":\"s1\",\"prodName\":\"可乐\",\"warehouseId\":\"w1\"},{\"id\":\"s2\",\"prodName\":\"雪碧\",\"warehouseId\":\"w1\"}]"),
+                ("transfer_154", "[{\"id\":\"t1\",\"transferOrderNo\":\"DB001\",\"checkStatus\":\"0\"},{\"id\":\"t2\",\"transferOrderNo\":\"DB002\",\"checkStatus\":\"0\"}]")))
+            {
+                BaseManager.Url_MicroService = standIn.Url.TrimEnd('/');
+                var page = new PaginationParam { PageNumber = 2, PageCount = 1 };
+
+                var stock = Wait<R_Rest_InfoResult<R_List<R1504findWarehouseInventionList>>>(done => WarehouseManager.FetchWarehouseProdList("2", "w1", null, page, done));
+                Assert.Equal(2, stock.data.totalRows);
+                Assert.Equal("雪碧", stock.data.data.Single().prodName);
+
+                var orders = Wait<R_Rest_InfoResult<R_List<R1541findPcTransferOrders>>>(done => WarehouseManager.FetchTransferOrder(new ShowTransferOrderFilterModel(), page, done));
+                Assert.Equal(2, orders.data.totalPages);
+                Assert.Equal("DB002", orders.data.data.Single().transferOrderNo);
+                Assert.True(Wait<R_Rest_InfoResult<R1542checkTransferOrder>>(done => WarehouseManager.CheckTranferOrder(new List<string> { "DB002" }, true, false, done)).GotData());
             }
         }
     }
