@@ -19,20 +19,13 @@ namespace WelneTia.Tests
     /// </summary>
     public class CouponTests
     {
-        private static DataStandIn Start(params (string type, string json)[] records)
-        {
-            var standIn = new DataStandIn(records);
-            BaseManager.Url_MicroService = standIn.Url.TrimEnd('/');
-            return standIn;
-        }
-
         private static PaginationParam FirstPage => new PaginationParam { PageNumber = 1, PageCount = 20 };
 
         // G1：优惠券模板列表（查询）、置为无效、撤回
         [Fact]
         public void SavedTemplatesAreListedThenInvalidatedAndRecalled()
         {
-            using (Start())
+            using (new DataStandIn())
             {
                 foreach (var name in new[] { "满100减10", "满200减30" })
                 {
@@ -71,7 +64,7 @@ namespace WelneTia.Tests
         [Fact]
         public void NewFullReductionCouponIsSavedAndReadBack()
         {
-            using (Start())
+            using (new DataStandIn())
             {
                 var template = NewFullReduction(100, 10).GetCouponTemplateData();
                 Assert.True(Wait<bool>(done => CouponManager.CreateCoupon(template, (ok, msg, r) => done(ok))));
@@ -105,7 +98,7 @@ namespace WelneTia.Tests
         [Fact]
         public void CouponsAreIssuedToSrsAndTheIssuedListPagesAndRecalls()
         {
-            using (Start(("976", "[{\"couponTitle\":\"满100减10\",\"giftCode\":\"G1\",\"mobile\":\"13800000001\"},{\"couponTitle\":\"满200减30\",\"giftCode\":\"G2\"}]")))
+            using (new DataStandIn(("976", "[{\"couponTitle\":\"满100减10\",\"giftCode\":\"G1\",\"mobile\":\"13800000001\"},{\"couponTitle\":\"满200减30\",\"giftCode\":\"G2\"}]")))
             {
                 Assert.True(Wait<bool>(done => CouponManager.QuerySrListForCoupon("张", null, (ok, msg, r) => done(ok))));
                 var issue = new ShowIssuingCouponFilterModel
@@ -133,7 +126,7 @@ namespace WelneTia.Tests
         [Fact]
         public void RepertoryCouponIsReadBackAsSavedAndStopped()
         {
-            using (Start())
+            using (new DataStandIn())
             {
                 var repertory = new ShowRepertoryCouponModel
                 {
@@ -175,7 +168,7 @@ namespace WelneTia.Tests
         [Fact]
         public void SavedSeckillActivityIsListedAndClosed()
         {
-            using (Start())
+            using (new DataStandIn())
             {
                 var activity = new ShowSeckillActivityModel
                 {
@@ -200,7 +193,7 @@ namespace WelneTia.Tests
         [Fact]
         public void SavedPromotionActivityIsListedOpenedAndTrashed()
         {
-            using (Start())
+            using (new DataStandIn())
             {
                 var prod = new ShowProdModel(new Prod931 { prodId = "100" });
                 prod.SelectedProdChildList.Add(new ShowSelectSeckillProdChildModel { ProdId = "100", SeckillPrice = "2.5", InventoryCount = "50", MaxLimit = "5" });
@@ -228,7 +221,7 @@ namespace WelneTia.Tests
         [Fact]
         public void BrandPromotionsAreListedAndModified()
         {
-            using (Start(("971", "[{\"brandCode\":\"B01\",\"brandName\":\"可口可乐\",\"sort\":1}]")))
+            using (new DataStandIn(("971", "[{\"brandCode\":\"B01\",\"brandName\":\"可口可乐\",\"sort\":1}]")))
             {
                 var brands = Wait<R971PromotionList>(done => PromotionManager.GetPromotinList("可口", (ok, r, msg) => done(r)));
                 Assert.Equal("B01", brands.list.Single().brandCode);

@@ -41,6 +41,8 @@ namespace WelneTia.Tests
             Url = _backend.StandardOutput.ReadLine().Split(' ').Last();
             BaseManager.NaviSalt = "";
             BaseManager.Url_Query = Url + "query";
+            BaseManager.Url_MicroService = Url.TrimEnd('/');
+            Config.BRATENEXServerUrl = Url.TrimEnd('/');
         }
 
         /// <summary>

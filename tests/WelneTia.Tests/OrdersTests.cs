@@ -30,7 +30,6 @@ namespace WelneTia.Tests
         {
             // The order list (7911), its lines (7913) and the order details (7917) are one group of the stand-in.
             _backend = new DataStandIn(("order_791", Orders));
-            BaseManager.Url_MicroService = _backend.Url.TrimEnd('/');
             BaseManager.CommonDicts = new Dictionary<string, List<KeyValuePair<string, string>>>
             {
                 ["orderStatus"] = new List<KeyValuePair<string, string>> { Pair("1", "待确认"), Pair("6", "待发货"), Pair("9", "已发货") },

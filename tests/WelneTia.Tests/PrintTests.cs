@@ -56,7 +56,6 @@ namespace WelneTia.Tests
         {
             using (var backend = new DataStandIn(("order_791", Orders)))
             {
-                BaseManager.Url_MicroService = backend.Url.TrimEnd('/');
                 var source = new OrderPrintSource { OrderIds = "1,2,3" };
                 var docs = DataStandIn.Wait<IList<BasePrintData>>(done => source.GetData((ok, msg, list) => { Assert.True(ok, msg); done(list); }));
 

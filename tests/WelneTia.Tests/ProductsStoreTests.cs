@@ -42,7 +42,6 @@ namespace WelneTia.Tests
         {
             var backend = new DataStandIn(records);
             BaseManager.Url_Upload = backend.Url + "upload";
-            BaseManager.Url_MicroService = backend.Url.TrimEnd('/');
             return backend;
         }
 

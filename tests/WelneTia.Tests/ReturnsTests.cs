@@ -19,14 +19,6 @@ namespace WelneTia.Tests
     /// </summary>
     public class ReturnsTests
     {
-        private static DataStandIn Start(params (string type, string json)[] records)
-        {
-            var standIn = new DataStandIn(records);
-            BaseManager.Url_MicroService = standIn.Url.TrimEnd('/');
-            Config.BRATENEXServerUrl = standIn.Url.TrimEnd('/');
-            return standIn;
-        }
-
         private static PaginationParam FirstPage => new PaginationParam { PageNumber = 1, PageCount = 20 };
 
         private const string Exchanges = @"[
@@ -38,7 +30,7 @@ namespace WelneTia.Tests
         [Fact]
         public void ExchangeOrdersAreListedThenConfirmed()
         {
-            using (Start(("returns_790", Exchanges)))
+            using (new DataStandIn(("returns_790", Exchanges)))
             {
                 var filter = new ShowExchangeGoodsFilterModel();
                 var page = Wait<R_Rest_InfoResult<R_List<List7905>>>(done => OrderManager.GetExchangeGoodsList(filter, FirstPage, done));
@@ -54,7 +46,7 @@ namespace WelneTia.Tests
         [Fact]
         public void AnExchangeOrderIsReadForEditingSavedAndUnlocked()
         {
-            using (Start(("returns_790", Exchanges),
+            using (new DataStandIn(("returns_790", Exchanges),
                 ("returnsProduct_611", @"[{""storeCode"":2,""brandList"":[{""brandCode"":""B2"",""brandName"":""山泉""}],""brandCode"":""B2"",""prodList"":[{""prodId"":""p2"",""prodName"":""苏打水""}]}]")))
             {
                 var order = Wait<R_ExchangeOrder7904>(done => OrderManager.GetExchangeOrder("1", "r1", (ok, msg, r) => done(r)));
@@ -91,7 +83,7 @@ namespace WelneTia.Tests
         [Fact]
         public void ThirdPartyRestockAndReturnOrdersAreListedAndConfirmed()
         {
-            using (Start(("api_537", @"[{""orderNo"":""BH001"",""status"":""1"",""prodName"":""矿泉水""},{""orderNo"":""TH001"",""status"":""8"",""prodName"":""苏打水""}]")))
+            using (new DataStandIn(("api_537", @"[{""orderNo"":""BH001"",""status"":""1"",""prodName"":""矿泉水""},{""orderNo"":""TH001"",""status"":""8"",""prodName"":""苏打水""}]")))
             {
                 var restock = Wait<R_List<R_DistributorRestock>>(done => DistributorManager.GetRestockOrders(new ShowDistributorFilterModel(), FirstPage, (ok, msg, r) => done(r)));
                 Assert.Equal(new[] { true, false }, restock.data.Select(o => new ShowDistributorOrderModel(o, new KeyValuePair<string, string>(o.Status, ""), default).UnSend));
@@ -107,7 +99,7 @@ namespace WelneTia.Tests
         [Fact]
         public void OfflineOrdersAreListedViewedAndConfirmed()
         {
-            using (Start(("offlineOrder_153", @"[{""id"":""o1"",""orderId"":""o1"",""orderNo"":""XX001"",""payType"":""1"",""totalAmount"":36,
+            using (new DataStandIn(("offlineOrder_153", @"[{""id"":""o1"",""orderId"":""o1"",""orderNo"":""XX001"",""payType"":""1"",""totalAmount"":36,
  ""list"":[{""prodName"":""矿泉水"",""prodNum"":""12"",""prodPrice"":3}]}]")))
             {
                 var page = Wait<R_Rest_InfoResult<R_List<R1532getOfflineOrderList>>>(done => WarehouseManager.FetchOfflineOrder(new ShowOfflineOrderFilterModel(), FirstPage, done));
@@ -126,7 +118,7 @@ namespace WelneTia.Tests
         [Fact]
         public void AnOrderPlacedForAStoreIsAccepted()
         {
-            using (Start())
+            using (new DataStandIn())
             {
                 var model = new ShowCreateOfflineOrderModel
                 {
@@ -142,7 +134,7 @@ namespace WelneTia.Tests
         [Fact]
         public void OrderMeetingListsItsStoresProductsAndDistributionOrders()
         {
-            using (Start(("990", @"[{""activityId"":7,""name"":""春季订货会"",""storeId"":5,""storeName"":""海边便利店"",""prodName"":""矿泉水"",""sku"":""S1""}]"),
+            using (new DataStandIn(("990", @"[{""activityId"":7,""name"":""春季订货会"",""storeId"":5,""storeName"":""海边便利店"",""prodName"":""矿泉水"",""sku"":""S1""}]"),
                 ("991", @"[{""orderId"":""d1"",""storeName"":""海边便利店"",""prodName"":""矿泉水"",""prodQty"":""3""}]")))
             {
                 var activity = Wait<R990OrderMeeting<List990>>(done => OrderMeetingManager.GetOrderMeetingList((ok, msg, r) => done(r))).list.Single();

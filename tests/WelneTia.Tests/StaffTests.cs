@@ -18,20 +18,13 @@ namespace WelneTia.Tests
     /// </summary>
     public class StaffTests
     {
-        private static DataStandIn Start(params (string type, string json)[] records)
-        {
-            var standIn = new DataStandIn(records);
-            BaseManager.Url_MicroService = standIn.Url.TrimEnd('/');
-            return standIn;
-        }
-
         private static PaginationParam FirstPage => new PaginationParam { PageNumber = 1, PageCount = 20 };
 
         // H1：人员列表，保存修改，重置密码；H2：新增人员
         [Fact]
         public void EmployeesAreListedChangedAddedAndTheirPasswordReset()
         {
-            using (Start(("961", "[{\"custEmpId\":7,\"nickName\":\"张三\",\"mobile\":\"13800000001\",\"custTitle\":\"业务员\",\"custStatus\":\"1\"},"
+            using (new DataStandIn(("961", "[{\"custEmpId\":7,\"nickName\":\"张三\",\"mobile\":\"13800000001\",\"custTitle\":\"业务员\",\"custStatus\":\"1\"},"
                 + "{\"custEmpId\":8,\"nickName\":\"李四\",\"mobile\":\"13800000002\",\"custTitle\":\"库管\",\"custStatus\":\"0\"}]")))
             {
                 var list = Wait<R961QueryEmployeeList>(done => EmployeeManager.QueryEmployeeList(null, null, null, null, done, Assert.Fail));
@@ -50,7 +43,7 @@ namespace WelneTia.Tests
         [Fact]
         public void SalesRepsAreListedAndTheirRightsRewardsAndSharingSaved()
         {
-            using (Start(("srmanage_1180", "[{\"busCustomerId\":\"21\",\"busName\":\"赵六\",\"mobile\":\"13900000001\",\"canEditPrice\":\"1\",\"canEditQuantity\":\"0\",\"relationStatus\":\"1\"}]"),
+            using (new DataStandIn(("srmanage_1180", "[{\"busCustomerId\":\"21\",\"busName\":\"赵六\",\"mobile\":\"13900000001\",\"canEditPrice\":\"1\",\"canEditQuantity\":\"0\",\"relationStatus\":\"1\"}]"),
                 ("sr_1171", "[{\"id\":\"1\",\"month\":\"2024-05\",\"reward\":\"500\",\"remark\":\"拜访50家\",\"srCustomerId\":\"21\"}]")))
             {
                 var srs = Wait<R11801Sr[]>(done => EmployeeManager.QuerySrList(null, null, null, null, (ok, msg, r) => done(ok ? r : null)));
@@ -72,7 +65,7 @@ namespace WelneTia.Tests
         [Fact]
         public void PerformanceStatisticsAreTheChosenRepsOnly()
         {
-            using (Start(("sfasr_9805", "[{\"srCustomerId\":\"21\",\"commonOrderCount\":\"3\",\"finishOrderDetailVOList\":{\"data\":[{\"orderNo\":\"SO1\",\"totalMoney\":\"99\"}],\"totalRows\":1,\"totalPages\":1}}]")))
+            using (new DataStandIn(("sfasr_9805", "[{\"srCustomerId\":\"21\",\"commonOrderCount\":\"3\",\"finishOrderDetailVOList\":{\"data\":[{\"orderNo\":\"SO1\",\"totalMoney\":\"99\"}],\"totalRows\":1,\"totalPages\":1}}]")))
             {
                 var stat = Wait<R_Rest_InfoResult<R98052PerformanceStatistics>>(done => EmployeeManager.QuerySrPerformanceStatistics("2024-05", 21, null, FirstPage, done));
                 Assert.Equal("3", stat.data.CommonOrderCount);
@@ -85,7 +78,7 @@ namespace WelneTia.Tests
         [Fact]
         public void RepsAndStoresAreListedBoundMovedAndUnbound()
         {
-            using (Start(("sfasr_9802", "[{\"id\":\"S1\",\"srName\":\"赵六\",\"mobile\":\"13900000001\",\"salerCount\":\"12\"}]"),
+            using (new DataStandIn(("sfasr_9802", "[{\"id\":\"S1\",\"srName\":\"赵六\",\"mobile\":\"13900000001\",\"salerCount\":\"12\"}]"),
                 ("sfadealer_9800", "[{\"storeCode\":\"ST1\",\"storeName\":\"便利店\",\"bindSrName\":\"赵六\",\"offline\":\"0\"}]")))
             {
                 var srs = Wait<R_List<R98029getSfaDealerSrBinding>>(done => SfaSrManager.QuerySrList(new ShowSrFilterModel(), FirstPage, (ok, msg, r) => done(r)));
@@ -104,7 +97,7 @@ namespace WelneTia.Tests
         [Fact]
         public void VisitPlansAreListedCopiedAddedReorderedAndDeleted()
         {
-            using (Start(("sfadealer_9806", "[{\"srCode\":\"S1\",\"planTime\":\"2030-01-02\",\"storeNumber\":\"2\"}]"),
+            using (new DataStandIn(("sfadealer_9806", "[{\"srCode\":\"S1\",\"planTime\":\"2030-01-02\",\"storeNumber\":\"2\"}]"),
                 ("sfadealer_9800", "[{\"finishedVisit\":\"1\",\"unfinishedVisit\":\"1\",\"data\":[{\"id\":5,\"storeName\":\"便利店\",\"sort\":\"2\",\"planTime\":\"2030-01-02\",\"srCode\":\"S1\"},"
                     + "{\"id\":6,\"storeName\":\"超市\",\"sort\":\"1\",\"planTime\":\"2030-01-02\",\"srCode\":\"S1\"}]}]")))
             {
@@ -147,7 +140,7 @@ namespace WelneTia.Tests
         [Fact]
         public void VisitTasksAreListedAddedEditedAndDeleted()
         {
-            using (Start(("sfadealer_9800", "[{\"id\":\"T1\",\"taskName\":\"货架陈列\",\"taskType\":\"1\",\"typeParam\":\"{\\\"picNum\\\":\\\"3\\\"}\",\"taskStatus\":\"1\",\"isAllSr\":\"1\",\"delflag\":2}]")))
+            using (new DataStandIn(("sfadealer_9800", "[{\"id\":\"T1\",\"taskName\":\"货架陈列\",\"taskType\":\"1\",\"typeParam\":\"{\\\"picNum\\\":\\\"3\\\"}\",\"taskStatus\":\"1\",\"isAllSr\":\"1\",\"delflag\":2}]")))
             {
                 var tasks = Wait<List<R98007findSrTask>>(done => SfaSrManager.QuerySrTaskList((ok, msg, r) => done(r)));
                 var row = new ShowVisitTaskModel(tasks.Single(), 1);
@@ -186,7 +179,7 @@ namespace WelneTia.Tests
         [Fact]
         public void VisitRecordsAndTheirDisplayPhotosAreRead()
         {
-            using (Start(("sfadealer_9800", "[{\"srName\":\"赵六\",\"visitDate\":\"2024-05-01\",\"isComplete\":\"1\",\"sfaSrVisitLogInfoList\":[{\"id\":\"V1\",\"srCode\":\"S1\",\"storeCode\":\"ST1\",\"storeName\":\"便利店\",\"unusual\":\"0\",\"sfaTaskTemplateInfoList\":[{\"id\":\"T1\",\"taskName\":\"货架陈列\"}]}]}]"),
+            using (new DataStandIn(("sfadealer_9800", "[{\"srName\":\"赵六\",\"visitDate\":\"2024-05-01\",\"isComplete\":\"1\",\"sfaSrVisitLogInfoList\":[{\"id\":\"V1\",\"srCode\":\"S1\",\"storeCode\":\"ST1\",\"storeName\":\"便利店\",\"unusual\":\"0\",\"sfaTaskTemplateInfoList\":[{\"id\":\"T1\",\"taskName\":\"货架陈列\"}]}]}]"),
                 ("sfasr_9803", "[{\"type\":1,\"taskName\":\"货架陈列\",\"data\":[{\"imgName\":\"a.jpg\",\"imgUrl\":\"http://127.0.0.1/a.jpg\"}]}]")))
             {
                 var summary = Wait<R_List<R98008findSrVisitLogSummaryList>>(done => SfaSrManager.QuerySrVisitLog(new ShowSrFilterModel { SrName = "赵六" }, FirstPage, (ok, msg, r) => done(r)));

@@ -20,9 +20,8 @@ namespace WelneTia.Tests
         [Fact]
         public void AddedWarehouseIsListedEditedAndDeleted()
         {
-            using (var standIn = new DataStandIn())
+            using (new DataStandIn())
             {
-                BaseManager.Url_MicroService = standIn.Url.TrimEnd('/');
                 var added = Wait<R_Rest_InfoResult<object>>(done => WarehouseManager.AddWarehouse(
                     new ShowWarehouseModel { Name = "一号车", CarNumber = "沪A12345", IsOpen = true }, done));
                 Assert.True(added.GotData(), added.subMessage);
@@ -40,11 +39,10 @@ namespace WelneTia.Tests
         [Fact]
         public void StockAndTransferOrdersComePagedAndOrdersAreChecked()
         {
-            using (var standIn = new DataStandIn(
+            using (new DataStandIn(
                 ("warehouse_150", "[{\"id\":\"s1\",\"prodName\":\"可乐\",\"warehouseId\":\"w1\"},{\"id\":\"s2\",\"prodName\":\"雪碧\",\"warehouseId\":\"w1\"}]"),
                 ("transfer_154", "[{\"id\":\"t1\",\"transferOrderNo\":\"DB001\",\"checkStatus\":\"0\"},{\"id\":\"t2\",\"transferOrderNo\":\"DB002\",\"checkStatus\":\"0\"}]")))
             {
-                BaseManager.Url_MicroService = standIn.Url.TrimEnd('/');
                 var page = new PaginationParam { PageNumber = 2, PageCount = 1 };
 
                 var stock = Wait<R_Rest_InfoResult<R_List<R1504findWarehouseInventionList>>>(done => WarehouseManager.FetchWarehouseProdList("2", "w1", null, page, done));
