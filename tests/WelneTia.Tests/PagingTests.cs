@@ -17,32 +17,13 @@ namespace WelneTia.Tests
     /// </summary>
     public class PagingTests : IDisposable
     {
-        private readonly Process _backend;
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-
-        public PagingTests()
-        {
-            // 250 stored orders in the stand-in backend's order list (REST 7911).
-            var bin = AppDomain.CurrentDomain.BaseDirectory;
-            Directory.CreateDirectory(Path.Combine(_dir, "data"));
-            File.Copy(Path.Combine(bin, "accounts.json"), Path.Combine(_dir, "accounts.json"));
-            File.WriteAllText(Path.Combine(_dir, "data", "order_791.json"),
-                "[" + string.Join(",", Enumerable.Range(1, 250).Select(i => "{\"orderNo\":\"" + i + "\"}")) + "]");
-            var exe = Path.Combine(bin, "Backend.exe");
-            var mono = Type.GetType("Mono.Runtime") != null;
-            _backend = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + "0 \"" + _dir + "\"")
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            });
-            BaseManager.Url_MicroService = _backend.StandardOutput.ReadLine().Split(' ').Last().TrimEnd('/');
-        }
+        // 250 stored orders in the stand-in backend's order list (REST 7911).
+        private readonly DataStandIn _backend = new DataStandIn(("order_791",
+            "[" + string.Join(",", Enumerable.Range(1, 250).Select(i => "{\"orderNo\":\"" + i + "\"}")) + "]"));
 
         public void Dispose()
         {
-            _backend.Kill();
-            _backend.WaitForExit();
-            Directory.Delete(_dir, true);
+            _backend.Dispose();
         }
 
         private class Download : DataDownloadOrderListService<ShowOrderModel>
