@@ -218,7 +218,7 @@ namespace Stubs.Backend
                     var page = Page(records, sent, out var pageNo, out var pageSize, out var totalPages);
                     reply = new JObject
                     {
-                        ["list"] = page, ["totalCount"] = records.Count, ["totalPage"] = totalPages,
+                        ["list"] = page, ["totalCount"] = records.Count, ["totalResult"] = records.Count, ["totalPage"] = totalPages,
                         ["pageNo"] = pageNo, ["pageSize"] = pageSize
                     };
                 }
