@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Service.Pagination;
@@ -26,17 +25,8 @@ namespace WelneTia.Tests
 
         internal StandIn(string salt)
         {
-            // Port 0: the stand-in takes a free port and prints the address it listens on.
-            var dir = AppDomain.CurrentDomain.BaseDirectory;
-            var exe = Path.Combine(dir, "Backend.exe");
-            var args = $"0 \"{dir}\" {salt}";
-            var mono = Type.GetType("Mono.Runtime") != null;
-            _process = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, mono ? $"\"{exe}\" {args}" : args)
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            });
-            Url = _process.StandardOutput.ReadLine().Split(' ').Last();
+            _process = DataStandIn.StartBackend(AppDomain.CurrentDomain.BaseDirectory, salt, out var url);
+            Url = url;
         }
 
         public static bool StartHost(string url)

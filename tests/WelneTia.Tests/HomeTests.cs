@@ -31,18 +31,29 @@ namespace WelneTia.Tests
             {
                 File.WriteAllText(Path.Combine(_dir, "data", type + ".json"), json);
             }
-            var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Backend.exe");
-            var mono = Type.GetType("Mono.Runtime") != null;
-            _backend = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + "0 \"" + _dir + "\"")
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            });
-            Url = _backend.StandardOutput.ReadLine().Split(' ').Last();
+            _backend = StartBackend(_dir, "", out var url);
+            Url = url;
             BaseManager.NaviSalt = "";
             BaseManager.Url_Query = Url + "query";
             BaseManager.Url_MicroService = Url.TrimEnd('/');
             Config.BRATENEXServerUrl = Url.TrimEnd('/');
+        }
+
+        /// <summary>
+        /// Starts Backend.exe on a free loopback port (port 0) with the data folder and salt; the first line it prints names its address.
+        /// </summary>
+        internal static Process StartBackend(string dataDir, string salt, out string url)
+        {
+            var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Backend.exe");
+            var args = $"0 \"{dataDir}\" {salt}";
+            var mono = Type.GetType("Mono.Runtime") != null;
+            var backend = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, mono ? $"\"{exe}\" {args}" : args)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            url = backend.StandardOutput.ReadLine().Split(' ').Last();
+            return backend;
         }
 
         /// <summary>
