@@ -6,6 +6,7 @@ using QuavoTor.Service.Pagination;
 using WelneTia.Logic.ApiClient;
 using WelneTia.Logic.Manager;
 using WelneTia.Model.Bindable;
+using WelneTia.Model.Contract;
 using Xunit;
 using static WelneTia.Tests.DataStandIn;
 
@@ -33,6 +34,24 @@ namespace WelneTia.Tests
                 Assert.True(Wait<R_Rest_InfoResult<object>>(done => WarehouseManager.EditWarehouse(model, done)).GotData());
                 Assert.True(Wait<R_Rest_InfoResult<object>>(done => WarehouseManager.DeleteWarehouse(model, done)).GotData());
             }
+        }
+
+        // J1 的表单规则（新增仓库页确认前查）：车辆缺车牌、名称过长、编码含特殊字符、容量不是 1-100 的整数，都不保存；总仓不要车牌
+        [Fact]
+        public void WarehouseFormOutsideTheRulesIsRefused()
+        {
+            var car = new ShowWarehouseModel { Name = "一号车", CarNumber = "沪A12345", WarehouseCode = "C01", SelectedDriver = new Employee { custEmpId = 7 }, CarCapacity = "100" };
+            Assert.True(car.CheckInput() && car.CheckName() && car.CheckCode() && car.CheckCarCapacity());
+            Assert.True(new ShowWarehouseModel { IsMain = true, Name = "总仓", WarehouseCode = "Z01" }.CheckInput());
+
+            car.CarNumber = " ";
+            car.Name = "一二三四五六七八九十一二三";
+            car.WarehouseCode = "C-01";
+            car.CarCapacity = "12.5";
+            Assert.False(car.CheckInput());
+            Assert.False(car.CheckName());
+            Assert.False(car.CheckCode());
+            Assert.False(car.CheckCarCapacity());
         }
 
         // J2：仓库库存分页；J3：调拨单分页与审核
