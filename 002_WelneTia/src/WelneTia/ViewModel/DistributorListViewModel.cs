@@ -1,43 +1,17 @@
-using System.Collections.Generic;
 using System.Linq;
 using GalaSoft.MvvmLight.Command;
 using WelneTia.Logic.Manager;
 using WelneTia.Model.Bindable;
-using WelneTia.Model.Contract;
-using QuavoTor.Global.Extension;
 using QuavoTor.Model.Bindable;
-using QuavoTor.Service.Pagination;
-using QuavoTor.ViewModel;
 
 namespace WelneTia.ViewModel
 {
     /// <summary>
     /// 分销商列表：改分销商的渠道（价格类型），查看其经营统计
     /// </summary>
-    public class DistributorListViewModel : BaseDataGridViewModel<ShowStoreModel>
+    public class DistributorListViewModel : DealerListViewModel
     {
-        private List<Channel> _channelList;
-        private string _queryName = string.Empty;
-        private RelayCommand _queryCmd;
         private RelayCommand<ShowStoreModel> _jumpStatisticsCmd;
-
-        /// <summary>
-        /// 名称或手机号，在已取得的列表里筛选
-        /// </summary>
-        public string QueryName
-        {
-            get { return _queryName; }
-            set
-            {
-                Set(() => QueryName, ref _queryName, value);
-                QueryByCondition();
-            }
-        }
-
-        public RelayCommand QueryCmd
-        {
-            get { return _queryCmd ?? (_queryCmd = new RelayCommand(RefreshShowList)); }
-        }
 
         public RelayCommand<ShowStoreModel> JumpStatisticsCmd
         {
@@ -54,12 +28,6 @@ namespace WelneTia.ViewModel
             }
         }
 
-        protected override void OnLoaded()
-        {
-            base.OnLoaded();
-            RefreshShowList();
-        }
-
         /// <summary>
         /// 先取分销渠道，再取分销商
         /// </summary>
@@ -68,49 +36,14 @@ namespace WelneTia.ViewModel
             base.LoadDataForPagination();
             SalesChannelManager.GetDstOrCodChannelList("dst", (ok, channels, channelMsg) =>
             {
-                _channelList = channels?.data?.ToList();
-                SalesChannelManager.GetDistributorList((isSuc, result, msg) =>
-                {
-                    if (isSuc)
-                    {
-                        int sortIndex = 0;
-                        ShowList = result?.data?.Select(d => new ShowStoreModel(d, ++sortIndex, _channelList)).ToObservableCollection();
-                        QueryByCondition();
-                    }
-                    else
-                    {
-                        LoadingStatus = LoadingStatusType.Error;
-                        DialogService.ShowMessage(msg, "提示");
-                    }
-                });
+                var channelList = channels?.data?.ToList();
+                SalesChannelManager.GetDistributorList((isSuc, result, msg) => ShowRows(isSuc, result, msg, (d, sortIndex) => new ShowStoreModel(d, sortIndex, channelList)));
             });
         }
 
-        /// <summary>
-        /// 改过渠道的分销商逐个提交，都成功后重新加载
-        /// </summary>
         protected override void OnSaveChanges()
         {
-            var changed = ShowList?.Where(s => s.DataChanged && s.BelongChannel != null).ToList();
-            if (changed == null || changed.Count == 0)
-            {
-                return;
-            }
-            int left = changed.Count;
-            foreach (var store in changed)
-            {
-                SalesChannelManager.UpdateDistributorPriceType(null, store.GetDistributorModel(), (result, data, msg) =>
-                {
-                    if (!result)
-                    {
-                        DialogService.ShowMessage(msg, "提示");
-                    }
-                    if (System.Threading.Interlocked.Decrement(ref left) == 0)
-                    {
-                        RefreshShowList();
-                    }
-                });
-            }
+            SubmitChannelChanges((store, done) => SalesChannelManager.UpdateDistributorPriceType(null, store.GetDistributorModel(), done));
         }
 
         /// <summary>
@@ -119,23 +52,6 @@ namespace WelneTia.ViewModel
         protected override void OnResetData()
         {
             RefreshShowList();
-        }
-
-        private void QueryByCondition()
-        {
-            if (ShowList == null)
-            {
-                return;
-            }
-            foreach (var s in ShowList)
-            {
-                s.Visible = string.IsNullOrEmpty(QueryName)
-                    || (s.Distributor.dealerName?.Contains(QueryName) ?? false)
-                    || (s.Distributor.nickName?.Contains(QueryName) ?? false)
-                    || (s.Distributor.mobile?.Contains(QueryName) ?? false);
-            }
-            CurrentPagination.TotalCount = ShowList.Count;
-            CurrentPagination.VisibleCount = ShowList.Count(s => s.Visible);
         }
     }
 }
