@@ -1,35 +1,20 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Linq;
 using GalaSoft.MvvmLight.Command;
 using WelneTia.Logic.Manager;
 using WelneTia.Model.Bindable;
 using WelneTia.Model.Contract;
-using QuavoTor.Global.Extension;
-using QuavoTor.Service.Pagination;
-using QuavoTor.ViewModel;
 
 namespace WelneTia.ViewModel
 {
     /// <summary>
     /// 订货会-商品订货：按活动分页列出商品，选中商品看订了它的门店
     /// </summary>
-    public class OrderMeetingProductViewModel : BaseDataGridViewModel<ShowOrderMeetingRowModel<Product990>>
+    public class OrderMeetingProductViewModel : OrderMeetingActivityViewModel<Product990>
     {
         private ObservableCollection<Store990> _storeList;
-        private RelayCommand _queryCmd;
         private RelayCommand<ShowOrderMeetingRowModel<Product990>> _showStoreCmd;
-
-        public OrderMeetingProductViewModel()
-        {
-            OrderMeeting = new OrderMeetingListViewModel { OnSelectedActivityChanged = a => RefreshShowList() };
-        }
-
-        /// <summary>
-        /// 活动
-        /// </summary>
-        public OrderMeetingListViewModel OrderMeeting { get; private set; }
 
         /// <summary>
         /// 订了选中商品的门店
@@ -38,11 +23,6 @@ namespace WelneTia.ViewModel
         {
             get { return _storeList; }
             set { Set(() => StoreList, ref _storeList, value); }
-        }
-
-        public RelayCommand QueryCmd
-        {
-            get { return _queryCmd ?? (_queryCmd = new RelayCommand(RefreshShowList)); }
         }
 
         public RelayCommand<ShowOrderMeetingRowModel<Product990>> ShowStoreCmd
@@ -66,42 +46,9 @@ namespace WelneTia.ViewModel
             }
         }
 
-        protected override void OnInit()
+        protected override void GetRows(string activityId, Action<bool, string, R990OrderMeeting<Product990>> getData)
         {
-            base.OnInit();
-            OrderMeeting.InitializedCmd.Execute(DeliverContext);
-        }
-
-        protected override void OnLoaded()
-        {
-            base.OnLoaded();
-            OrderMeeting.LoadedCmd.Execute(null);
-        }
-
-        protected override void LoadDataForPagination()
-        {
-            base.LoadDataForPagination();
-            if (OrderMeeting.SelectedActivity == null)
-            {
-                LoadingStatus = LoadingStatusType.LoadedAndNoOne;
-                return;
-            }
-            OrderMeetingManager.GetProductFromList(CurrentPagination, OrderMeeting.SelectedActivity.activityId, (isSuc, msg, data) =>
-            {
-                if (isSuc)
-                {
-                    CurrentPagination.TotalCount = data.totalCount;
-                    CurrentPagination.TotalPage = data.totalPage;
-                    int sortIndex = 0;
-                    ShowList = (data.list ?? new Product990[0]).Select(p => new ShowOrderMeetingRowModel<Product990>(p, ++sortIndex)).ToObservableCollection();
-                }
-                else
-                {
-                    ShowList?.Clear();
-                    LoadingStatus = LoadingStatusType.Error;
-                    DialogService.ShowMessage(msg, "提示");
-                }
-            });
+            OrderMeetingManager.GetProductFromList(CurrentPagination, activityId, getData);
         }
 
         protected override string ExportFieldMapping()

@@ -1,37 +1,22 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Linq;
 using GalaSoft.MvvmLight.Command;
 using WelneTia.Logic.Manager;
 using WelneTia.Model.Bindable;
 using WelneTia.Model.Contract;
-using QuavoTor.Global.Extension;
 using QuavoTor.Model.Bindable;
-using QuavoTor.Service.Pagination;
-using QuavoTor.ViewModel;
 
 namespace WelneTia.ViewModel
 {
     /// <summary>
     /// 订货会-门店订货：按活动分页列出门店，选中门店看其商品，查看门店的兑奖凭证
     /// </summary>
-    public class OrderMeetingStoreViewModel : BaseDataGridViewModel<ShowOrderMeetingRowModel<Store990>>
+    public class OrderMeetingStoreViewModel : OrderMeetingActivityViewModel<Store990>
     {
         private ObservableCollection<Product990> _productList;
-        private RelayCommand _queryCmd;
         private RelayCommand<ShowOrderMeetingRowModel<Store990>> _showProductCmd;
         private RelayCommand<ShowOrderMeetingRowModel<Store990>> _payVoucherCmd;
-
-        public OrderMeetingStoreViewModel()
-        {
-            OrderMeeting = new OrderMeetingListViewModel { OnSelectedActivityChanged = a => RefreshShowList() };
-        }
-
-        /// <summary>
-        /// 活动
-        /// </summary>
-        public OrderMeetingListViewModel OrderMeeting { get; private set; }
 
         /// <summary>
         /// 选中门店的商品
@@ -40,11 +25,6 @@ namespace WelneTia.ViewModel
         {
             get { return _productList; }
             set { Set(() => ProductList, ref _productList, value); }
-        }
-
-        public RelayCommand QueryCmd
-        {
-            get { return _queryCmd ?? (_queryCmd = new RelayCommand(RefreshShowList)); }
         }
 
         public RelayCommand<ShowOrderMeetingRowModel<Store990>> ShowProductCmd
@@ -82,42 +62,9 @@ namespace WelneTia.ViewModel
             }
         }
 
-        protected override void OnInit()
+        protected override void GetRows(string activityId, Action<bool, string, R990OrderMeeting<Store990>> getData)
         {
-            base.OnInit();
-            OrderMeeting.InitializedCmd.Execute(DeliverContext);
-        }
-
-        protected override void OnLoaded()
-        {
-            base.OnLoaded();
-            OrderMeeting.LoadedCmd.Execute(null);
-        }
-
-        protected override void LoadDataForPagination()
-        {
-            base.LoadDataForPagination();
-            if (OrderMeeting.SelectedActivity == null)
-            {
-                LoadingStatus = LoadingStatusType.LoadedAndNoOne;
-                return;
-            }
-            OrderMeetingManager.GetStoreFromList(CurrentPagination, OrderMeeting.SelectedActivity.activityId, (isSuc, msg, data) =>
-            {
-                if (isSuc)
-                {
-                    CurrentPagination.TotalCount = data.totalCount;
-                    CurrentPagination.TotalPage = data.totalPage;
-                    int sortIndex = 0;
-                    ShowList = (data.list ?? new Store990[0]).Select(s => new ShowOrderMeetingRowModel<Store990>(s, ++sortIndex)).ToObservableCollection();
-                }
-                else
-                {
-                    ShowList?.Clear();
-                    LoadingStatus = LoadingStatusType.Error;
-                    DialogService.ShowMessage(msg, "提示");
-                }
-            });
+            OrderMeetingManager.GetStoreFromList(CurrentPagination, activityId, getData);
         }
 
         protected override string ExportFieldMapping()
