@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using QuavoTor.Common.Serializer;
+using QuavoTor.Common.Utility;
 using QuavoTor.Logic.Manager;
 
 namespace QuavoTor.Model.Contract
@@ -18,6 +19,24 @@ namespace QuavoTor.Model.Contract
         public string did { get; set; }
         public string mac { get; set; }
         public string imei { get; set; }
+
+        /// <summary>
+        /// 新请求，填好每个请求共有的字段；token 取调用时的 BaseManager.Token
+        /// </summary>
+        public static T Create<T>() where T : S_Base, new()
+        {
+            var sender = new T();
+            sender.grp = Config.AppGrp;
+            sender.lang = DeviceHelper.OSLanguage;
+            sender.platform = Config.AppPlatform;
+            sender.ver = Config.AppVersion;
+            sender.src = "default";
+            sender.token = BaseManager.Token;
+            sender.did = DeviceHelper.DeviceId;
+            sender.mac = DeviceHelper.MacAddr;
+            sender.imei = DeviceHelper.MacAddr;
+            return sender;
+        }
 
         public string ToJson()
         {

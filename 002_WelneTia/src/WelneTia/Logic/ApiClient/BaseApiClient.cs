@@ -222,18 +222,7 @@ namespace WelneTia.Logic.ApiClient
         /// </summary>
         protected S GetSender()
         {
-            var sender = new S();
-            sender.grp = Config.AppGrp;
-            sender.lang = DeviceHelper.OSLanguage;
-            sender.platform = Config.AppPlatform;
-            sender.ver = Config.AppVersion;
-            sender.src = "default";
-            sender.token = BaseManager.Token;
-            sender.did = DeviceHelper.DeviceId;
-
-            sender.mac = DeviceHelper.MacAddr;
-            sender.imei = DeviceHelper.MacAddr;
-            return sender;
+            return S_Base.Create<S>();
         }
         /// <summary>
         /// Uploads the request as a single multipart file part. Exceptions are caught and reported

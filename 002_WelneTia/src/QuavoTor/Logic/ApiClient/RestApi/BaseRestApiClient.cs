@@ -78,17 +78,7 @@ namespace QuavoTor.Logic.ApiClient.RestApi
 
         protected S GetSender()
         {
-            var sender = new S();
-            sender.grp = Config.AppGrp;
-            sender.lang = DeviceHelper.OSLanguage;
-            sender.platform = Config.AppPlatform;
-            sender.ver = Config.AppVersion;
-            sender.src = "default";
-            sender.token = BaseManager.Token;
-            sender.did = DeviceHelper.DeviceId;
-            sender.mac = DeviceHelper.MacAddr;
-            sender.imei = DeviceHelper.MacAddr;
-            return sender;
+            return S_Base.Create<S>();
         }
 
         /// <summary>
