@@ -52,14 +52,18 @@ namespace WelneTia.Logic.Manager
             if (Config.ServerMode == Consts.SERVER_MODE_NAVI)
             {
                 var result = new W_NaviApiClient().Execute();
-                var info = result.JData != null ? result.Info : ReadCache(Config.Path_NaviJson);
+                var fetched = result.JData != null;
+                var info = fetched ? result.Info : ReadCache(Config.Path_NaviJson);
                 var navi = info == null ? null : BaseModel.Create<R_Navi>(info);
                 if (navi == null)
                 {
                     Logger.LogError("导航地址获取失败：" + result.Msg);
                     return false;
                 }
-                WriteCache(Config.Path_NaviJson, info);
+                if (fetched)
+                {
+                    WriteCache(Config.Path_NaviJson, info);
+                }
                 BaseManager.Url_Query = navi.url_query;
                 BaseManager.Url_Login = navi.url_login;
                 BaseManager.Url_Upload = navi.url_upload;
@@ -113,14 +117,18 @@ namespace WelneTia.Logic.Manager
         private static bool LoadCommonDicts()
         {
             var result = new W901DictApiClient().Execute();
-            var info = result.GotData() ? result.Info : ReadCache(Config.Path_DictJson);
+            var fetched = result.GotData();
+            var info = fetched ? result.Info : ReadCache(Config.Path_DictJson);
             var dicts = info == null ? null : BaseModel.Create<R901Dict>(info);
             if (dicts == null)
             {
                 Logger.LogError("字典获取失败：" + result.Msg);
                 return false;
             }
-            WriteCache(Config.Path_DictJson, info);
+            if (fetched)
+            {
+                WriteCache(Config.Path_DictJson, info);
+            }
             var commonDicts = new Dictionary<string, List<KeyValuePair<string, string>>>();
             foreach (var dict in dicts.baseDict ?? new BaseDict[0])
             {
