@@ -63,10 +63,9 @@ namespace WelneTia.Tests
                 ("984", "[{\"orderId\":\"O1\"},{\"orderId\":\"O2\"}]"),
                 ("1003", "[{\"billingType\":\"1\",\"addresser\":\"张三\",\"auditId\":\"A9\"}]")))
             {
-                var page = new PaginationParam { PageNumber = 1, PageCount = 20 };
-                var bills = Wait<R981ChargeOrderBills>(done => CheckSheetManager.GetChargeOrderCheckSheet(new ShowBillsFilterModel(), page, (ok, msg, r) => done(r)));
+                var bills = Wait<R981ChargeOrderBills>(done => CheckSheetManager.GetChargeOrderCheckSheet(new ShowBillsFilterModel(), FirstPage, (ok, msg, r) => done(r)));
                 Assert.Equal("ZD001", bills.list.Single().serialNumber);
-                Assert.Equal(2, Wait<R984ChargeOrderCheckBills>(done => CheckSheetManager.GetBillsDetailCheckSheet("ZD001", "1", page, (ok, msg, r) => done(r))).totalCount);
+                Assert.Equal(2, Wait<R984ChargeOrderCheckBills>(done => CheckSheetManager.GetBillsDetailCheckSheet("ZD001", "1", FirstPage, (ok, msg, r) => done(r))).totalCount);
 
                 var info = Wait<R1003BillingInfo>(done => CheckSheetManager.GetBillingInfoCheckSheet((ok, msg, r) => done(r)));
                 Assert.Equal("1", info.billingType);
@@ -96,7 +95,7 @@ namespace WelneTia.Tests
                 ("1022", "[{\"orderPayment\":\"120.50\"}]"),
                 ("security_542", "[{\"orderNo\":\"R001\",\"skuName\":\"可乐\"},{\"orderNo\":\"R002\",\"skuName\":\"雪碧\"}]")))
             {
-                var bills = Wait<R1022BratenexPayBills>(done => CheckSheetManager.GetBratenexPayBillsCheckSheet(null, null, new PaginationParam { PageNumber = 1, PageCount = 20 }, (ok, msg, r) => done(r)));
+                var bills = Wait<R1022BratenexPayBills>(done => CheckSheetManager.GetBratenexPayBillsCheckSheet(null, null, FirstPage, (ok, msg, r) => done(r)));
                 Assert.Equal("120.50", bills.list.Single().OrderPayment);
 
                 var restock = Wait<R_List<R_InOutOrderBill>>(done => CheckSheetManager.GetBratenexRestockBills("2024-01-31", new PaginationParam { PageNumber = 2, PageCount = 1 }, (ok, msg, r) => done(r)));

@@ -19,8 +19,6 @@ namespace WelneTia.Tests
     /// </summary>
     public class CouponTests
     {
-        private static PaginationParam FirstPage => new PaginationParam { PageNumber = 1, PageCount = 20 };
-
         // G1：优惠券模板列表（查询）、置为无效、撤回
         [Fact]
         public void SavedTemplatesAreListedThenInvalidatedAndRecalled()

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using QuavoTor;
 using QuavoTor.Logic.Manager;
+using QuavoTor.Service.Pagination;
 using QuavoTor.Model.Contract;
 using WelneTia.Logic.Manager;
 using WelneTia.Model.Contract;
@@ -55,6 +56,11 @@ namespace WelneTia.Tests
             url = backend.StandardOutput.ReadLine().Split(' ').Last();
             return backend;
         }
+
+        /// <summary>
+        /// The first page of twenty, as a list page starts.
+        /// </summary>
+        public static PaginationParam FirstPage => new PaginationParam { PageNumber = 1, PageCount = 20 };
 
         /// <summary>
         /// Waits for a manager's callback.

@@ -19,8 +19,6 @@ namespace WelneTia.Tests
     /// </summary>
     public class ReturnsTests
     {
-        private static PaginationParam FirstPage => new PaginationParam { PageNumber = 1, PageCount = 20 };
-
         private const string Exchanges = @"[
  {""id"":""r1"",""returnsId"":""r1"",""code"":""HH001"",""status"":""0"",""storeCode"":""S1"",""storeName"":""海边便利店"",
   ""returnBrandList"":[{""brandCode"":""B1"",""brandName"":""清泉"",""productList"":[{""prodId"":""p1"",""prodName"":""矿泉水"",""returnCount"":2}]}]},

@@ -18,8 +18,6 @@ namespace WelneTia.Tests
     /// </summary>
     public class StaffTests
     {
-        private static PaginationParam FirstPage => new PaginationParam { PageNumber = 1, PageCount = 20 };
-
         // H1：人员列表，保存修改，重置密码；H2：新增人员
         [Fact]
         public void EmployeesAreListedChangedAddedAndTheirPasswordReset()
