@@ -10,7 +10,7 @@ namespace QuavoTor.Model.Bindable
         /// <summary>
         /// 参数标识（页面名、操作类型等）
         /// </summary>
-        public string Key { get; set; }
+        public string Key { get; set; } = "";
 
         /// <summary>
         /// 参数内容
