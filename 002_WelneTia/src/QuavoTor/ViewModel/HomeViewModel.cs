@@ -170,6 +170,16 @@ namespace QuavoTor.ViewModel
             set { Set(() => SubMenuVisible, ref _subMenuVisible, value); }
         }
 
+        private MainMenu _shownMainMenu;
+        /// <summary>
+        /// 正在显示的主菜单，子菜单栏列出它的子菜单
+        /// </summary>
+        public MainMenu ShownMainMenu
+        {
+            get { return _shownMainMenu; }
+            set { Set(() => ShownMainMenu, ref _shownMainMenu, value); }
+        }
+
         public override void Cleanup()
         {
             base.Cleanup();
@@ -196,6 +206,13 @@ namespace QuavoTor.ViewModel
             if (sub != _selectedSubMenu)
             {
                 SeletedSubMenu = sub;
+            }
+            // The submenu bar lists the shown main menu's submenus; after they change, the selected
+            // submenu is raised again so the bar selects it among them.
+            if (main != _shownMainMenu)
+            {
+                ShownMainMenu = main;
+                RaisePropertyChanged(() => SeletedSubMenu);
             }
             // The submenu bar is shown only when the main menu has two or more submenus.
             SubMenuVisible = main.Items.Count > 1;
