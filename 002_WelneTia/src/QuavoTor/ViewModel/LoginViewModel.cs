@@ -3,6 +3,9 @@ using System.Threading;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Command;
 using QuavoTor.Common.Utility;
+using QuavoTor.Model.Bindable;
+using QuavoTor.Service.Diaglog;
+using WelneTia.Logic.Manager;
 
 namespace QuavoTor.ViewModel
 {
@@ -261,11 +264,26 @@ namespace QuavoTor.ViewModel
         }
 
         /// <summary>
-        /// 登录成功后、进入主页前检查网络仍可用
+        /// 登录成功后、进入主页前检查网络仍可用，并检查升级：有新版本时弹出升级提示（主版本升高时不能取消），关闭后才返回
         /// </summary>
         protected Task<bool> CheckAndUpdate()
         {
-            return Task.Run(() => CommonHelper.GetNetworkStatus());
+            return Task.Run(() =>
+            {
+                if (!CommonHelper.GetNetworkStatus())
+                {
+                    return false;
+                }
+                if (UpdateManager.CheckUpdate(out var latest, new Version(Config.AppVersion)))
+                {
+                    var dialogType = UpdateManager.ForceUpdate(latest) ? DialogType.OK_NoClose : DialogType.OkCancle;
+                    Task<bool> closed = null;
+                    CommonHelper.InvokeOnUI(() => closed = DialogService.ShowPopPage("UpdateDialogPage", dialogType,
+                        new DeliverModel { Info = latest, DiaLogService = DialogService }));
+                    closed.Wait();
+                }
+                return true;
+            });
         }
 
         /// <summary>
