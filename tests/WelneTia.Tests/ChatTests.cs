@@ -89,6 +89,18 @@ namespace WelneTia.Tests
         }
 
         [Fact]
+        public void TeamPageListsStoresTalkedWithSinceLoginAndMakesATeamOfThePick()
+        {
+            Client.GetOrCreateConversation(new P2pContact("store7")).SendTextMessage("你好");
+
+            // 建群页打开时重读好友
+            Client.LoadAllFriendList();
+            Client.CreateTeam(Client.AllFriendContacts.Select(f => f.Id).ToArray(), "门店群");
+
+            Assert.Equal(new[] { HIMConfig.Username, "store7" }, ((TeamContact)Client.ConversationList.First().Contact).MemberList.Select(m => m.ContactInfo.Id));
+        }
+
+        [Fact]
         public void CouponRedPacketIsSentAndWhoPickedItIsRead()
         {
             using (new DataStandIn(

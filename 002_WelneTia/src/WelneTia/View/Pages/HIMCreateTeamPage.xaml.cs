@@ -44,6 +44,8 @@ namespace WelneTia.View.Pages
         public override void Init(DeliverModel deliver)
         {
             base.Init(deliver);
+            // The friends were read at login; read them again so stores talked with since are listed.
+            HIMClient.Instance.LoadAllFriendList();
             // Selection flags live on the shared friend contacts, so flags left by an earlier page
             // must be cleared before this page sets its own.
             HIMClient.Instance.ResetAllSelectedP2pContact();
