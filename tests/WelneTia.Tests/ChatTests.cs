@@ -104,7 +104,7 @@ namespace WelneTia.Tests
         public void CouponRedPacketIsSentAndWhoPickedItIsRead()
         {
             using (new DataStandIn(
-                ("1101", "[{\"couponList\":[{\"couponId\":\"c1\",\"title\":\"满100减10\",\"memo\":\"开业\"}]}]"),
+                ("1101", "[{\"couponList\":[{\"couponId\":\"c1\",\"title\":\"满100减10\",\"memo\":\"开业\",\"couponType\":\"1\",\"discount\":\"10\",\"poiName\":\"门店乙\"}]}]"),
                 ("1103", "[{\"redPackageId\":\"rp1\"}]"),
                 ("1105", "[{\"redPackCouponInfo\":{\"amount\":\"2\",\"receivedAmount\":\"1\"},\"redPackRecevieds\":[{\"name\":\"门店甲\"}]}]")))
             {
@@ -115,6 +115,7 @@ namespace WelneTia.Tests
                 var sent = (CustomCoupon)((NIMCustomMessage<object>)Reopen("store6").ChatMsgList.Single().Data).CustomContent;
                 var picked = DataStandIn.Wait<R1105GetCouponPickRecord>(done => CouponManager.GetCollectCouponsDetail(sent.Data.RedPackageId, (ok, msg, data) => done(data)));
 
+                Assert.Equal(new[] { "10", "元", "门店乙" }, new[] { coupon.VisbleCouponType, coupon.VisblePrice, coupon.PoiName });
                 Assert.Equal(new[] { "开业", "rp1" }, new[] { sent.Data.Memo, sent.Data.RedPackageId });
                 Assert.Equal("门店甲", picked.redPackRecevieds.Single().name);
             }

@@ -61,7 +61,9 @@ namespace WelneTia.Model.Bindable
             GiftDesc = data.giftDesc;
             BrandCode = data.brandCode;
             BrandName = data.brandName;
+            PoiName = data.poiName;
             CouponType = BaseManager.GetLocalCommonDict("couponType").FirstOrDefault(p => p.Key == data.couponType);
+            InitChatCouponAmount(data.discount, data.rate);
         }
 
         /// <summary>
@@ -74,7 +76,21 @@ namespace WelneTia.Model.Bindable
             GiftDesc = data.giftDesc;
             BrandCode = data.brandCode;
             BrandName = data.brandName;
+            PoiName = data.poiName;
             CouponType = BaseManager.GetLocalCommonDict("couponType").FirstOrDefault(p => p.Key == data.couponType);
+            InitChatCouponAmount(data.discount, data.rate);
+        }
+
+        /// <summary>
+        /// 聊天券的优惠：有折扣比例按折扣，否则按面额减钱
+        /// </summary>
+        private void InitChatCouponAmount(string discount, string rate)
+        {
+            double value;
+            IsFullReductionAmount = !double.TryParse(rate, out value);
+            PercScore = IsFullReductionAmount == true ? (double?)null : value;
+            Score = double.TryParse(discount, out value) ? value : (double?)null;
+            InitVisbleCouponType();
         }
 
         public List974 ShowData { get; private set; }
@@ -195,6 +211,7 @@ namespace WelneTia.Model.Bindable
 
         public string BrandCode { get; set; }
         public string BrandName { get; set; }
+        public string PoiName { get; set; }
         public ShowBrandModel SelectedBrand { get; set; }
         public List<ShowProdModel> SelectedProds { get; set; }
         public List<ShowProdModel> SelectedGifts { get; set; }
