@@ -89,10 +89,22 @@ namespace WelneTia.Tests
         }
 
         [Fact]
+        public void TeamPageListsStoresTalkedWithSinceLoginAndMakesATeamOfThePick()
+        {
+            Client.GetOrCreateConversation(new P2pContact("store7")).SendTextMessage("你好");
+
+            // 建群页打开时重读好友
+            Client.LoadAllFriendList();
+            Client.CreateTeam(Client.AllFriendContacts.Select(f => f.Id).ToArray(), "门店群");
+
+            Assert.Equal(new[] { HIMConfig.Username, "store7" }, ((TeamContact)Client.ConversationList.First().Contact).MemberList.Select(m => m.ContactInfo.Id));
+        }
+
+        [Fact]
         public void CouponRedPacketIsSentAndWhoPickedItIsRead()
         {
             using (new DataStandIn(
-                ("1101", "[{\"couponList\":[{\"couponId\":\"c1\",\"title\":\"满100减10\",\"memo\":\"开业\"}]}]"),
+                ("1101", "[{\"couponList\":[{\"couponId\":\"c1\",\"title\":\"满100减10\",\"memo\":\"开业\",\"couponType\":\"1\",\"discount\":\"10\",\"poiName\":\"门店乙\"}]}]"),
                 ("1103", "[{\"redPackageId\":\"rp1\"}]"),
                 ("1105", "[{\"redPackCouponInfo\":{\"amount\":\"2\",\"receivedAmount\":\"1\"},\"redPackRecevieds\":[{\"name\":\"门店甲\"}]}]")))
             {
@@ -103,6 +115,7 @@ namespace WelneTia.Tests
                 var sent = (CustomCoupon)((NIMCustomMessage<object>)Reopen("store6").ChatMsgList.Single().Data).CustomContent;
                 var picked = DataStandIn.Wait<R1105GetCouponPickRecord>(done => CouponManager.GetCollectCouponsDetail(sent.Data.RedPackageId, (ok, msg, data) => done(data)));
 
+                Assert.Equal(new[] { "10", "元", "门店乙" }, new[] { coupon.VisbleCouponType, coupon.VisblePrice, coupon.PoiName });
                 Assert.Equal(new[] { "开业", "rp1" }, new[] { sent.Data.Memo, sent.Data.RedPackageId });
                 Assert.Equal("门店甲", picked.redPackRecevieds.Single().name);
             }
