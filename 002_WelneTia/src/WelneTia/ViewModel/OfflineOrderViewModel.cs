@@ -9,6 +9,7 @@ using WelneTia.Model.Bindable;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Model.Bindable;
 using QuavoTor.Model.Contract;
+using QuavoTor.Service.Diaglog;
 using QuavoTor.Service.Pagination;
 using QuavoTor.ViewModel;
 
@@ -62,7 +63,7 @@ namespace WelneTia.ViewModel
             {
                 return _detailCmd ?? (_detailCmd = new RelayCommand<ShowOfflineOrderModel>(order =>
                 {
-                    DialogService.ShowPopPage("OfflineOrderDetailPage", new DeliverModel { Info = order, DiaLogService = DialogService });
+                    DialogService.ShowPopPage("OfflineOrderDetailPage", DialogType.OK, new DeliverModel { Info = order, DiaLogService = DialogService });
                 }));
             }
         }

@@ -6,6 +6,7 @@ using WelneTia.Logic.Manager;
 using WelneTia.Model.Bindable;
 using WelneTia.Model.Contract;
 using QuavoTor.Model.Bindable;
+using QuavoTor.Service.Diaglog;
 
 namespace WelneTia.ViewModel
 {
@@ -57,7 +58,7 @@ namespace WelneTia.ViewModel
             {
                 return _payVoucherCmd ?? (_payVoucherCmd = new RelayCommand<ShowOrderMeetingRowModel<Store990>>(store =>
                 {
-                    DialogService.ShowPopPage("PaymentVoucherPage", new DeliverModel { Info = store.Info, Key = store.Info.receiptStatus, DiaLogService = DialogService });
+                    DialogService.ShowPopPage("PaymentVoucherPage", DialogType.OK, new DeliverModel { Info = store.Info, Key = store.Info.receiptStatus, DiaLogService = DialogService });
                 }));
             }
         }
