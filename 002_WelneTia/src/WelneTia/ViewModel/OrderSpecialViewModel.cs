@@ -174,7 +174,7 @@ namespace WelneTia.ViewModel
         }
 
         /// <summary>
-        /// 订单确认：选中的订单（或该行订单）交给配送选项页面
+        /// 订单确认：选中的订单（或该行订单）交给配送选项页面；待确认页面确认后问是否立即打印
         /// </summary>
         public RelayCommand<ShowOrderModel> OrderConfirmCmd
         {
@@ -219,6 +219,16 @@ namespace WelneTia.ViewModel
                                 }
                                 LoadDataForPagination();
                                 ViewModelLocator.Common.UpdateOrderStatus(null);
+                                if (WaittingConfirm)
+                                {
+                                    DialogService.ShowMessageOkCancel($"订单已确认{orderList.Count}条，是否立即打印？", "提示", "确认", "取消").ContinueWith(re =>
+                                    {
+                                        if (re.Result)
+                                        {
+                                            CommonHelper.InvokeOnUI(() => PrintShowList(orderList), 200);
+                                        }
+                                    });
+                                }
                             });
                         }
                     });
