@@ -32,7 +32,7 @@ namespace WelneTia.Tests
             _backend = new DataStandIn(("order_791", Orders));
             BaseManager.CommonDicts = new Dictionary<string, List<KeyValuePair<string, string>>>
             {
-                ["orderStatus"] = new List<KeyValuePair<string, string>> { Pair("1", "待确认"), Pair("6", "待发货"), Pair("9", "已发货") },
+                ["orderStatus"] = new List<KeyValuePair<string, string>> { Pair("0", "全部"), Pair("1", "待确认"), Pair("6", "待发货"), Pair("9", "已发货") },
                 ["payType"] = new List<KeyValuePair<string, string>> { Pair("1", "货到付款") },
             };
         }
@@ -113,6 +113,16 @@ namespace WelneTia.Tests
             Assert.True(DataStandIn.Wait<bool>(done => OrderManager.CloseOrder("D003", (ok, msg) => done(ok))));
             Assert.True(DataStandIn.Wait<bool>(done => OrderManager.CancelOrder("D001", (ok, msg) => done(ok))));
             Assert.True(DataStandIn.Wait<bool>(done => OrderManager.ReceiveOrder("D003", (ok, msg) => done(ok))));
+        }
+
+        // F1: a store row's 订单 button lists that store's orders, of every status.
+        [Fact]
+        public void StoreRowIsReadAsItsOrdersFilter()
+        {
+            var filter = ShowOrderFilterModel.OfStore(new ShowStoreModel(new Store1113 { storeName = "海边便利店" }));
+
+            Assert.Equal("海边便利店", filter.SalerPoiName);
+            Assert.Equal("0", filter.OrderStatus.Key);
         }
 
         // The rows' actions follow the status: confirm while awaiting confirmation, reconfirm while awaiting

@@ -300,10 +300,14 @@ namespace WelneTia.ViewModel
         {
             base.OnInit();
 
-            // 菜单传来订单状态编码，订单详情页“全部订单”传来筛选条件
+            // 菜单传来订单状态编码，订单详情页“全部订单”传来筛选条件，门店列表“订单”传来门店行
             if (DeliverContext.Info is ShowOrderFilterModel)
             {
                 OrderFilter = DeliverContext.Info as ShowOrderFilterModel;
+            }
+            else if (DeliverContext.Info is ShowStoreModel)
+            {
+                OrderFilter = ShowOrderFilterModel.OfStore(DeliverContext.Info as ShowStoreModel);
             }
             else if (OrderStatusList.Count == 0)
             {

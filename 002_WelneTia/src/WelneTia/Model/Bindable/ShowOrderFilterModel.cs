@@ -2,6 +2,7 @@ using GalaSoft.MvvmLight;
 
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using QuavoTor.Model;
 
 namespace WelneTia.Model.Bindable
@@ -405,6 +406,18 @@ namespace WelneTia.Model.Bindable
             {
                 Set(() => ShowCompleteEndDate, ref _showCompleteEndDate, value);
             }
+        }
+
+        /// <summary>
+        /// 门店列表的“订单”：该门店（买家名称）的全部状态订单
+        /// </summary>
+        public static ShowOrderFilterModel OfStore(ShowStoreModel store)
+        {
+            return new ShowOrderFilterModel
+            {
+                SalerPoiName = store.StoreName,
+                OrderStatus = QuavoTor.Logic.Manager.BaseManager.GetCommonDict("orderStatus").FirstOrDefault(p => p.Key == "0"),
+            };
         }
     }
 }
