@@ -58,6 +58,8 @@ namespace QuavoTor.Common.Utility
 
         public static DataGridRow GetRow(DataGrid grid, int index)
         {
+            if (index < 0 || index >= grid.Items.Count)
+                return null;
             var row = (DataGridRow)grid.ItemContainerGenerator.ContainerFromIndex(index);
             if (row == null)
             {

@@ -50,6 +50,7 @@ namespace WelneTia.View.Pages
         /// </summary>
         private void ProdDataGrid_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            if ((sender as DataGrid).SelectedIndex < 0) return;
             VisualHelper.GetRow(sender as DataGrid, (sender as DataGrid).SelectedIndex);
 
             VisualHelper.GetCell(sender as DataGrid, (sender as DataGrid).SelectedIndex, 3).IsEditing = true;
