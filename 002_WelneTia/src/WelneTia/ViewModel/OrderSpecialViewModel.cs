@@ -174,7 +174,7 @@ namespace WelneTia.ViewModel
         }
 
         /// <summary>
-        /// 订单确认：选中的订单（或该行订单）交给配送选项页面
+        /// 订单确认：选中的订单（或该行订单）交给配送选项页面；待确认页面确认后问是否立即打印
         /// </summary>
         public RelayCommand<ShowOrderModel> OrderConfirmCmd
         {
@@ -219,6 +219,16 @@ namespace WelneTia.ViewModel
                                 }
                                 LoadDataForPagination();
                                 ViewModelLocator.Common.UpdateOrderStatus(null);
+                                if (WaittingConfirm)
+                                {
+                                    DialogService.ShowMessageOkCancel($"订单已确认{orderList.Count}条，是否立即打印？", "提示", "确认", "取消").ContinueWith(re =>
+                                    {
+                                        if (re.Result)
+                                        {
+                                            CommonHelper.InvokeOnUI(() => PrintShowList(orderList), 200);
+                                        }
+                                    });
+                                }
                             });
                         }
                     });
@@ -290,10 +300,14 @@ namespace WelneTia.ViewModel
         {
             base.OnInit();
 
-            // 菜单传来订单状态编码，订单详情页“全部订单”传来筛选条件
+            // 菜单传来订单状态编码，订单详情页“全部订单”传来筛选条件，门店列表“订单”传来门店行
             if (DeliverContext.Info is ShowOrderFilterModel)
             {
                 OrderFilter = DeliverContext.Info as ShowOrderFilterModel;
+            }
+            else if (DeliverContext.Info is ShowStoreModel)
+            {
+                OrderFilter = ShowOrderFilterModel.OfStore(DeliverContext.Info as ShowStoreModel);
             }
             else if (OrderStatusList.Count == 0)
             {
