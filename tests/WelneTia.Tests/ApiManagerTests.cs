@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Service.Pagination;
 using WelneTia.Logic.Manager;
+using WelneTia.Model.Bindable;
 using WelneTia.Model.Contract;
 using Xunit;
 
@@ -60,13 +62,18 @@ namespace WelneTia.Tests
             StandIn.StartHost(standIn.Url);
         }
 
+        /// <summary>
+        /// The store list's row reads the shipped dictionaries (901) by name, delivery interval and store tag.
+        /// </summary>
         [Fact]
-        public void StoreListPageComesFromTheStandInsStores()
+        public void StoreListPageComesFromTheStandInsStoresAndDictionaries()
         {
             var page = DataStandIn.Wait<R950Store>(done => StoreManager.GetStoreList(new PaginationParam { PageNumber = 2, PageCount = 2 },
                 (stores, msg, ok) => done(ok ? stores : null)));
 
             Assert.Equal("路口小卖部", page.list.Single().salerPoiName);
+            var row = new ShowStoreModel(page.list.Single(), new List<Channel>(), new List<Employee>());
+            Assert.Equal("无", row.SelectedStoreTag.Value);
         }
 
         /// <summary>
