@@ -235,7 +235,7 @@ namespace Stubs.Backend
         /// （如 coupons/9900 保存与 coupons/9908 查询同组）。末段驼峰词里第一个动词决定做什么：
         /// save/add/create/insert 存入（带 id 且已有同 id 的记录则合并），update/modify/edit 合并到同 id 的记录，
         /// find/list/get/query/page/look/detail 返回本组记录，形状按客户端该接口的返回类型：R_List 分页、数组、或单条（按请求的 id 字段找）。
-        /// 其余动词只应答成功、不带数据。
+        /// 其余动词只应答成功；不是查询的，客户端返回类型为 bool 或 object 时数据为 true，否则不带数据。
         /// </summary>
         JObject Rest(string path, JObject sent)
         {
@@ -244,10 +244,10 @@ namespace Stubs.Backend
             var records = Records(n > 0 ? segments[n - 1] + "_" + segments[n].Substring(0, segments[n].Length - 1) : path);
             var verb = Regex.Split(segments.Last(), "(?<=[a-z0-9])(?=[A-Z])").Select(w => w.ToLowerInvariant())
                 .Select(w => AddVerbs.Concat(ChangeVerbs).Concat(QueryVerbs).FirstOrDefault(w.StartsWith)).FirstOrDefault(v => v != null);
-            JToken data = null;
+            var replyType = ClientCode.RestReplyType(path) ?? ClientCode.RestReplyType(path.Substring(Math.Max(path.IndexOf('/', 1), 0)));
+            JToken data = replyType == typeof(bool) || replyType == typeof(object) ? (JToken)true : null;
             if (QueryVerbs.Contains(verb))
             {
-                var replyType = ClientCode.RestReplyType(path) ?? ClientCode.RestReplyType(path.Substring(Math.Max(path.IndexOf('/', 1), 0)));
                 lock (records)
                 {
                     if (replyType == null || replyType.Name == "R_List`1")

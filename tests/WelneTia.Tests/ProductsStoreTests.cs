@@ -67,7 +67,7 @@ namespace WelneTia.Tests
         public void StoreGoesOnThePreOrderWhiteList()
         {
             var info = new WhiteListModifyInfo { partnerPoiCode = "30001", partnerPoiType = "saler", relationStatus = "1" };
-            Assert.True(DataStandIn.Wait<bool>(cb => EmployeeManager.ModifyWhiteList(new[] { info }, r => cb(r.Ok))));
+            Assert.True(DataStandIn.Wait<bool>(cb => EmployeeManager.ModifyWhiteList(new[] { info }, r => cb(r.Ok && r.data is true))));
         }
 
         [Fact]
