@@ -31,6 +31,7 @@ namespace Stubs.Backend
         static readonly string[] AddVerbs = { "save", "add", "create", "insert" };
         static readonly string[] ChangeVerbs = { "update", "modify", "edit" };
         static readonly string[] QueryVerbs = { "find", "list", "get", "query", "page", "look", "detail" };
+        static readonly string[] DeleteVerbs = { "del", "remove" };
 
         readonly HttpListener _listener = new HttpListener();
         readonly string _salt;
@@ -234,7 +235,8 @@ namespace Stubs.Backend
         /// REST 接口，路径形如 /{服务}/api/{区}/{编号}/v1/{动词...}。记录按“编号前的区 + 编号去掉末位”分组
         /// （如 coupons/9900 保存与 coupons/9908 查询同组）。末段驼峰词里第一个动词决定做什么：
         /// save/add/create/insert 存入（带 id 且已有同 id 的记录则合并），update/modify/edit 合并到同 id 的记录，
-        /// find/list/get/query/page/look/detail 返回本组记录，形状按客户端该接口的返回类型：R_List 分页、数组、或单条（按请求的 id 字段找）。
+        /// find/list/get/query/page/look/detail 返回本组记录，形状按客户端该接口的返回类型：R_List 分页、数组、或单条（按请求的 id 字段找）；
+        /// del/remove（含 delete）删去请求的 id 字段（id、…Id、ids、…Ids，数组或逗号分隔）所指的记录：其 id 或同名字段（不分大小写）是其中一个值。
         /// 其余动词只应答成功；不是查询的，客户端返回类型为 bool 或 object 时数据为 true，否则不带数据。
         /// </summary>
         JObject Rest(string path, JObject sent)
@@ -243,7 +245,7 @@ namespace Stubs.Backend
             var n = Array.FindIndex(segments, s => s.Length > 1 && s.All(char.IsDigit));
             var records = Records(n > 0 ? segments[n - 1] + "_" + segments[n].Substring(0, segments[n].Length - 1) : path);
             var verb = Regex.Split(segments.Last(), "(?<=[a-z0-9])(?=[A-Z])").Select(w => w.ToLowerInvariant())
-                .Select(w => AddVerbs.Concat(ChangeVerbs).Concat(QueryVerbs).FirstOrDefault(w.StartsWith)).FirstOrDefault(v => v != null);
+                .Select(w => AddVerbs.Concat(ChangeVerbs).Concat(QueryVerbs).Concat(DeleteVerbs).FirstOrDefault(w.StartsWith)).FirstOrDefault(v => v != null);
             var replyType = ClientCode.RestReplyType(path) ?? ClientCode.RestReplyType(path.Substring(Math.Max(path.IndexOf('/', 1), 0)));
             JToken data = replyType == typeof(bool) || replyType == typeof(object) ? (JToken)true : null;
             if (QueryVerbs.Contains(verb))
@@ -268,6 +270,15 @@ namespace Stubs.Backend
                         var ids = Record(sent).Properties().Where(p => (p.Name == "id" || p.Name.EndsWith("Id")) && Str(p.Value) != "").ToList();
                         data = records.FirstOrDefault(r => ids.All(p => r[p.Name] == null || Str(r[p.Name]) == Str(p.Value)));
                     }
+                }
+            }
+            else if (DeleteVerbs.Contains(verb))
+            {
+                var named = Record(sent).Properties().Where(p => Regex.IsMatch(p.Name, "^ids?$|Ids?$"))
+                    .Select(p => (p.Name, values: (p.Value as JArray ?? new JArray(Str(p.Value).Split(','))).Select(Str).Where(v => v != "").ToList())).ToList();
+                lock (records)
+                {
+                    records.RemoveAll(r => named.Any(n => n.values.Contains(Str(r["id"])) || n.values.Contains(Str(r.GetValue(n.Name, StringComparison.OrdinalIgnoreCase)))));
                 }
             }
             else if (verb != null)

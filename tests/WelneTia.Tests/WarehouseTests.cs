@@ -17,7 +17,7 @@ namespace WelneTia.Tests
     /// </summary>
     public class WarehouseTests
     {
-        // J1：新增仓库后在列表中出现，可修改、删除
+        // J1：新增仓库后在列表中出现，可修改、删除，删除后不再列出
         [Fact]
         public void AddedWarehouseIsListedEditedAndDeleted()
         {
@@ -33,6 +33,8 @@ namespace WelneTia.Tests
                 var model = new ShowWarehouseModel(1, row) { Name = "二号车", CarNumber = row.carNumber, IsOpen = true };
                 Assert.True(Wait<R_Rest_InfoResult<object>>(done => WarehouseManager.EditWarehouse(model, done)).GotData());
                 Assert.True(Wait<R_Rest_InfoResult<object>>(done => WarehouseManager.DeleteWarehouse(model, done)).GotData());
+                list = Wait<R_Rest_InfoResult<List<R1500findWarehouseList>>>(done => WarehouseManager.FetchWarehouseList(null, "2", done));
+                Assert.DoesNotContain(list.data, w => w.id == row.id);
             }
         }
 
