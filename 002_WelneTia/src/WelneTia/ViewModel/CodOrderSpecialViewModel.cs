@@ -573,6 +573,7 @@ namespace WelneTia.ViewModel
         /// </summary>
         protected override void PrintShowList(IList<ShowOrderModel> printList)
         {
+            printList = printList?.Where(p => !p.IsSummary).ToList();
             if (printList == null || printList.Count() == 0)
             {
                 DialogService.ShowMessage("请选择要打印的订单！", "提示");
