@@ -167,7 +167,8 @@ namespace Stubs.Backend
 
         /// <summary>
         /// 经典接口：102 按 accounts.json 登录；上传（POST）的请求按 type 存下；其余（GET）返回该 type 存着的记录，
-        /// 399 的各数据源按请求的 datasrc 分开；客户端的应答类型不是列表的，GET 所带的值存进该 type 的那条记录并返回它。应答帧：type(2) + error(4) + len(4) + AES(deflate(JSON))，大端。
+        /// 399 的各数据源按请求的 datasrc 分开；客户端的应答类型不是列表的，GET 所带的值存进该 type 的那条记录并返回它；
+        /// 带 opType 的 POST（989）也用该 type 的那条记录：add/remove 增减其中的列表值，query 只返回它。应答帧：type(2) + error(4) + len(4) + AES(deflate(JSON))，大端。
         /// </summary>
         byte[] Classic(short tag, JObject sent, bool posted)
         {
@@ -196,18 +197,26 @@ namespace Stubs.Backend
             {
                 var key = Str(sent["datasrc"]) == "" ? tag.ToString() : tag + "_" + sent["datasrc"];
                 var records = Records(key);
-                if (posted)
+                var op = Str(Record(sent)["opType"]);
+                if (posted && op == "")
                 {
                     lock (records) records.Add(Record(sent));
                     reply = new JObject();
                 }
-                else if (ClientCode.ClassicReplyType(tag)?.GetProperty("list") == null)
+                else if (posted || ClientCode.ClassicReplyType(tag)?.GetProperty("list") == null)
                 {
-                    // 应答不是列表（如 393 的公告、988 的起订金额）：该 type 只存一条记录，请求里有值的字段存进去，应答就是这条记录
+                    // 应答不是列表（如 393 的公告、988 的起订金额）：该 type 只存一条记录，请求里有值的字段存进去，应答就是这条记录；
+                    // 带 opType 的（989 热销）：add 把所带列表的值并进记录的同名列表，remove 去掉，query 只返回记录
                     lock (records)
                     {
                         if (records.Count == 0) records.Add(new JObject());
-                        foreach (var p in Record(sent).Properties().Where(p => !(p.Value.Type == JTokenType.Null || Str(p.Value) == "" || p.Value is JContainer c && !c.HasValues)))
+                        foreach (var p in Record(sent).Properties().Where(p => posted && p.Value is JArray))
+                        {
+                            var kept = (records[0][p.Name] ?? new JArray()).Select(Str);
+                            var values = p.Value.Select(Str);
+                            records[0][p.Name] = new JArray(op == "add" ? kept.Union(values) : op == "remove" ? kept.Except(values) : kept);
+                        }
+                        foreach (var p in Record(sent).Properties().Where(p => !posted && !(p.Value.Type == JTokenType.Null || Str(p.Value) == "" || p.Value is JContainer c && !c.HasValues)))
                         {
                             records[0][p.Name] = p.Value;
                         }

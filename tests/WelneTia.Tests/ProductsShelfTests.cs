@@ -78,10 +78,13 @@ namespace WelneTia.Tests
         [Fact]
         public void ProductIsAddedToAndRemovedFromHotSale()
         {
-            var prods = new List<ShowProdModel> { ListedProduct() };
-            Assert.True(DataStandIn.Wait<bool>(cb => ProdManager.SubmitProdHotSale(prods, (ok, msg) => cb(ok))));
-            Assert.True(DataStandIn.Wait<bool>(cb => ProdManager.GetHotSaleProdList((ok, msg, ids) => cb(ok))));
-            Assert.True(DataStandIn.Wait<bool>(cb => ProdManager.DeleteProdHotSale(prods, (ok, msg) => cb(ok))));
+            var p1 = ListedProduct();
+            var p3 = new ShowProdModel(new Prod931 { prodId = "P3" }, false);
+            Assert.True(DataStandIn.Wait<bool>(cb => ProdManager.SubmitProdHotSale(new List<ShowProdModel> { p1, p3 }, (ok, msg) => cb(ok))));
+            Assert.True(DataStandIn.Wait<bool>(cb => ProdManager.DeleteProdHotSale(new List<ShowProdModel> { p1 }, (ok, msg) => cb(ok))));
+
+            var hot = DataStandIn.Wait<List<string>>(cb => ProdManager.GetHotSaleProdList((ok, msg, ids) => cb(ids)));
+            Assert.Equal(new[] { "P3" }, hot);
         }
 
         [Fact]
