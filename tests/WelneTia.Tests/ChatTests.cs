@@ -1,6 +1,8 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Resources;
 using NIM;
 using NIM.Session;
 using QuavoTor;
@@ -141,6 +143,19 @@ namespace WelneTia.Tests
             Assert.Equal(Enumerable.Range(0, 25).Select(i => i.ToString()), conversation.ChatMsgList.Select(m => ((NIMTextMessage)m.Data).TextContent));
             Assert.False(conversation.IsShowLoadMore);
             Assert.True(conversation.IsShowUnLoadMore);
+        }
+
+        [Fact]
+        public void ShippedEmoticonsAreReadForEveryPackWithTheirImagesBuiltIn()
+        {
+            Client.Init();
+
+            Assert.Equal(new[] { "emoji", "ajmd", "lt", "xxy" }, Client.AllEmoticons.Select(e => e.Type.ToString()).Distinct());
+            using (var reader = new ResourceReader(typeof(HIMClient).Assembly.GetManifestResourceStream("WelneTia.g.resources")))
+            {
+                var images = reader.Cast<DictionaryEntry>().Select(e => ("/WelneTia;component/" + e.Key).ToLowerInvariant()).ToList();
+                Assert.All(Client.AllEmoticons, e => Assert.Contains(e.File.ToLowerInvariant(), images));
+            }
         }
 
         [Fact]

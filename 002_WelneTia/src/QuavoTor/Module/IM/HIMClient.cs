@@ -114,9 +114,11 @@ namespace QuavoTor.Module.IM
             AllEmoticons = new List<Emoji>();
             try
             {
-                if (File.Exists(Config.Path_EmojiCode))
+                // 用户目录没有时读程序带的 Resource/data/emoji.json
+                var file = File.Exists(Config.Path_EmojiCode) ? Config.Path_EmojiCode : Path.Combine(Config.ExeFolder, "Resource", "data", "emoji.json");
+                if (File.Exists(file))
                 {
-                    AllEmoticons = JsonConvert.DeserializeObject<EmoticonList<Emoji>>(File.ReadAllText(Config.Path_EmojiCode))?.list?.ToList() ?? AllEmoticons;
+                    AllEmoticons = JsonConvert.DeserializeObject<EmoticonList<Emoji>>(File.ReadAllText(file))?.list?.ToList() ?? AllEmoticons;
                 }
             }
             catch (JsonException e)
