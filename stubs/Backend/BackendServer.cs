@@ -197,10 +197,11 @@ namespace Stubs.Backend
             {
                 var key = Str(sent["datasrc"]) == "" ? tag.ToString() : tag + "_" + sent["datasrc"];
                 var records = Records(key);
-                var op = Str(Record(sent)["opType"]);
+                var record = Record(sent);
+                var op = Str(record["opType"]);
                 if (posted && op == "")
                 {
-                    lock (records) records.Add(Record(sent));
+                    lock (records) records.Add(record);
                     reply = new JObject();
                 }
                 else if (posted || ClientCode.ClassicReplyType(tag)?.GetProperty("list") == null)
@@ -210,13 +211,13 @@ namespace Stubs.Backend
                     lock (records)
                     {
                         if (records.Count == 0) records.Add(new JObject());
-                        foreach (var p in Record(sent).Properties().Where(p => posted && p.Value is JArray))
+                        foreach (var p in record.Properties().Where(p => posted && p.Value is JArray))
                         {
                             var kept = (records[0][p.Name] ?? new JArray()).Select(Str);
                             var values = p.Value.Select(Str);
                             records[0][p.Name] = new JArray(op == "add" ? kept.Union(values) : op == "remove" ? kept.Except(values) : kept);
                         }
-                        foreach (var p in Record(sent).Properties().Where(p => !posted && !(p.Value.Type == JTokenType.Null || Str(p.Value) == "" || p.Value is JContainer c && !c.HasValues)))
+                        foreach (var p in record.Properties().Where(p => !posted && !(p.Value.Type == JTokenType.Null || Str(p.Value) == "" || p.Value is JContainer c && !c.HasValues)))
                         {
                             records[0][p.Name] = p.Value;
                         }
