@@ -25,7 +25,10 @@ namespace QuavoTor.Common.Utility
             // action may be silently dropped.
             try
             {
-                _loaderQue.Enqueue(action);
+                lock (_loaderQue)
+                {
+                    _loaderQue.Enqueue(action);
+                }
                 if (!bgWorker.IsBusy)
                 {
                     bgWorker.RunWorkerAsync();
@@ -44,7 +47,13 @@ namespace QuavoTor.Common.Utility
             while (_loaderQue.Count > 0)
             {
                 Action task = null;
-                task = _loaderQue.Dequeue();
+                lock (_loaderQue)
+                {
+                    if (_loaderQue.Count > 0)
+                    {
+                        task = _loaderQue.Dequeue();
+                    }
+                }
                 if (task != null)
                 {
                     try
