@@ -47,7 +47,8 @@ namespace QuavoTor.Common.Utility
             fixedPage.UpdateLayout();
 
             //将标准容器加载到Page容器当中
-            ((IAddChild)pageContent).AddChild(fixedPage);
+            if (pageContent.Child == null)
+                ((IAddChild)pageContent).AddChild(fixedPage);
 
             // Every call adds to the same FixedPage and returns the same PageContent.
             return pageContent;
