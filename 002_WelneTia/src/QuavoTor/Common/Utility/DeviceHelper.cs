@@ -479,16 +479,16 @@ namespace QuavoTor.Common.Utility
         {
             public uint dwLength;/*存放结构的大小*/
             /// <summary>
-            /// Only dwMemoryLoad is read. The uint sizes follow the layout that GlobalMemoryStatus
+            /// Only dwMemoryLoad is read. The pointer-sized fields follow the layout that GlobalMemoryStatus
             /// expects.
             /// </summary>
             public uint dwMemoryLoad;/*物理内存占用百分比*/
-            public uint dwTotalPhys;/*实际物理内存*/
-            public uint dwAvailPhys;/*可用物理内存*/
-            public uint dwTotalPageFile;
-            public uint dwAvailPageFile;
-            public uint dwTotalVirtual;
-            public uint dwAvailVirtual;
+            public UIntPtr dwTotalPhys;/*实际物理内存*/
+            public UIntPtr dwAvailPhys;/*可用物理内存*/
+            public UIntPtr dwTotalPageFile;
+            public UIntPtr dwAvailPageFile;
+            public UIntPtr dwTotalVirtual;
+            public UIntPtr dwAvailVirtual;
         }
         /// <summary>
         /// 获取内存状态
