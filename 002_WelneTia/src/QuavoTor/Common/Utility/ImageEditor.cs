@@ -295,6 +295,7 @@ namespace QuavoTor.Common.Utility
             {
                 var img1= GetImageThumb(imagePaths.First(), pixWidth, pixHeight);
                 graphic.DrawImage(img1, new Rectangle(0, 0, img1.Width, img1.Height));
+                img1.Dispose();
             }
             else if (imagePaths.Length == 2)
             {
@@ -304,30 +305,45 @@ namespace QuavoTor.Common.Utility
                 var img2 = GetImageThumb(imagePaths.Last(), pixHalfWidth, pixHalfHeight);
                 graphic.DrawImage(img1, new Rectangle(img1.Width / 2, 0, img1.Width, img1.Height));
                 graphic.DrawImage(img2, new Rectangle(img1.Width / 2, img1.Height, img2.Width, img2.Height));
+                img1.Dispose();
+                img2.Dispose();
             }
             else if (imagePaths.Length == 3)
             {
                 // Three paths: the first goes on the left, moved down a quarter of the canvas
                 // height, and the other two fill the right column. These tiles are stretched to
                 // the full quadrant rather than drawn at thumbnail size.
-                graphic.DrawImage(GetImageThumb(imagePaths.First(), pixHalfWidth, pixHalfHeight), new Rectangle(0, pixHalfHeight / 2, pixHalfWidth, pixHalfHeight));
-                graphic.DrawImage(GetImageThumb(imagePaths[1], pixHalfWidth, pixHalfHeight), new Rectangle(pixHalfWidth, 0, pixHalfWidth, pixHalfHeight));
-                graphic.DrawImage(GetImageThumb(imagePaths.Last(), pixHalfWidth, pixHalfHeight), new Rectangle(pixHalfWidth, pixHalfHeight, pixHalfWidth, pixHalfHeight));
+                DrawThumb(graphic, imagePaths.First(), pixHalfWidth, pixHalfHeight, new Rectangle(0, pixHalfHeight / 2, pixHalfWidth, pixHalfHeight));
+                DrawThumb(graphic, imagePaths[1], pixHalfWidth, pixHalfHeight, new Rectangle(pixHalfWidth, 0, pixHalfWidth, pixHalfHeight));
+                DrawThumb(graphic, imagePaths.Last(), pixHalfWidth, pixHalfHeight, new Rectangle(pixHalfWidth, pixHalfHeight, pixHalfWidth, pixHalfHeight));
             }
             else
             {
                 // Four or more paths: a 2x2 grid filled column by column. Paths after the fourth
                 // are not drawn.
-                graphic.DrawImage(GetImageThumb(imagePaths.First(), pixHalfWidth, pixHalfHeight), new Rectangle(0, 0, pixHalfWidth, pixHalfHeight));
-                graphic.DrawImage(GetImageThumb(imagePaths[1], pixHalfWidth, pixHalfHeight), new Rectangle(0, pixHalfHeight, pixHalfWidth, pixHalfHeight));
-                graphic.DrawImage(GetImageThumb(imagePaths[2], pixHalfWidth, pixHalfHeight), new Rectangle(pixHalfWidth, 0, pixHalfWidth, pixHalfHeight));
-                graphic.DrawImage(GetImageThumb(imagePaths[3], pixHalfWidth, pixHalfHeight), new Rectangle(pixHalfWidth, pixHalfHeight, pixHalfWidth, pixHalfHeight));
+                DrawThumb(graphic, imagePaths.First(), pixHalfWidth, pixHalfHeight, new Rectangle(0, 0, pixHalfWidth, pixHalfHeight));
+                DrawThumb(graphic, imagePaths[1], pixHalfWidth, pixHalfHeight, new Rectangle(0, pixHalfHeight, pixHalfWidth, pixHalfHeight));
+                DrawThumb(graphic, imagePaths[2], pixHalfWidth, pixHalfHeight, new Rectangle(pixHalfWidth, 0, pixHalfWidth, pixHalfHeight));
+                DrawThumb(graphic, imagePaths[3], pixHalfWidth, pixHalfHeight, new Rectangle(pixHalfWidth, pixHalfHeight, pixHalfWidth, pixHalfHeight));
             }
             // The file is named from the current time and written to imgCache under the program
             // folder at quality 100.
             var retPath = Path.Combine(Config.ExeFolder, "imgCache\\") + DateTime.Now.ToUtcTimeLong() + ".jpg";
             SaveImage2File(retPath, bitmap, 100);
+            graphic.Dispose();
+            bitmap.Dispose();
             return retPath;
+        }
+
+        /// <summary>
+        /// Draws the thumbnail of one file into rect and releases the thumbnail.
+        /// </summary>
+        private static void DrawThumb(Graphics graphic, string path, int maxWidth, int maxHeight, Rectangle rect)
+        {
+            using (Image thumb = GetImageThumb(path, maxWidth, maxHeight))
+            {
+                graphic.DrawImage(thumb, rect);
+            }
         }
     }
 }
