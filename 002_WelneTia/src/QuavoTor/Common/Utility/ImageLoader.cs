@@ -63,7 +63,10 @@ namespace QuavoTor.Common.Utility
         private DownloadProgressChangedEventHandler tempProgressEvent;
         private void AddWork(ImageLoaderTask model)
         {
-            _loaderQue.Push(model);
+            lock (_loaderQue)
+            {
+                _loaderQue.Push(model);
+            }
             if (!bgWorker.IsBusy)
             {
                 bgWorker.RunWorkerAsync();
@@ -83,11 +86,17 @@ namespace QuavoTor.Common.Utility
         }
         private void BgWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-            while (_loaderQue.Count > 0)
+            while (true)
             {
-                // The stack is last in, first out, so the most recently requested image is fetched
-                // first. Pending requests wait behind newer ones.
-                ImageLoaderTask model = _loaderQue.Pop();
+                ImageLoaderTask model;
+                lock (_loaderQue)
+                {
+                    if (_loaderQue.Count == 0)
+                        break;
+                    // The stack is last in, first out, so the most recently requested image is fetched
+                    // first. Pending requests wait behind newer ones.
+                    model = _loaderQue.Pop();
+                }
                 if (model != null)
                 {
                     // Each task gets its own client, created with the value 45000.
@@ -108,8 +117,7 @@ namespace QuavoTor.Common.Utility
                           tempProgressEvent = null;
 
                           // Nothing is saved and no callback runs on an error or an empty body.
-                          // The task's CallBack is never called for a download, only for a file
-                          // already on disk.
+                          // After a successful download the task's CallBack receives the local path.
                           if (d.Error == null && d.Result != null && d.Result.Length > 0)
                           {
                               byte[] bb = new byte[d.Result.Length];
@@ -119,6 +127,8 @@ namespace QuavoTor.Common.Utility
                               }
                               if (model.DownloadComplated != null)
                                   model.DownloadComplated(d);
+                              if (model.CallBack != null)
+                                  model.CallBack(new Uri(model.LocalUrl, UriKind.RelativeOrAbsolute));
                           }
                       });
                     client.DownloadProgressChanged +=
