@@ -377,7 +377,7 @@ namespace QuavoTor
         /// <summary>
         /// 手机号表达式
         /// </summary>
-        public const string Regex_PhoneNumber = "^[1]+\\d{10}";
+        public const string Regex_PhoneNumber = "^[1]\\d{10}$";
 
         /// <summary>
         /// 积分或者折扣表达式
