@@ -38,6 +38,7 @@ namespace QuavoTor.Module.IM.Contact
         {
             get
             {
+                _teamRoleName = "";
                 if (MemberInfo?.Type == NIM.Team.NIMTeamUserType.NIMTeamUserTypeCreator)
                 {
                     _teamRoleName = "群主";
@@ -55,8 +56,6 @@ namespace QuavoTor.Module.IM.Contact
                         _teamRoleName = "群主";
                     }
                 }
-                // The field keeps its last value, so a label once set stays when the role later
-                // drops.
                 return _teamRoleName;
             }
         }
@@ -71,8 +70,12 @@ namespace QuavoTor.Module.IM.Contact
                    || (ContactInfo != null && ContactInfo is P2pContact && ((P2pContact)ContactInfo).IsSRRole)
              )
                 {
-                    // Never reset to true, so once an entry reads as not removable it stays so.
+                    // Worked out again on each read, so it follows the current role.
                     _canbeDel = false;
+                }
+                else
+                {
+                    _canbeDel = true;
                 }
                 return _canbeDel;
             }
