@@ -77,6 +77,7 @@ namespace NIM
     public class NIMTipMessage : NIMIMMessage
     {
         public NIMTipMessage() { MessageType = NIMMessageType.ETips; }
+        public string TextContent { get; set; }
     }
 
     public class NIMCustomMessage<T> : NIMIMMessage

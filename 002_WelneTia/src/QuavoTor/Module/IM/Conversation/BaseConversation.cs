@@ -226,7 +226,7 @@ namespace QuavoTor.Module.IM.Conversation
         public void PinOnTop()
         {
             // The SDK result is ignored, so pinning gives no feedback.
-            SessionAPI.PinSessionOnTop(NIMSessionType.kNIMSessionTypeP2P, Id, true, (rescode, result, totalUnreadCounts) => { });
+            SessionAPI.PinSessionOnTop(SessionType, Id, true, (rescode, result, totalUnreadCounts) => { });
         }
 
         protected virtual void RemoveMsg(string msgId)
@@ -384,6 +384,7 @@ namespace QuavoTor.Module.IM.Conversation
             {
                 var msg = new NIMTipMessage
                 {
+                    TextContent = tips,
                     SessionType = SessionType,
                     ReceiverID = Id,
                     TimeStamp = DateTime.Now.ToUtcTimeLong(),
