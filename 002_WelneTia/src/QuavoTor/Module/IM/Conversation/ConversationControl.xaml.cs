@@ -128,7 +128,7 @@ namespace QuavoTor.Module.IM.Conversation
                     {
                         InsertImageToRTB(file);
                     }
-                    else
+                    else if (!Directory.Exists(file))
                     {
                         InsertFileToRTB(fileName, file);
                     }
