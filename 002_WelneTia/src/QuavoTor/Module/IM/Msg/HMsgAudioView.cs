@@ -131,7 +131,7 @@ namespace QuavoTor.Module.IM.Msg
                 {
                     CornerRadius = new CornerRadius(4),
                     Cursor = System.Windows.Input.Cursors.Hand,
-                    Background = Background = this.MsgData.Direction == MsgDirection.Receive ? ReceiveBgBrush : SendBgBrush,
+                    Background = this.MsgData.Direction == MsgDirection.Receive ? ReceiveBgBrush : SendBgBrush,
                     Height = 30,
                     Width = 0.5 * Math.Pow(_duration, 1.2) + 70
                 };
