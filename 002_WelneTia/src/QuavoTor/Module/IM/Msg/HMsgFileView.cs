@@ -39,7 +39,7 @@ namespace QuavoTor.Module.IM.Msg
                 // When a local path exists, the name shown is its last backslash segment.
                 // Otherwise the attachment's display name is used.
                 var arr = NimMsg.LocalFilePath?.Split(new string[] { "\\" }, StringSplitOptions.RemoveEmptyEntries);
-                _fileName = arr == null ? NimMsg.FileAttachment?.DisplayName : arr[arr.Length - 1];
+                _fileName = arr == null || arr.Length == 0 ? NimMsg.FileAttachment?.DisplayName : arr[arr.Length - 1];
                 brd.ToolTip = _fileName;
                 brd.Background = ReceiveBgBrush;
 
@@ -138,6 +138,10 @@ namespace QuavoTor.Module.IM.Msg
         protected override void OnCopyMenuClick()
         {
             base.OnCopyMenuClick();
+            if (string.IsNullOrEmpty(this.NimMsg.LocalFilePath))
+            {
+                return;
+            }
             Clipboard.Clear();
             Clipboard.SetFileDropList(new StringCollection { this.NimMsg.LocalFilePath });
 
