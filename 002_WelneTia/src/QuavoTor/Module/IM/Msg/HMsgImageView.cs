@@ -74,7 +74,10 @@ namespace QuavoTor.Module.IM.Msg
         {
             base.OnCopyMenuClick();
             Clipboard.Clear();
-            Clipboard.SetFileDropList(new StringCollection { this.NimMsg.LocalFilePath });
+            if (File.Exists(this.NimMsg.LocalFilePath))
+            {
+                Clipboard.SetFileDropList(new StringCollection { this.NimMsg.LocalFilePath });
+            }
         }
 
         /// <summary>
@@ -91,9 +94,9 @@ namespace QuavoTor.Module.IM.Msg
                 FileName = $"惠下单照片_{DateTime.Now.ToString("yyyyMMddHHmmssfff")}",
                 DefaultExt = "jpg",
             };
-            if (sfd.ShowDialog() == true)
+            if (sfd.ShowDialog() == true && File.Exists(NimMsg.LocalFilePath))
             {
-                File.Copy(NimMsg.LocalFilePath, sfd.FileName);
+                File.Copy(NimMsg.LocalFilePath, sfd.FileName, true);
             }
         }
 
