@@ -22,25 +22,31 @@ namespace QuavoTor.Module.IM.Msg
 
         public void SetSource(BaseConversation? conversation)
         {
+            if (_conversation is not null)
+            {
+                _conversation.ChatMsgList.CollectionChanged -= ChatMsgList_CollectionChanged;
+            }
             DataContext = _conversation = conversation;
             if (_conversation is not null)
             {
                 _conversation.UnreadMsgTip.ResetUnread(true);
                 _isLoad = true;
                 //订阅滚动事件
-                _conversation.ChatMsgList.CollectionChanged += (s, e) =>
-                {
-                    if (e.Action == NotifyCollectionChangedAction.Add && _isLoad == false && e.NewStartingIndex > 0)
-                    {
-                        sViewer?.ScrollToEnd();
-                    }
-                };
+                _conversation.ChatMsgList.CollectionChanged += ChatMsgList_CollectionChanged;
                 _conversation.LoadHistoryMsg(0, false, "");
                 _isLoad = false;
             }
             else
             {
                 MsgListView.ItemsSource = null;
+            }
+        }
+
+        private void ChatMsgList_CollectionChanged(object? sender, NotifyCollectionChangedEventArgs e)
+        {
+            if (e.Action == NotifyCollectionChangedAction.Add && _isLoad == false && e.NewStartingIndex > 0)
+            {
+                sViewer?.ScrollToEnd();
             }
         }
 
