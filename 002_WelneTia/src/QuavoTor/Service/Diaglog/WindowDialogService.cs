@@ -109,8 +109,7 @@ namespace QuavoTor.Service.Diaglog
             if (page != null)
             {
                 page.Init(parameter);
-                // This overload's task never completes, because the no-title version never sets a
-                // result. Callers must not await it.
+                // This overload's task completes when the no-title flyout closes.
                 return ShowPopPage(page, isHidePrevDialog);
             }
             t.SetResult(false);
@@ -363,10 +362,12 @@ namespace QuavoTor.Service.Diaglog
                     {
                         HideOtherPopPage(Visibility.Visible);
                         _owner.Flyouts.Items.Remove(flyout);
+                        t.TrySetResult(false);
                     }
                 };
             page.OnInvoke += (on) =>
             {
+                t.TrySetResult(true);
                 flyout.IsOpen = false;
             };
             return t.Task;
