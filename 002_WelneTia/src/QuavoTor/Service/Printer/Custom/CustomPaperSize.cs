@@ -63,10 +63,10 @@ namespace QuavoTor.Service.Printer.Custom
                     }
             }
 
-            // Fallback: PaperSize width and height are converted with the same pixel-to-centimetre
-            // routine as the printer media values.
-            _width = PxConvert.ConvertPx2Cm(paper.Width);
-            _height = PxConvert.ConvertPx2Cm(paper.Height);
+            // Fallback: PaperSize width and height are in hundredths of an inch and are converted
+            // directly to centimetres.
+            _width = paper.Width * 2.54 / 100.0;
+            _height = paper.Height * 2.54 / 100.0;
         }
 
         /// <summary>
