@@ -108,9 +108,8 @@ namespace QuavoTor.View.Controls
             List<T> temp = new List<T>();
             SourceItems.ForEach(c=>
             {
-                // An item whose Filter result is null leaves t null; Contains then throws unless
-                // FilterWithLetter turned it into an empty string.
-                string t = Filter?.Invoke(c)?.ToLower();
+                // An item whose Filter result is null is searched as an empty string.
+                string t = Filter?.Invoke(c)?.ToLower() ?? string.Empty;
                 if (FilterWithLetter)
                 {
                     // The initials are appended to the lowered name, so one substring check covers
