@@ -147,12 +147,12 @@ namespace QuavoTor.View.Controls
                         {
                             var current = item.DataContext as MainMenu;
 
-                            // Searched in the list captured at load; items created later are not
+                            // Searched in the current tree, so items created after load are also
                             // found.
-                            var oldSubCtn = items.FirstOrDefault(i => i.DataContext == lastSubMenu);
+                            var oldSubCtn = VisualHelper.GetVisualChildren<TreeViewItem>(this).FirstOrDefault(i => i.DataContext == lastSubMenu);
                             if (item.DataContext == SelectedItem)
                             {
-                                if (!item.IsExpanded && current.Items.Contains(this.lastSubMenu))
+                                if (oldSubCtn != null && !item.IsExpanded && current.Items.Contains(this.lastSubMenu))
                                 {
                                     var temp = SelectedCommand;
                                     SelectedCommand = null;
