@@ -105,13 +105,16 @@ namespace QuavoTor.View.Controls
 
         void InitWebData()
         {
-            // An existing WebImageData is kept, so a later WebUri change does not update its
-            // HttpUri.
+            // An existing WebImageData is kept, and a later WebUri change updates its HttpUri.
             if (WebImageData == null)
             {
                 WebImageData webImageData = new WebImageData();
                 webImageData.HttpUri = this.WebUri;
                 SetValue(WebImageDataProperty, webImageData);
+            }
+            else
+            {
+                WebImageData.HttpUri = this.WebUri;
             }
 
         }
@@ -157,7 +160,10 @@ namespace QuavoTor.View.Controls
                 {
                     CommonHelper.InvokeOnUI(() =>
                     {
-                        ResetSource(localUri, task.HttpUrl, d.Result);
+                        if (WebImageData?.HttpUri == task.HttpUrl)
+                        {
+                            ResetSource(localUri, task.HttpUrl, d.Result);
+                        }
                     });
                 };
                 // Progress is wired only when DownloadPercentage is set.
