@@ -299,7 +299,7 @@ namespace QuavoTor.ViewModel
                 var pd = new PrintDialog {PrintQueue = currentQueue};
                 var mediaSize = new PageMediaSize(PageMediaSize.Width_Px, PageMediaSize.Height_Px);
                 pd.PrintQueue.UserPrintTicket.PageMediaSize = mediaSize;
-                pd.PrintQueue.UserPrintTicket.CopyCount = 1;
+                pd.PrintQueue.UserPrintTicket.CopyCount = PrintCount;
                 pd.PrintQueue.UserPrintTicket.PageBorderless = PageBorderless.Borderless; //无边距
                 pd.PrintDocument(PrintRender.GetDocumentPaginator(), "云易打印");
                 PrintPreviewData.PrintComplate(true);
@@ -484,10 +484,23 @@ namespace QuavoTor.ViewModel
                         }
                         catch (Exception ex)
                         {
-                            if (!process.HasExited)
+                            pCtrl.Result.SetCancelable(true);
+                            try
                             {
-                                process.Close();
+                                if (!process.HasExited)
+                                {
+                                    process.Close();
+                                }
+                            }
+                            catch (InvalidOperationException)
+                            {
+                            }
+                            try
+                            {
                                 tempFolder.Delete(true);
+                            }
+                            catch (IOException)
+                            {
                             }
                             Logger.LogException("打印组件安装失败，", ex);
                         }
