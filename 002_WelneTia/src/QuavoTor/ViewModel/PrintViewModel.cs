@@ -847,10 +847,24 @@ namespace QuavoTor.ViewModel
                         }
                         catch (Exception ex)
                         {
-                            if (!process.HasExited)
+                            pCtrl.Result.SetCancelable(true);
+                            try
                             {
-                                process.Close();
+                                if (!process.HasExited)
+                                {
+                                    process.Close();
+                                }
+                            }
+                            catch (InvalidOperationException)
+                            {
+                            }
+                            try
+                            {
                                 tempFolder.Delete(true);
+                            }
+                            catch (Exception)
+                            {
+                                Logger.LogInfo("删除打印组件缓存文件失败！");
                             }
                             Logger.LogException("打印组件安装失败，", ex);
                         }
