@@ -19,7 +19,7 @@ namespace WelneTia.Interactions.Attch
         /// 数据绑定是否有错误消息
         /// </summary>
         public static readonly DependencyProperty IsValidProperty =
-            DependencyProperty.RegisterAttached(propertyType: typeof(bool), name: "IsValid", ownerType: typeof(TextBoxDataError), defaultMetadata: new PropertyMetadata(ErrorStatusChanged));
+            DependencyProperty.RegisterAttached(propertyType: typeof(bool), name: "IsValid", ownerType: typeof(TextBoxDataError), defaultMetadata: new PropertyMetadata(true, ErrorStatusChanged));
 
         /// <summary>
         /// Matches the name under which ErrorMessageProperty is registered.
@@ -88,9 +88,8 @@ namespace WelneTia.Interactions.Attch
         /// <param name="e"></param>
         private static void ErrorStatusChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            // The callback fires only when the value changes. Because the default is false,
-            // setting false on an element that was never true raises nothing, so no red border
-            // appears until the value has been true first.
+            // The callback fires only when the value changes. Because the default is true,
+            // setting false on an element raises the callback and a red border appears.
             bool newValue = (bool)e.NewValue;
 
             // The type must match exactly: subclasses of Border or TextBox and all other elements
