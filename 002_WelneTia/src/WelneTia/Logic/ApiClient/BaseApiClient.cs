@@ -290,11 +290,13 @@ namespace WelneTia.Logic.ApiClient
             {
                 result.HttpCode = (we.Response as HttpWebResponse)?.StatusCode.GetHashCode();
                 result.Msg = WelneTia.Resource.strings.R.net_failure;
+                result.Error = -1;
                 Logger.Log(LogType.Exception, $"PostInfo WebException : {BaseManager.Url_Upload}", we);
             }
             catch (Exception ex)
             {
                 result.Msg = WelneTia.Resource.strings.R.error_unkown;
+                result.Error = -1;
                 Logger.Log(LogType.Exception, $"PostInfo Exception : {BaseManager.Url_Upload}", ex);
             }
 
