@@ -175,6 +175,7 @@ namespace WelneTia.Logic.Manager
                 }
                 catch (Exception err)
                 {
+                    loginSuccess = false;
                     resultMsg = "登录失败，未知错误！";
                     Logger.LogException("登录错误", err);
                 }
