@@ -174,6 +174,7 @@ namespace WelneTia.Model.Bindable
                     // returns at once, so the county list stays empty until a real city is chosen.
                     CityList.Clear();
                     CountyList.Clear();
+                    County = null;
                     regionList.Add(defaultCity);
                     City = regionList.FirstOrDefault();
                     break;
