@@ -611,6 +611,8 @@ namespace WelneTia.Model.Bindable
                             if (maxOrderNum < this.MinOrderNum || maxOrderNum < this.MinOrderRatio)
                                 throw new Exception(string.Format("最大订购量必须大于等于最小订购量和最小起订倍数！"));
                         }
+                        else
+                            throw new Exception(string.Format("最大订购量必须为整数！"));
                         row.maxOrderQuantity = maxOrderNum;
                     }
                 }
