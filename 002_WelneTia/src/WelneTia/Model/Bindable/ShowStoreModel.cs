@@ -299,12 +299,15 @@ namespace WelneTia.Model.Bindable
         public override void CheckChanged(bool fromVm = false)
         {
 
-            // This test is true unless Info and Distributor carry the same pricetypeId as the
-            // channel. A row built from Store950 has Distributor null, so any non-null channel
-            // makes it count as changed.
-            if (BelongChannel?.pricetypeId != Info?.pricetypeId|| BelongChannel?.pricetypeId != Distributor?.pricetypeId)
+            // The channel is compared against the row's own source: Info, else Distributor, else
+            // ContractDriver. Distributor and contract-driver rows edit only the channel.
+            if (BelongChannel?.pricetypeId != (Info != null ? Info.pricetypeId : Distributor != null ? Distributor.pricetypeId : ContractDriver?.pricetypeId))
             {
                 DataChanged = true;
+            }
+            else if (Info == null)
+            {
+                DataChanged = false;
             }
             else if (DealerSalerAddress != Info?.dealerSalerAddress)
             {
@@ -337,7 +340,7 @@ namespace WelneTia.Model.Bindable
         {
             var result = new StoreChannelModify();
             result.salerPoiCode = $"{Info.salerPoiCode}";
-            if (BelongChannel?.pricetypeId != Info.pricetypeId)
+            if (BelongChannel != null && BelongChannel.pricetypeId != Info.pricetypeId)
             {
                 result.pricetypeId = BelongChannel.pricetypeId;
             }
