@@ -79,10 +79,12 @@ namespace WelneTia.Model.Bindable
                 switch (info.taskType)
                 {
                     case "1":
-                        // Deserializing a null or empty typeParam can yield null, which the ?.
-                        // below tolerates; a null taskInfo would then make the SelectedPicNum
-                        // setter throw.
-                        taskInfo = JsonNetSerializer.Deserialize<TaskInfo>(json);
+                        // A null or empty typeParam keeps the fresh TaskInfo, and a null result is
+                        // replaced, so the SelectedPicNum setter always has a taskInfo.
+                        if (!string.IsNullOrEmpty(json))
+                        {
+                            taskInfo = JsonNetSerializer.Deserialize<TaskInfo>(json) ?? new TaskInfo();
+                        }
                         break;
                     case null:
                         QuavoTor.Common.Logging.Logger.LogDebug("业代任务详情为空");
