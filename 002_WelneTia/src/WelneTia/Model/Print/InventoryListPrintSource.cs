@@ -20,7 +20,7 @@ namespace WelneTia.Model.Print
         public override void GetData(Action<bool, string, IList<BasePrintData>> successAction)
         {
             var printList = new List<BasePrintData>();
-            // Construction errors are caught and still reported with success true. ex.Message is
+            // Construction errors are caught and reported with success false. ex.Message is
             // passed as the message and the list stays empty.
             try
             {
@@ -30,7 +30,7 @@ namespace WelneTia.Model.Print
             }
             catch (Exception ex)
             {
-                successAction?.Invoke(true, ex.Message, printList);
+                successAction?.Invoke(false, ex.Message, printList);
             }
         }
 
