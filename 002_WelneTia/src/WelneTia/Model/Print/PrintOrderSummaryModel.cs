@@ -95,8 +95,9 @@ namespace WelneTia.Model.Print
                         }
                     }
                 }
-                // couponList must not be null, because AddRange throws on null.
-                couponItemsTmp.AddRange(order.couponList);
+                // A null couponList means the order has no coupons and is skipped.
+                if (order.couponList != null)
+                    couponItemsTmp.AddRange(order.couponList);
                 double discount = 0;
                 // A missing or unparsable payDiscount is skipped.
                 if (!string.IsNullOrEmpty(order.payDiscount) && double.TryParse(order.payDiscount, out discount))
