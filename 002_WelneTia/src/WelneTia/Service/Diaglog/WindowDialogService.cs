@@ -167,7 +167,17 @@ namespace WelneTia.Service.Diaglog
                         {
                             HideOtherPopPage(Visibility.Visible);
                             _owner.Flyouts.Items.Remove(flyout);
-                            page.OnConfirm().ContinueWith(t =>
+                            var confirmTask = page.OnConfirm();
+                            if (confirmTask == null)
+                            {
+                                source.TrySetResult(true);
+                                return;
+                            }
+                            if (confirmTask.Status == TaskStatus.Created)
+                            {
+                                confirmTask.Start();
+                            }
+                            confirmTask.ContinueWith(t =>
                             {
                                 source.TrySetResult(true);
                             });
@@ -338,7 +348,7 @@ namespace WelneTia.Service.Diaglog
                     {
                         task.Start();
                     }
-                    blocking = true;
+                    blocking = task != null;
 
                     // This continuation runs off the UI thread, so closing the flyout is posted to
                     // its dispatcher.
@@ -346,7 +356,7 @@ namespace WelneTia.Service.Diaglog
                     {
                         // A false result leaves the page open and completes nothing, so the user
                         // can correct the input and press OK again.
-                        if (ok.Result)
+                        if (ok.Exception == null && !ok.IsCanceled && ok.Result)
                         {
                             flyout.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(() =>
                             {
