@@ -399,13 +399,16 @@ namespace WelneTia.View.Controls
                 foreach (Button item in AllNumberButton)
                 {
                     mainPanel.Children.Add(item);
-                    // The disabled number button marks the current page.
-                    if (item.Content.ToString() == this.CurrentPageNumber.ToString()) item.IsEnabled = false;
                 }
 
             Content = mainPanel;
             //条状显示风格根据Index来选择性显示
             this.UpdataSelectIndex();
+            foreach (Button item in AllNumberButton)
+            {
+                // The disabled number button marks the current page.
+                if (item.Content.ToString() == this.CurrentPageNumber.ToString()) item.IsEnabled = false;
+            }
         }
 
         /// <summary>
@@ -508,6 +511,7 @@ namespace WelneTia.View.Controls
         private void UpdateShowContext()
         {
             cts.Cancel();
+            cts = new CancellationTokenSource();
             // Property callbacks fire only on a real change, so setting Loading while already
             // Loading does not start another wait.
             switch (this.LoadingStatus)
