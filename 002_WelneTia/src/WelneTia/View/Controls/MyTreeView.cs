@@ -152,9 +152,9 @@ namespace WelneTia.View.Controls
                             var main = item.DataContext as MainMenu;
                             var lastItem = items.FirstOrDefault(i => i.DataContext == lastSubMenu);
 
-                            // lastItem is read only when Contains is true, which needs lastSubMenu
-                            // to be one of the group's items and shown as a tree item.
-                            if (item.DataContext == SelectedItem && !item.IsExpanded && main.Items.Contains(lastSubMenu))
+                            // lastItem is read only when it was found among the loaded items and
+                            // lastSubMenu is one of the group's items.
+                            if (lastItem != null && item.DataContext == SelectedItem && !item.IsExpanded && main.Items.Contains(lastSubMenu))
                             {
                                 var command = SelectedCommand;
                                 SelectedCommand = null;
