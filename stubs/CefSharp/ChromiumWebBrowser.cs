@@ -75,6 +75,8 @@ namespace CefSharp.Wpf
 
         public IBrowser GetBrowser() => _host;
 
+        public void Dispose() => _closed = true;
+
         /// <summary>Exposes obj to the page's scripts under name.</summary>
         public void RegisterJsObject(string name, object objectToBind, bool camelCaseJavascriptNames = true)
         {

@@ -29,6 +29,8 @@ namespace WelneTia.View.Controls
 
         private Border Loading;
 
+        private Button DevToolButton;
+
         public static readonly DependencyProperty AutoLoginProperty = DependencyProperty.Register("AutoLogin", typeof(bool), typeof(WebViewCefControl), new PropertyMetadata(true));
 
         public static readonly DependencyProperty StartUrlProperty = DependencyProperty.Register("StartUrl", typeof(string), typeof(WebViewCefControl), new PropertyMetadata(null, (sender, arg) =>
@@ -130,8 +132,8 @@ namespace WelneTia.View.Controls
         /// <param name="force">是否强刷新</param>
         public void Refresh(bool force = false)
         {
-            // Browser must have been created, because Browser itself is not null-checked here.
-            if (Browser.GetBrowser() != null)
+            // Does nothing while no browser is held (before Loaded or after Unloaded released it).
+            if (Browser?.GetBrowser() != null)
             {
                 if (force)
                 {
@@ -171,7 +173,7 @@ namespace WelneTia.View.Controls
             {
                 // Credentials are only injected into pages from the same origin as StartUrl, so a
                 // page from another site never receives them.
-                if (AutoLogin && IsStartUrlOrigin(e.Url))
+                if (AutoLogin && Browser != null && IsStartUrlOrigin(e.Url))
                 {
 
                     // The match is by substring on the lowercased URL, so query strings and paths
@@ -200,7 +202,7 @@ namespace WelneTia.View.Controls
 
         /// <summary>
         /// Loaded can fire again each time the control is re-entered into the tree, so the browser
-        /// is built only once per instance.
+        /// is built only when no live browser is held.
         /// </summary>
         private void WebViewCefControl_Loaded(object sender, RoutedEventArgs e)
         {
@@ -269,6 +271,7 @@ namespace WelneTia.View.Controls
                         };
 
                         LayoutGrid.Children.Add(btn);
+                        DevToolButton = btn;
                     }
                 }
             }
@@ -318,6 +321,16 @@ namespace WelneTia.View.Controls
                             host.CloseDevTools();
                             host.CloseBrowser(forceClose: true);
                         }
+                        LayoutGrid.Children.Remove(Browser);
+                        LayoutGrid.Children.Remove(Loading);
+                        if (DevToolButton != null)
+                        {
+                            LayoutGrid.Children.Remove(DevToolButton);
+                            DevToolButton = null;
+                        }
+                        var closed = Browser;
+                        Browser = null;
+                        closed.Dispose();
                     }
                 }
                 catch (Exception ex)
