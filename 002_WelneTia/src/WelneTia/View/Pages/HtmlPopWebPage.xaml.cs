@@ -57,7 +57,7 @@ namespace WelneTia.View.Pages
             else if (parameter != null)
             {
                 //设置访问地址
-                if(parameter.Key.StartsWith("TemplateWebPage",StringComparison.CurrentCultureIgnoreCase))
+                if(parameter.Key != null && parameter.Key.StartsWith("TemplateWebPage",StringComparison.CurrentCultureIgnoreCase))
                 {
                     this.WebUrl = BaseManager.RemakeTemplatePageUrl(parameter.Info as string);
                 }
