@@ -81,9 +81,11 @@ namespace WelneTia.View.Pages
         {
             if (WebCtrl.jsEvent != null)
             {
+                WebCtrl.jsEvent.OnSetBackBtnVisible -= JsEvent_OnSetBackBtnVisible;
                 WebCtrl.jsEvent.OnSetBackBtnVisible += JsEvent_OnSetBackBtnVisible;
             } 
 
+            WebCtrl.OnDownloadComplete -= WebCtrl_OnDownloadComplete;
             WebCtrl.OnDownloadComplete += WebCtrl_OnDownloadComplete;
         }
 
