@@ -56,7 +56,7 @@ namespace WelneTia.View.Pages
             Info.Header = deliver.Header;
             // Only employees with one of the two driver titles and custStatus "1" can be picked as
             // the driver.
-            Info.DriverList = (BaseManager.Employeelist?.Where(p => (p.custTitle == "送货司机" || p.custTitle == "车销司机") && p.custStatus == "1").ToList());
+            Info.DriverList = (BaseManager.Employeelist?.Where(p => (p.custTitle == "送货司机" || p.custTitle == "车销司机") && p.custStatus == "1").ToList()) ?? new List<Employee>();
             // The placeholder goes at index 0 so the first entry reads as an unselected driver.
             Info.DriverList.Insert(0, new Employee() { nickName = "请选择" });
 
