@@ -53,9 +53,12 @@ namespace WelneTia.View.Pages
             if ((sender as DataGrid).SelectedIndex < 0) return;
             VisualHelper.GetRow(sender as DataGrid, (sender as DataGrid).SelectedIndex);
 
-            VisualHelper.GetCell(sender as DataGrid, (sender as DataGrid).SelectedIndex, 3).IsEditing = true;
-            VisualHelper.GetCell(sender as DataGrid, (sender as DataGrid).SelectedIndex, 6).IsEditing = true;
-            VisualHelper.GetCell(sender as DataGrid, (sender as DataGrid).SelectedIndex, 8).IsEditing = true;
+            var cell3 = VisualHelper.GetCell(sender as DataGrid, (sender as DataGrid).SelectedIndex, 3);
+            if (cell3 != null) cell3.IsEditing = true;
+            var cell6 = VisualHelper.GetCell(sender as DataGrid, (sender as DataGrid).SelectedIndex, 6);
+            if (cell6 != null) cell6.IsEditing = true;
+            var cell8 = VisualHelper.GetCell(sender as DataGrid, (sender as DataGrid).SelectedIndex, 8);
+            if (cell8 != null) cell8.IsEditing = true;
         }
 
         void ProdListPage_Loaded(object sender, RoutedEventArgs e)
