@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -16,6 +17,7 @@ namespace WelneTia.View.Pages
 {
     public partial class SfaAddOfflineStorePage : BasePage
     {
+        private readonly Dictionary<ComboBox, string> loadedRegionParents = new Dictionary<ComboBox, string>();
         public SfaAddOfflineStorePage()
         {
             InitializeComponent();
@@ -48,12 +50,14 @@ namespace WelneTia.View.Pages
                 {
                     previousRegionCode = ((parnet.Children [index - 1] as ComboBox).SelectedItem as Region399)?.regionCode ?? string.Empty;
                 }
-                if(cb.ItemsSource == null)
+                string loadedCode;
+                if(cb.ItemsSource == null || (loadedRegionParents.TryGetValue(cb, out loadedCode) && loadedCode != previousRegionCode))
                 {
                     if(index == 0 || !string.IsNullOrEmpty(previousRegionCode))
                         StoreManager.GetRegion(previousRegionCode, (result) => {
                             if (result.Ok)
                             {
+                                loadedRegionParents[cb] = previousRegionCode;
                                 cb.ItemsSource = result.JData.list;
                             }
                         });
