@@ -46,6 +46,12 @@ namespace WelneTia.View.Pages
         public override Task<bool> OnConfirm()
         {
             TaskCompletionSource<bool> task = new TaskCompletionSource<bool>();
+            if (vm == null)
+            {
+                DeliverContext.DiaLogService.ShowMessage("业代信息异常", "提示");
+                task.SetResult(false);
+                return task.Task;
+            }
             if(vm.CheckInputData())
             { 
                 // 进行业代计划复制
