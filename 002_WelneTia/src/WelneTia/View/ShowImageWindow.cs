@@ -35,7 +35,7 @@ namespace WelneTia.View
             if (ImgList != null)
             {
                 var len = ImgList.IndexOf(currentImg);
-                if (len != 0)
+                if (len > 0)
                 {
                     currentImg = ImgList[len - 1];
                     SetSource(currentImg.HttpUri, "", true);
