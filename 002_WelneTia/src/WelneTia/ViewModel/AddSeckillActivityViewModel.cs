@@ -140,7 +140,7 @@ namespace WelneTia.ViewModel
 
                     ProdPost.Info = filter;
                     DialogService.ShowSlidePopPage("SelectSecKillProdPage", DialogType.None, ProdPost)
-                    .ContinueWith(task =>
+                    .ContinueWith(task => CommonHelper.InvokeOnUI(() =>
                     {
                         // Null BackInfo means the picker was closed without confirming, so the
                         // current selection is kept.
@@ -165,7 +165,7 @@ namespace WelneTia.ViewModel
                                 }
                             }
                         }
-                    });
+                    }));
                 }));
             }
         }
@@ -311,6 +311,8 @@ namespace WelneTia.ViewModel
                         {
                             IsView = true;
                             IsModify = false;
+                            RaisePropertyChanged(nameof(IsView));
+                            RaisePropertyChanged(nameof(IsModify));
                         }
                     }
                     else
