@@ -57,7 +57,7 @@ namespace WelneTia.ViewModel
             {
                 return _deleteCmd ?? (_deleteCmd = new RelayCommand(() =>
                 {
-                    List<ShowChannelModel> deleteObjs = ShowList.Where(c => c.IsSelected).ToList();
+                    List<ShowChannelModel> deleteObjs = ShowList == null ? new List<ShowChannelModel>() : ShowList.Where(c => c.IsSelected).ToList();
                     if (deleteObjs.Count > 0)
                     {
                         // The channel with pricetypeId "-1" is the default one; if it is in the
