@@ -130,7 +130,7 @@ namespace WelneTia.ViewModel
                 (string onFailed) =>
                 {
                     DialogService.ShowMessage(onFailed, "提示");
-                    tcs.TrySetResult(true);
+                    tcs.TrySetResult(false);
                 });
 
             return tcs.Task;
