@@ -151,9 +151,9 @@ namespace WelneTia.ViewModel
             {
                 //修改失败，弹警告
                 DialogService.ShowMessage(onFailed, "提示");
-                // The failure path also returns true, so the pop-up host sees the same result as
-                // on success and the error only appears as a message.
-                taskSource.TrySetResult(true);
+                // The failure path returns false, so the pop-up host can tell it apart from
+                // success.
+                taskSource.TrySetResult(false);
             });
 
             return taskSource.Task;
