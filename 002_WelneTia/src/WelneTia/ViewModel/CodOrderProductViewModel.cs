@@ -74,6 +74,8 @@ namespace WelneTia.ViewModel
                 if (value.Key=="1")
                 {
                     CanConfirmOrder = true;
+                    CanReconfirm = false;
+                    CanCloseOrder = false;
                     //可取消订单
                     CanCancelcelOrder = true;
                 }
