@@ -224,10 +224,8 @@ namespace WelneTia.ViewModel
                                                 ShowList.Count(s => s.IsSelected && s.CouponStatus.Key == "0");
                                             if (invalidCouponsCount == 1)
                                             {
-                                                // Takes the first selected row of any status, which
-                                                // is the invalid one only when no other rows are
-                                                // selected.
-                                                var data = ShowList.FirstOrDefault(s => s.IsSelected);
+                                                // Takes the single selected row with status key "0".
+                                                var data = ShowList.FirstOrDefault(s => s.IsSelected && s.CouponStatus.Key == "0");
                                                 ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate(
                                                     "NewCouponRefactorPage",
                                                     new DeliverModel()
