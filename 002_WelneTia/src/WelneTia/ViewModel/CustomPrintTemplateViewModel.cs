@@ -203,7 +203,7 @@ namespace WelneTia.ViewModel
 
                     // RowSpan acts as the width in columns; the new cell must start at or after
                     // the free start and fit in the free width.
-                    if (item.NewCell.RowSpan > emptyLeftWidth || item.NewCell.Row - 1 < emptyLaftX)
+                    if (item.NewCell.RowSpan > emptyLeftWidth || item.NewCell.Row - 1 < emptyLaftX || item.NewCell.Row - 1 + item.NewCell.RowSpan > CustomTable.Columns.Count)
                     {
                         MessageBox.Show("超出范围！");
                         return;
@@ -438,8 +438,8 @@ namespace WelneTia.ViewModel
         /// <param name="row"></param>
         private void RefreshRow(CustomTableRow row)
         {
-            // Throws on a row with no cells, since Max needs at least one element.
-            int maxColumn = row.Cells.Max(p => p.CellRect.X + p.CellRect.Width);
+            // A row with no cells counts as ending at column 0.
+            int maxColumn = row.Cells.Select(p => p.CellRect.X + p.CellRect.Width).DefaultIfEmpty(0).Max();
             // Short rows get placeholder cells for each missing column.
             if (maxColumn < CustomTable.Columns.Count)
             {
