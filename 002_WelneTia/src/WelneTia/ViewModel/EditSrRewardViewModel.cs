@@ -173,9 +173,9 @@ namespace WelneTia.ViewModel
                 if (isSuc)
                 {
                     var showList = new System.Collections.ObjectModel.ObservableCollection<ShowSrModel>();
-                    // A successful result whose data is null throws here, because foreach cannot
-                    // enumerate null.
-                    foreach (var item in result?.data)
+                    // A successful result whose data is null leaves the list empty.
+                    if (result?.data != null)
+                    foreach (var item in result.data)
                     {
                         var model = new ShowSrModel(item);
                         showList.Add(model);
@@ -200,7 +200,8 @@ namespace WelneTia.ViewModel
                 if (isSuc)
                 {
                     var showList = new System.Collections.ObjectModel.ObservableCollection<ShowSrModel>();
-                    foreach (var item in result?.data)
+                    if (result?.data != null)
+                    foreach (var item in result.data)
                     {
                         var model = new ShowSrModel(item);
                         showList.Add(model);
