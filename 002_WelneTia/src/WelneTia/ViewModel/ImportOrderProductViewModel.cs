@@ -293,9 +293,9 @@ namespace WelneTia.ViewModel
                         {
                             if (ok)
                             {
-                                // Receipt also locks IsWaittingConfirm, not IsWaittingReceive, and
+                                // Receipt locks IsWaittingReceive while the request runs and
                                 // restores it on failure.
-                                IsWaittingConfirm = false;
+                                IsWaittingReceive = false;
                                 OrderManager.ReceiveOrder(OrderDetail.orderNo, (re, msg) =>
                                 {
                                     if (re)
@@ -306,7 +306,7 @@ namespace WelneTia.ViewModel
                                     else
                                     {
                                         DialogService.ShowMessage(string.Format("订单签收失败，{0}！", msg), "提示");
-                                        IsWaittingConfirm = true;
+                                        IsWaittingReceive = true;
                                     }
                                 });
                             }
