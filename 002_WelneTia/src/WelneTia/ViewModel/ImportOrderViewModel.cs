@@ -24,8 +24,7 @@ namespace WelneTia.ViewModel
     {
 
         /// <summary>
-        /// Set only by OnNavigatedTo. It is never cleared here, so every later OnLoaded is treated
-        /// as a return from details.
+        /// Set only by OnNavigatedTo. OnLoaded clears it once the return from details is handled.
         /// </summary>
         private bool isGoBack = false;
         #region 属性
@@ -592,6 +591,7 @@ namespace WelneTia.ViewModel
             if (isGoBack)
             {
                 //从详情页面返回
+                isGoBack = false;
                 LoadDataForPagination();
                 return;
             }
@@ -691,6 +691,9 @@ namespace WelneTia.ViewModel
         /// </summary>
         private void SetOperationAndStatusVisble()
         {
+            this.OrderStatusVisble = false;
+            this.OperationVisble = false;
+
             //待确认
             if (WaittingConfirm)
             {
