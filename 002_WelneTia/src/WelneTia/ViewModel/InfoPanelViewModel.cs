@@ -334,11 +334,11 @@ namespace WelneTia.ViewModel
                         // The "x" must come after the first character of the url; a null url gives
                         // a null index, which fails the > 0 check and keeps the item.
                         var lastindex = item.url?.LastIndexOf('x');
-                        if (lastindex > 0)
+                        if (lastindex > 0 && item.url.Length >= lastindex.Value + 4)
                         {
                             int index;
-                            // Reads exactly three characters after the last 'x'. Substring throws
-                            // if fewer than three remain, and that exception is not caught here.
+                            // Reads exactly three characters after the last 'x'. An item with
+                            // fewer than three characters after it is kept.
                             // For example "...x012" gives 12, and "...x250" gives 250, so that
                             // item is kept.
                             if (int.TryParse(item.url.Substring(lastindex.Value + 1, 3), out index))
