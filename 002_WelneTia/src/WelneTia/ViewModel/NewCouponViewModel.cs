@@ -239,7 +239,7 @@ namespace WelneTia.ViewModel
                     // selection may have changed it. The continuation can run off the UI thread.
                     DialogService.ShowSlidePopPage("SelectProdListPage", QuavoTor.Service.Diaglog.DialogType.None, GiftPost, true).ContinueWith(task =>
                     {
-                        FillDetail();
+                        CommonHelper.InvokeOnUI(() => { FillDetail(); });
                     });
                 }));
             }
@@ -331,7 +331,7 @@ namespace WelneTia.ViewModel
                     // when the picker opens again.
                     DialogService.ShowSlidePopPage("SelectProdListPage", QuavoTor.Service.Diaglog.DialogType.None, ProdPost, true).ContinueWith(task =>
                     {
-                        FillDetail();
+                        CommonHelper.InvokeOnUI(() => { FillDetail(); });
                     });
                 }
                 else if (rang.Value.Key == "2")
@@ -342,7 +342,7 @@ namespace WelneTia.ViewModel
 
                     DialogService.ShowSlidePopPage("SelectBrandListPage", QuavoTor.Service.Diaglog.DialogType.None, BrandPost, true).ContinueWith(task =>
                     {
-                        FillDetail();
+                        CommonHelper.InvokeOnUI(() => { FillDetail(); });
                     });
                 }
             }
