@@ -309,7 +309,7 @@ namespace WelneTia.ViewModel
         /// </summary>
         protected override void OnLoaded()
         {
-            if (OpType != OpType.add)
+            if (OpType != OpType.add && ShowSeckillActivity != null)
             {
                 CouponManager.GetSeckillActivityDetail(ShowSeckillActivity.SeckillActivity.Id, (isSuc, errorMsg, result) =>
                 {
