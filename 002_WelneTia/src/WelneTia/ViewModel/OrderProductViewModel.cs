@@ -68,6 +68,8 @@ namespace WelneTia.ViewModel
                 {
                     CanConfirmOrder = true;
                     CanCancelcelOrder = true;
+                    CanReconfirm = false;
+                    CanCloseOrder = false;
                 }
                 else if (value.Key == "6")//待配送
                 {
