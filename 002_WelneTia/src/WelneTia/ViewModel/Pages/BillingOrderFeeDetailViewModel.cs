@@ -163,6 +163,7 @@ namespace WelneTia.ViewModel.Pages
         protected override void OnNavigatedTo(object param)
         {
             base.OnNavigatedTo(param);
+            backFlg = false;
             // The payload is cast to DeliverModel unchecked, so a non-null parameter of any other
             // type throws here.
             if (param != null && ((DeliverModel)param).Info as string == QuavoTor.Consts.Deliver_Back)
