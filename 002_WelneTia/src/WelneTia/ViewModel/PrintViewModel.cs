@@ -50,6 +50,7 @@ namespace WelneTia.ViewModel
         private int currentPageNo;
         private FlowDocument FlowContent = new FlowDocument();
         private List<string> indexs = new List<string>();
+        private int loadVersion;
 
         private bool _isLoaded = false;
         public bool IsLoaded
@@ -690,8 +691,10 @@ namespace WelneTia.ViewModel
         private void LoadXps()
         {
             IsLoaded = false;
+            int version = ++loadVersion;
             if (PrintSource == null || PageMediaSize == null || CurrentTemplate == null || !ClearBreak.HasValue)
                 return;
+            bool clearBreak = ClearBreak.Value;
             FlowContent.PageHeight = PageMediaSize.Height_Px;
             FlowContent.ColumnWidth = FlowContent.PageWidth = CurrentTemplate.TableWidth = PageMediaSize.Width_Px;
             FlowContent.MaxPageHeight = FlowContent.PageHeight;
@@ -706,7 +709,9 @@ namespace WelneTia.ViewModel
                 {
                     Application.Current.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.ApplicationIdle, new Action(() =>
                     {
-                        if (ClearBreak.Value)
+                        if (version != loadVersion)
+                            return;
+                        if (clearBreak)
                         {
                             BuildFlow(item);
                         }
