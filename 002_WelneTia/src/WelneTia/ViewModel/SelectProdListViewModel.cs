@@ -306,13 +306,15 @@ namespace WelneTia.ViewModel
                             }
 
                             // The server reply replaces any earlier picks, and SortIndex keeps
-                            // counting from its current value. A null list gives null here, and
-                            // OrderBy then throws.
-                            fullProdList = (r931.list?.Select(d => new ShowProdModel(d, true) { SortIndex = ++_sortIndex }).ToList())
+                            // counting from its current value. A null list gives an empty list.
+                            fullProdList = (r931.list?.Select(d => new ShowProdModel(d, true) { SortIndex = ++_sortIndex }).ToList() ?? new List<WelneTia.Model.Bindable.ShowProdModel>())
                                     .OrderBy(p => p.SortIndex).ToList();
 
                             ShowList = fullProdList.ToObservableCollection();
-                            (DeliverContext as DeliverPostBackModel).BackInfo = ShowList;
+                            if (DeliverContext is DeliverPostBackModel)
+                            {
+                                (DeliverContext as DeliverPostBackModel).BackInfo = ShowList;
+                            }
 
                             CurrentPagination.TotalCount = ShowList.Count;
                             CurrentPagination.VisibleCount = ShowList.Count(p => p.Visible);
@@ -345,9 +347,12 @@ namespace WelneTia.ViewModel
             switch (_selectProdType)
             {
                 case SelectProdType.Gift:
-                    // The default gift is put in first place with price 0. This runs on every
-                    // cache load, so repeated loads add it again.
-                    fullProdList.Insert(0, new ShowProdModel(Config.DEFAULT_GIFT, true) { SortIndex = 1, Price = 0, IsGift = true });
+                    // The default gift is put in first place with price 0, unless the list
+                    // already holds it.
+                    if (!fullProdList.Any(p => p.IsGift && p.SortIndex == 1))
+                    {
+                        fullProdList.Insert(0, new ShowProdModel(Config.DEFAULT_GIFT, true) { SortIndex = 1, Price = 0, IsGift = true });
+                    }
                     break;
 
                 case SelectProdType.GroupProd:
