@@ -150,19 +150,22 @@ namespace WelneTia.ViewModel
                     {
                         if (result.Result)
                         {
-                            // This callback is not wrapped in InvokeOnUI, unlike the one in
+                            // This callback is wrapped in InvokeOnUI, like the one in
                             // SwitchBindingCmd.
                             SfaSrManager.SrUnBinding(selectSrList.Select(p => p.SfaSrData.id).ToArray(), (isSuc, errMsg, data) =>
                             {
-                                if (isSuc)
+                                CommonHelper.InvokeOnUI(() =>
                                 {
-                                    RefreshShowList();
-                                    DialogService.ShowMessage("解绑成功", "提示");
-                                }
-                                else
-                                {
-                                    DialogService.ShowMessage(errMsg, "提示");
-                                }
+                                    if (isSuc)
+                                    {
+                                        RefreshShowList();
+                                        DialogService.ShowMessage("解绑成功", "提示");
+                                    }
+                                    else
+                                    {
+                                        DialogService.ShowMessage(errMsg, "提示");
+                                    }
+                                });
                             });
                         }
                     });
