@@ -308,6 +308,7 @@ namespace WelneTia.ViewModel
                     CurrentPagination.TotalPage = data.totalPages;
                     // If the filter's end date is not after now, the queried range cannot hold a
                     // deletable plan, so deletion is turned off.
+                    CanDelete = true;
                     if (ShowFilter.ShowVisitEndDate.HasValue)
                     {
                         if (ShowFilter.ShowVisitEndDate.Value.CompareTo(DateTime.Now)!=1)
