@@ -360,7 +360,7 @@ namespace WelneTia.ViewModel
                     // a null key and a null value.
                     var state = StatusList.FirstOrDefault(p => p.Key == item.unusual);
 
-                    ShowSrModel mode = new ShowSrModel(item, index, state);
+                    ShowSrModel mode = new ShowSrModel(item, index++, state);
                     list.Add(mode);
                 }
                 this.CurrentPagination.TotalCount = list.Count;
