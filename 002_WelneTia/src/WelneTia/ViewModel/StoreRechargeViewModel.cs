@@ -74,8 +74,8 @@ namespace WelneTia.ViewModel
             string errMsg = CheckInput();
             if (string.IsNullOrEmpty(errMsg))
             {
-                // CheckInput accepts decimals, but int.Parse throws on values like "10.5". Only
-                // whole numbers get through to this point.
+                // CheckInput accepts only whole numbers, since int.Parse throws on values like
+                // "10.5". Only whole numbers get through to this point.
                 StoreManager.SubmitStoreRecharge(
                     int.Parse(ShowStore.sfaStore.storeCode),
                     int.Parse(RechargeAmount),
@@ -121,11 +121,11 @@ namespace WelneTia.ViewModel
             }
             else
             {
-                double rechargeAmount;
+                int rechargeAmount;
                 // A negative amount is allowed as long as the balance does not go below zero. With
                 // a balance of 50, the range is -50 up to just under 999999.99, and -60 is
                 // rejected. The negated comparisons also reject NaN.
-                if (!double.TryParse(RechargeAmount, out rechargeAmount)
+                if (!int.TryParse(RechargeAmount, out rechargeAmount)
                     || !(rechargeAmount + ShowStore.sfaStore.rechargeAmount >= 0)
                     || !(rechargeAmount < 999999.99))
                 {
@@ -133,10 +133,10 @@ namespace WelneTia.ViewModel
                 }
                 else
                 {
-                    double presentAmount;
+                    int presentAmount;
                     // The same rule applies to the gift amount, checked against the store's
                     // donation balance.
-                    if (!double.TryParse(PresentAmount, out presentAmount)
+                    if (!int.TryParse(PresentAmount, out presentAmount)
                         || !(presentAmount + ShowStore.sfaStore.donationAmount >= 0)
                         || !(presentAmount < 999999.99))
                     {
