@@ -149,20 +149,19 @@ namespace WelneTia.ViewModel
 
         /// <summary>
         /// Completes true when there is nothing to save or the save succeeds. It completes false
-        /// only when the server rejects the edit.
+        /// when a count is not an integer or the server rejects the edit.
         /// </summary>
         public override Task<bool> OnConfirm()
         {
             TaskCompletionSource<bool> completeResult = new TaskCompletionSource<bool>();
-            if (currentTransferOrder != null && currentTransferOrder.CanEdit)
+            if (currentTransferOrder != null && currentTransferOrder.CanEdit && Items != null)
             {
                 List<SimpleProductInfo> prods = new List<SimpleProductInfo>();
                 foreach (ShowTransferOrderDetailModel item in Items) 
                 {
                     int count = 0;
-                    // A row whose count is not an integer gets a message and is left out of the
-                    // request. The other rows are still sent, and the typed text is sent rather
-                    // than the parsed number.
+                    // A row whose count is not an integer gets a message and nothing is sent.
+                    // The typed text is sent rather than the parsed number.
                     if (int.TryParse(item.ProdCount, out count))
                     {
                         prods.Add(new SimpleProductInfo()
@@ -174,10 +173,12 @@ namespace WelneTia.ViewModel
                     else
                     {
                         DialogService.ShowMessage("请输入正确的商品数量。", "提示");
+                        completeResult.SetResult(false);
+                        return completeResult.Task;
                     }
                 }
 
-                // The request is sent even when no row passed the check.
+                // The request is sent even when the list has no rows.
                 WarehouseManager.EditTranferOrder(currentTransferOrder.Info.transferOrderNo, prods.ToArray(), result =>
                 {
                     if (result.GotData())
