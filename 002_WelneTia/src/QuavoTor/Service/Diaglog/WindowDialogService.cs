@@ -156,7 +156,13 @@ namespace QuavoTor.Service.Diaglog
                     {
                         HideOtherPopPage(Visibility.Visible);
                         _owner.Flyouts.Items.Remove(flyout);
-                        page.OnConfirm().ContinueWith(j => { t.TrySetResult(true); });
+                        var confirmTask = page.OnConfirm();
+                        if (confirmTask?.Status == TaskStatus.Created)
+                            confirmTask.Start();
+                        if (confirmTask == null)
+                            t.TrySetResult(true);
+                        else
+                            confirmTask.ContinueWith(j => { t.TrySetResult(true); });
                     }
                 };
                 page.OnInvoke = (on) =>
@@ -299,14 +305,14 @@ namespace QuavoTor.Service.Diaglog
                         if (blocking)
                             return;
                         var task = page.OnConfirm();
-                        blocking = true;
+                        blocking = task != null;
                         // OnConfirm may return a cold task, which is started here. A null task
-                        // leaves blocking set, so OK stops responding after that.
+                        // does not set blocking, so OK still responds.
                         if (task?.Status == TaskStatus.Created)
                             task.Start();
                         task?.ContinueWith((ok) =>
                         {
-                            if (ok.Result)
+                            if (ok.Exception == null && !ok.IsCanceled && ok.Result)
                             {
                                 flyout.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(() => { flyout.IsOpen = false; blocking = false; }));
                                 t.TrySetResult(true);
