@@ -99,18 +99,16 @@ namespace WelneTia.Model.Print
                 }
                 else
                 {
-                    // Missing data still reports true; the message and a null list carry the
-                    // problem.
+                    // Missing data reports false with the message.
                     if (successAction != null)
-                        successAction(true, "未获取到打印数据！", null);
+                        successAction(false, "未获取到打印数据！", null);
                 }
             }
             catch (Exception ex)
             {
-                // Exceptions are caught and reported with a true flag and the exception text, so
-                // callers must check the list for null rather than the flag.
+                // Exceptions are caught and reported with a false flag and the exception text.
                 if (successAction != null)
-                    successAction(true, ex.Message, null);
+                    successAction(false, ex.Message, null);
             }
         }
 
