@@ -46,7 +46,7 @@ namespace WelneTia.View
                 url = BaseManager.RemakeUrl(model?.Url);
                 WebCtrl.LocalJsEvent = model.JsEvent;
             }
-            else if (DeliverContext.Key.StartsWith("TemplateWebPage", System.StringComparison.CurrentCultureIgnoreCase))
+            else if (DeliverContext.Key != null && DeliverContext.Key.StartsWith("TemplateWebPage", System.StringComparison.CurrentCultureIgnoreCase))
             {
                 url = BaseManager.RemakeTemplatePageUrl(DeliverContext.Info as string);
             }
