@@ -154,7 +154,7 @@ namespace WelneTia.ViewModel
         /// </summary>
         protected override void OnSaveChanges()
         {
-            foreach (ShowChannelModel item in ShowList)
+            foreach (ShowChannelModel item in ShowList ?? new ObservableCollection<ShowChannelModel>())
             {
                 if (item.DataChanged)
                 {
