@@ -213,9 +213,10 @@ namespace WelneTia.ViewModel
                       // page's totals.
                       CurrentPagination.TotalCount = result.totalRows;
                       CurrentPagination.TotalPage = result.totalPages;
-                      // A failed call skips this block, so result is only read on success. If data
-                      // is null, however, the ?. still hands null to foreach and it throws.
-                      foreach (var item in result?.data)
+                      // A failed call skips this block, so result is only read on success. A null
+                      // data leaves the list empty.
+                      if (result?.data != null)
+                      foreach (var item in result.data)
                       {
                           // FirstOrDefault on a KeyValuePair list returns a pair with null Key and
                           // Value when nothing matches. An unknown status therefore gives a row
