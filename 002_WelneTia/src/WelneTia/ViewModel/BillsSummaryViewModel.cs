@@ -139,6 +139,7 @@ namespace WelneTia.ViewModel
             {
                 RefreshShowList();
             }
+            isGoBack = false;
         }
 
         protected override void OnNavigatedTo(object param)
@@ -148,8 +149,7 @@ namespace WelneTia.ViewModel
             // unchanged; a parameter of another type throws at the cast.
             if (param != null && ((DeliverModel)param).Info as string == QuavoTor.Consts.Deliver_Back)
             {
-                // The flag is never reset, so once set, later loads of this instance skip the
-                // automatic refresh.
+                // OnLoaded then skips the automatic refresh once.
                 isGoBack = true;
             }
         }

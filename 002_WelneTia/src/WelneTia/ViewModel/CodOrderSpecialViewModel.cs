@@ -757,6 +757,7 @@ namespace WelneTia.ViewModel
             // counters to this status.
             if (isGoBack)
             {
+                isGoBack = false;
                 LoadDataForPagination();
             }
             else
@@ -770,7 +771,7 @@ namespace WelneTia.ViewModel
         {
             base.OnNavigatedTo(param);
             // The parameter is cast straight to DeliverModel, so any other non-null parameter type
-            // would throw here. isGoBack is never reset to false in this class.
+            // would throw here. OnLoaded clears isGoBack once the return is handled.
             if (param != null && ((DeliverModel)param).Info as string == Consts.Deliver_Back)
             {
                 isGoBack = true;

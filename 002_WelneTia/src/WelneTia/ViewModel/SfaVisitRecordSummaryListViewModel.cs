@@ -144,6 +144,7 @@ namespace WelneTia.ViewModel
             {
                 LoadDataForPagination();
             }
+            isGoBack = false;
         }
 
         protected override void OnNavigatedTo(object param)
@@ -153,8 +154,8 @@ namespace WelneTia.ViewModel
             // any non-null param is a DeliverModel.
             if (param != null && ((DeliverModel)param).Info as string == Consts.Deliver_Back)
             {
-                // Set once, and nothing here clears it. From then on OnLoaded skips the reload, so
-                // returning from a details page keeps the current page and filter.
+                // OnLoaded then skips the reload once, so returning from a details page keeps the
+                // current page and filter.
                 isGoBack = true;
             }
         }
