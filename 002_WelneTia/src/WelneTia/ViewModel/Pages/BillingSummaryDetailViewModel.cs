@@ -163,6 +163,7 @@ namespace WelneTia.ViewModel.Pages
         protected override void OnNavigatedTo(object param)
         {
             base.OnNavigatedTo(param);
+            backFlg = false;
             if (param != null && ((DeliverModel)param).Info as string == QuavoTor.Consts.Deliver_Back)
             {
                 backFlg = true;
