@@ -270,7 +270,7 @@ namespace WelneTia.ViewModel
             base.OnLoaded();
 
             //修改 查看  时候查询数据
-            if (OpType != OpType.add)
+            if (OpType != OpType.add && ShowSeckillActivity != null)
             {
                 CouponManager.GetActivityDetail(ShowSeckillActivity.PromotionActivity.activityId, (isSuc, errorMsg, result) =>
                 {
