@@ -671,10 +671,24 @@ namespace WelneTia.ViewModel
                             }
                             catch (Exception ex)
                             {
-                                if (!proc.HasExited)
+                                pCtrl.Result.SetCancelable(true);
+                                try
                                 {
-                                    proc.Close();
+                                    if (!proc.HasExited)
+                                    {
+                                        proc.Close();
+                                    }
+                                }
+                                catch (InvalidOperationException)
+                                {
+                                }
+                                try
+                                {
                                     tempFolder.Delete(true);
+                                }
+                                catch (Exception)
+                                {
+                                    Logger.LogInfo("删除打印组件缓存文件失败！");
                                 }
                                 Logger.LogException("打印组件安装失败，", ex);
                             }
