@@ -65,6 +65,18 @@ namespace WelneTia.Tests
             Assert.Contains(Client.AllFriendContacts, f => f.Id == "store1");
         }
 
+        // 预览窗口打开还没缓存的图片：下载完后回调拿到本地路径
+        [Fact]
+        public void ImageNotYetCachedIsHandedOverOnceDownloaded()
+        {
+            using (var standIn = new DataStandIn())
+            {
+                var local = DataStandIn.Wait<Uri>(done => QuavoTor.Common.Utility.ImageLoader.Current.Load(standIn.Url + "api/img/" + Guid.NewGuid().ToString("N") + ".png", "ImageCache", done));
+                Assert.StartsWith("ImageCache\\", local.OriginalString);
+                File.Delete(local.OriginalString);
+            }
+        }
+
         [Fact]
         public void OrderCardIsSentAsCustomMessage()
         {
