@@ -28,7 +28,7 @@ namespace WelneTia.Tests
   ""orderItems"":[{""productName"":""矿泉水"",""productAlias"":""水"",""brandName"":""山泉"",""price"":""2.5"",""quantity"":4,""subTotal"":""10"",""combinSkus"":[{""prodNameZh"":""小瓶"",""skuNum"":2}]}],
   ""couponList"":[{""title"":""满10减1"",""discount"":""1""}]},
  {""orderId"":""2"",""orderNo"":""D002"",""printStatus"":""未打印"",""pstName"":""李四"",""couponList"":[],""orderItems"":[{""productName"":""纸巾"",""quantity"":1},{""productName"":""矿泉水"",""quantity"":3}]},
- {""orderId"":""3"",""orderNo"":""D003"",""couponList"":[],""orderItems"":[{""productName"":""牙刷"",""quantity"":2}]}]";
+ {""orderId"":""3"",""orderNo"":""D003"",""orderItems"":[{""productName"":""牙刷"",""quantity"":2}]}]";
 
         public PrintTests()
         {
