@@ -57,6 +57,7 @@ namespace WelneTia.Tests
         [InlineData(10, 0, null, "最小起订量必须大于零！")]
         [InlineData(10, 5, "3", "最小订购量必须小于等于最大订购量！")]
         [InlineData(10, 1, "0", "最大订购量必须大于零！")]
+        [InlineData(10, 1, "abc", "最大订购量必须为整数！")]
         public void ShelfEditsOutsideTheRulesAreNotSent(double price, int minOrder, string maxOrder, string expected)
         {
             var prod = ListedProduct();
