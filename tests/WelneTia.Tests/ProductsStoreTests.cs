@@ -61,6 +61,9 @@ namespace WelneTia.Tests
             Assert.Null(change.dealerSalerAddress);
             Assert.True(DataStandIn.Wait<bool>(cb => StoreManager.SubmitStoreChanges(change, (ok, msg) => cb(ok))));
             Assert.Equal(2, BaseManager.ChannelList.Count);
+
+            store.BelongChannel = channels.Single(c => c.pricetypeName == "零售价");
+            Assert.False(store.DataChanged);
         }
 
         [Fact]
@@ -107,6 +110,9 @@ namespace WelneTia.Tests
             Assert.True(dst.DataChanged);
             Assert.Equal("9", dst.GetDistributorModel().pricetypeId);
             Assert.True(DataStandIn.Wait<bool>(cb => SalesChannelManager.UpdateDistributorPriceType(null, dst.GetDistributorModel(), (ok, data, msg) => cb(ok))));
+
+            dst.BelongChannel = list.data[0];
+            Assert.False(dst.DataChanged);
         }
 
         [Fact]
