@@ -155,6 +155,16 @@ namespace WelneTia.Tests
             }
         }
 
+        [Fact]
+        public void PhotoTaskWithoutParametersIsListed()
+        {
+            using (new DataStandIn(("sfadealer_9800", "[{\"id\":\"T2\",\"taskName\":\"门头照\",\"taskType\":\"1\",\"taskStatus\":\"1\",\"isAllSr\":\"1\",\"delflag\":1}]")))
+            {
+                var tasks = Wait<List<R98007findSrTask>>(done => SfaSrManager.QuerySrTaskList((ok, msg, r) => done(r)));
+                Assert.Equal("陈列任务", new ShowVisitTaskModel(tasks.Single(), 1).TaskType.Value);
+            }
+        }
+
         // 任务要有名称；发给部分业代时要选了业代
         [Fact]
         public void TaskNeedsANameAndItsRepsWhenForSomeReps()
