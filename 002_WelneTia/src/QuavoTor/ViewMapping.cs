@@ -454,35 +454,35 @@ namespace QuavoTor
             if (page.StartsWith("http://", StringComparison.CurrentCultureIgnoreCase) ||
                page.StartsWith("https://", StringComparison.CurrentCultureIgnoreCase))
             {
-                return $"{"WelneTia"}.View.Pages.{Page_HtmlWebPage}";
+                return $"{Consts.MainProject}.View.Pages.{Page_HtmlWebPage}";
             }
             else if (page.StartsWith("HIM_", StringComparison.CurrentCultureIgnoreCase) ||
                page.StartsWith("HIM_", StringComparison.CurrentCultureIgnoreCase))
             {
                 // The "HIM_" prefix only marks chat views; it is removed to get the class name in
                 // the IM module, so "HIM_HIMChatPage" becomes "HIMChatPage".
-                return string.Format($"{"QuavoTor.Module.IM"}.{page.Replace("HIM_", "")}");
+                return $"{Consts.HIMModule}.{page.Replace("HIM_", "")}";
             }
             else if (page.Equals(Page_TemplateWebPage, StringComparison.CurrentCultureIgnoreCase))
             {
-                return $"{"WelneTia"}.View.Pages.{Page_HtmlWebPage}";
+                return $"{Consts.MainProject}.View.Pages.{Page_HtmlWebPage}";
             }
-            return $"{"WelneTia"}.View.Pages.{page}";
+            return $"{Consts.MainProject}.View.Pages.{page}";
         }
 
         public static object GetView(string page)
         {
-            string path1 = $"{"WelneTia"}.View.Pages.{page}";
-            string path2 = $"{"QuavoTor"}.View.Pages.{page}";
+            string path1 = $"{Consts.MainProject}.View.Pages.{page}";
+            string path2 = $"{Consts.SharedProject}.View.Pages.{page}";
             if (page.StartsWith("http://", StringComparison.CurrentCultureIgnoreCase) ||
                 page.StartsWith("https://", StringComparison.CurrentCultureIgnoreCase))
             {
-                path1 = path2 = $"{"WelneTia"}.View.Pages.{Page_HtmlWebPage}";
+                path1 = path2 = $"{Consts.MainProject}.View.Pages.{Page_HtmlWebPage}";
             }
             else if (page.StartsWith("HIM_", StringComparison.CurrentCultureIgnoreCase) ||
                 page.StartsWith("HIM_", StringComparison.CurrentCultureIgnoreCase))
             {
-                path1 = path2 = string.Format($"{"QuavoTor.Module.IM"}.{page.Replace("HIM_", "")}");
+                path1 = path2 = $"{Consts.HIMModule}.{page.Replace("HIM_", "")}";
             }
 
             // The dealer namespace is tried first and the shared namespace second; null comes back
@@ -499,7 +499,7 @@ namespace QuavoTor
             {
                 page = Page_HtmlWebPage;
             }
-            return $"{"WelneTia"}.View.Pages.{page}";
+            return $"{Consts.MainProject}.View.Pages.{page}";
         }
 
         /// <summary>
