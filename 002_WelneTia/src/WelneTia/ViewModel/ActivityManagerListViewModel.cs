@@ -379,7 +379,7 @@ namespace WelneTia.ViewModel
                     () =>
                     {
                         // 跳转到活动详情
-                        ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate(
+                        ViewModelLocator.Common.HomeInnerPageService.Navigate(
                             "AddSeckillActivityPage",
                             new DeliverModel
                             {
@@ -401,7 +401,7 @@ namespace WelneTia.ViewModel
                     data =>
                     {
                         // 跳转到活动详情
-                        ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate(
+                        ViewModelLocator.Common.HomeInnerPageService.Navigate(
                             "AddSeckillActivityPage",
                             new DeliverModel
                             {
@@ -424,7 +424,7 @@ namespace WelneTia.ViewModel
                     data =>
                     {
                         // 跳转到活动详情
-                        ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate(
+                        ViewModelLocator.Common.HomeInnerPageService.Navigate(
                             "AddSeckillActivityPage",
                             new DeliverModel
                             {

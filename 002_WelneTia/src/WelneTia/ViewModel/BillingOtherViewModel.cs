@@ -69,7 +69,7 @@ namespace WelneTia.ViewModel
                 // page.
                 return _jumpOrderServiceDetailCmd ?? (_jumpOrderServiceDetailCmd = new RelayCommand<Object>((obj) =>
               {
-                  ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("BradanexOrderServicePage",
+                  ViewModelLocator.Common.HomeInnerPageService.Navigate("BradanexOrderServicePage",
                       new DeliverModel()
                       {
                           Info = obj,
@@ -94,7 +94,7 @@ namespace WelneTia.ViewModel
                          DeliverCheckSheetModel model = new DeliverCheckSheetModel();
                          model.SerialNumber = data.ShowData.relateId;
                          model.DiaLogService = this.DialogService;
-                         (ViewModelLocator.Common.HomeInnerPageService as PageNaviCacheService).Navigate("BradanexFeesServiceDetailPage"
+                         ViewModelLocator.Common.HomeInnerPageService.Navigate("BradanexFeesServiceDetailPage"
                              , model);
                      }
                  }));

@@ -90,7 +90,7 @@ namespace WelneTia.ViewModel
                 return _jumpAllSummaryDetailCmd ?? (_jumpAllSummaryDetailCmd = new RelayCommand(
                     () =>
                     {
-                        ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("BillingSummaryDetailPage",
+                        ViewModelLocator.Common.HomeInnerPageService.Navigate("BillingSummaryDetailPage",
                             new DeliverModel() { DiaLogService = DialogService, Info = "C" });
                     }));
             }
@@ -103,7 +103,7 @@ namespace WelneTia.ViewModel
                 return _jumpSummaryDetailCmd ?? (_jumpSummaryDetailCmd = new RelayCommand<object>(
                     (obj) =>
                     {
-                        ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("BillingSummaryDetailPage",
+                        ViewModelLocator.Common.HomeInnerPageService.Navigate("BillingSummaryDetailPage",
                             new DeliverModel() { DiaLogService = DialogService, Info = obj });
                     }));
             }
@@ -116,7 +116,7 @@ namespace WelneTia.ViewModel
                 return _jumpOtherFeeDetailCmd ?? (_jumpOtherFeeDetailCmd = new RelayCommand<Object>(
                     (obj) =>
                     {
-                        ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("BillingOtherDetailPage",
+                        ViewModelLocator.Common.HomeInnerPageService.Navigate("BillingOtherDetailPage",
                             new DeliverModel() { Info = obj, DiaLogService = DialogService });
                     }));
             }

@@ -270,11 +270,7 @@ namespace WelneTia.ViewModel
                 return _billingRecordCmd
                     ?? (_billingRecordCmd = new RelayCommand(() =>
                                                              {
-                                                                 // The cast assumes HomeInnerPageService is a
-                                                                 // PageNaviCacheService and throws
-                                                                 // InvalidCastException if it is some other kind.
-                                                                 var test = (PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService;
-                                                                 test.Navigate("BradanexBillingRecordPage",new DeliverModel() {DiaLogService =  DialogService });
+                                                                 ViewModelLocator.Common.HomeInnerPageService.Navigate("BradanexBillingRecordPage",new DeliverModel() {DiaLogService =  DialogService });
                                                              }));
             }
         }

@@ -116,7 +116,7 @@ namespace WelneTia.ViewModel
                   new RelayCommand(() =>
                    {
                         //账单生成管理
-                        ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("BradanexBillingManagerPage",
+                        ViewModelLocator.Common.HomeInnerPageService.Navigate("BradanexBillingManagerPage",
                         new DeliverModel
                         {
                             DiaLogService = DialogService
@@ -139,7 +139,7 @@ namespace WelneTia.ViewModel
                     if (obj is ShowBillsModel)
                     {
                         string id = ((ShowBillsModel)obj).ID;
-                        ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("BradanexBillsDetailPage",
+                        ViewModelLocator.Common.HomeInnerPageService.Navigate("BradanexBillsDetailPage",
                         new DeliverModel
                         {
                             Info = id,
@@ -162,7 +162,7 @@ namespace WelneTia.ViewModel
                 // ShowBillsOtherModel and ignores other types.
                 return _jumpOrderServiceCmd ?? (_jumpOrderServiceCmd = new RelayCommand<object>((obj) =>
                 {
-                    ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("BradanexOrderServicePage",
+                    ViewModelLocator.Common.HomeInnerPageService.Navigate("BradanexOrderServicePage",
                     new DeliverModel
                     {
                         Info = obj,
@@ -182,7 +182,7 @@ namespace WelneTia.ViewModel
                 // Passes the row object unchanged as Info, like the order service jump.
                 return _jumpAddValueServiceCmd ?? (_jumpAddValueServiceCmd = new RelayCommand<object>((obj) =>
                 {
-                    ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("BradanexAddValueServicePage",
+                    ViewModelLocator.Common.HomeInnerPageService.Navigate("BradanexAddValueServicePage",
                     new DeliverModel
                     {
                         Info = obj,

@@ -109,7 +109,7 @@ namespace WelneTia.ViewModel
                 {
                     Model.Bindable.DeliverOrderModel deliverModel = new Model.Bindable.DeliverOrderModel();
                     deliverModel.OrderId = item.PaymentModel.orderId;
-                    ((QuavoTor.Service.Navigation.PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("OrderProductPage",
+                    ViewModelLocator.Common.HomeInnerPageService.Navigate("OrderProductPage",
                        new QuavoTor.Model.Bindable.DeliverModel() { Info = deliverModel, DiaLogService = this.DialogService });
                 }));
             }

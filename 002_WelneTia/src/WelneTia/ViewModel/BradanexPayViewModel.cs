@@ -206,7 +206,7 @@ namespace WelneTia.ViewModel
 					// per-row commands.
 					DeliverCheckSheetModel deliverModel = new DeliverCheckSheetModel();
 					deliverModel.DiaLogService = DialogService;
-					((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("BradanexPayDetailPage", deliverModel);
+					ViewModelLocator.Common.HomeInnerPageService.Navigate("BradanexPayDetailPage", deliverModel);
 				}));
 			}
 		}
@@ -234,7 +234,7 @@ namespace WelneTia.ViewModel
 						deliverCheckSheetModel.OrderTotal = showCheckSheetModel.ShowData906.shouldPayToDealer;
 						deliverCheckSheetModel.OrderNum = showCheckSheetModel.ShowData906.verificationTotalOrderNum;
 						deliverCheckSheetModel.DiaLogService = DialogService;
-						((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("BradanexPayDetailPage", deliverCheckSheetModel);
+						ViewModelLocator.Common.HomeInnerPageService.Navigate("BradanexPayDetailPage", deliverCheckSheetModel);
 					}
 				}));
 			}
@@ -258,7 +258,7 @@ namespace WelneTia.ViewModel
 						deliverCheckSheetModel.OrderNum = showCheckSheetModel.ShowData906.closedTotalOrderNum;
 						deliverCheckSheetModel.OrderTotal = showCheckSheetModel.ShowData906.closedShouldPayToDealer;
 						deliverCheckSheetModel.DiaLogService = DialogService;
-						((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("BradanexPayDetailPage", deliverCheckSheetModel);
+						ViewModelLocator.Common.HomeInnerPageService.Navigate("BradanexPayDetailPage", deliverCheckSheetModel);
 					}
 				}));
 			}
@@ -277,7 +277,7 @@ namespace WelneTia.ViewModel
 						// The fee page gets only the row's period, with no status, type or totals.
 						deliverCheckSheetModel.Period = showCheckSheetModel.ShowData906.summaryPeriod;
 						deliverCheckSheetModel.DiaLogService = DialogService;
-						((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("BradanexFeesServiceDetailPage", deliverCheckSheetModel);
+						ViewModelLocator.Common.HomeInnerPageService.Navigate("BradanexFeesServiceDetailPage", deliverCheckSheetModel);
 					}
 				}));
 			}

@@ -119,7 +119,7 @@ namespace WelneTia.ViewModel
             {
                 return _toBillSku ?? (_toBillSku = new RelayCommand<ShowBratenexPayModel>((model) =>
                 {
-                    ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("BratenexStoreSkuBillPage",
+                    ViewModelLocator.Common.HomeInnerPageService.Navigate("BratenexStoreSkuBillPage",
                       new DeliverBratenexBillModel()
                       {
                           BillDetailType = this.BillDetailType.Key,

@@ -190,7 +190,7 @@ namespace WelneTia.ViewModel
                     DeliverModel inModel = new DeliverModel();
                     inModel.Info = orderModel;
                     inModel.DiaLogService = DialogService;
-                    ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("OrderProductPage", inModel);
+                    ViewModelLocator.Common.HomeInnerPageService.Navigate("OrderProductPage", inModel);
                 }));
             }
         }

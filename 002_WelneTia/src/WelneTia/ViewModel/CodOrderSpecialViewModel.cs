@@ -647,7 +647,7 @@ namespace WelneTia.ViewModel
                     // orders. Because the totals row sits at position 0, indexes are shifted by
                     // one.
                     int index = ShowList.IndexOf(item);
-                    ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("CodOrderProductPage", new DeliverModel
+                    ViewModelLocator.Common.HomeInnerPageService.Navigate("CodOrderProductPage", new DeliverModel
                     {
                         Info = new DeliverOrderModel
                         {

@@ -72,7 +72,7 @@ namespace WelneTia.ViewModel
                                 // marshalled back to it.
                                 CommonHelper.InvokeOnUI(() =>
                                     {
-                                        ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("NewCouponPage", new DeliverModel { DiaLogService = DialogService, Info = data.BackInfo });
+                                        ViewModelLocator.Common.HomeInnerPageService.Navigate("NewCouponPage", new DeliverModel { DiaLogService = DialogService, Info = data.BackInfo });
                                     });
                             }
                         });
@@ -119,7 +119,7 @@ namespace WelneTia.ViewModel
                 return _issuingCouponCmd ?? (_issuingCouponCmd = new RelayCommand<ShowCouponModel>(
                     (data) =>
                         {
-                            ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("IssuingCouponPage", new DeliverModel { Info = data, DiaLogService = DialogService });
+                            ViewModelLocator.Common.HomeInnerPageService.Navigate("IssuingCouponPage", new DeliverModel { Info = data, DiaLogService = DialogService });
                         }));
             }
         }
@@ -133,7 +133,7 @@ namespace WelneTia.ViewModel
                 return _toInfoCmd ?? (_toInfoCmd = new RelayCommand<ShowCouponModel>(
                     (data) =>
                         {
-                            ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("NewCouponPage", new DeliverModel { DiaLogService = DialogService, Info = data });
+                            ViewModelLocator.Common.HomeInnerPageService.Navigate("NewCouponPage", new DeliverModel { DiaLogService = DialogService, Info = data });
                         }));
             }
         }

@@ -99,7 +99,7 @@ namespace WelneTia.ViewModel
                                                         // navigation is pushed back onto it.
                                                         CommonHelper.InvokeOnUI(() =>
                                                         {
-                                                            ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("NewCouponRefactorPage",
+                                                            ViewModelLocator.Common.HomeInnerPageService.Navigate("NewCouponRefactorPage",
                                                                new DeliverModel() { DiaLogService = DialogService, Info = postBack.BackInfo });
                                                         });
                                                     }
@@ -137,7 +137,7 @@ namespace WelneTia.ViewModel
                                                             couponIds.Append(",");
                                                         }
 
-                                                        ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate(
+                                                        ViewModelLocator.Common.HomeInnerPageService.Navigate(
                                                             "IssuingCouponRefactorPage",
                                                             new DeliverModel()
                                                             {
@@ -226,7 +226,7 @@ namespace WelneTia.ViewModel
                                             {
                                                 // Takes the single selected row with status key "0".
                                                 var data = ShowList.FirstOrDefault(s => s.IsSelected && s.CouponStatus.Key == "0");
-                                                ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate(
+                                                ViewModelLocator.Common.HomeInnerPageService.Navigate(
                                                     "NewCouponRefactorPage",
                                                     new DeliverModel()
                                                     {
@@ -250,7 +250,7 @@ namespace WelneTia.ViewModel
                                                                   (_toInfoCmd =
                                                                       new RelayCommand<ShowCouponRefactorModel>((data) =>
                                                                       {
-                                                                          ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService)
+                                                                          ViewModelLocator.Common.HomeInnerPageService
                                                                               .Navigate("NewCouponRefactorPage",
                                                                                   new DeliverModel()
                                                                                   {

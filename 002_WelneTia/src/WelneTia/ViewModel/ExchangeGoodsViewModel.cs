@@ -179,7 +179,7 @@ namespace WelneTia.ViewModel
                             // read-only. The page model is wrapped in a second DeliverModel that
                             // also carries this view model's DialogService.
                             deliverNew.Key = isEdit;
-                            PageNaviCacheService naviService = (PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService;
+                            PageNaviCacheService naviService = ViewModelLocator.Common.HomeInnerPageService;
                             naviService.Navigate("ExchangeGoodsEditPage", new DeliverModel() { Info = deliverNew, DiaLogService = DialogService });
                         }
                     }));
@@ -204,7 +204,7 @@ namespace WelneTia.ViewModel
                         DeliverModel deliverNew = new DeliverModel();
                         deliverNew.Info = item;
                         deliverNew.Key = isEdit;
-                        PageNaviCacheService naviService = (PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService;
+                        PageNaviCacheService naviService = ViewModelLocator.Common.HomeInnerPageService;
                         naviService.Navigate("ExchangeGoodsEditPage", new DeliverModel() { Info = deliverNew, DiaLogService = DialogService });
                     }));
             }

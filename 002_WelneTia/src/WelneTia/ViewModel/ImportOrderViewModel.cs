@@ -515,7 +515,7 @@ namespace WelneTia.ViewModel
                     delopMol.CurrentPagination = CurrentPagination;//上下条绑定分页查询
                     delopMol.Orders = ShowList;
 
-                    ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("ImportOrderProductPage", new DeliverModel()
+                    ViewModelLocator.Common.HomeInnerPageService.Navigate("ImportOrderProductPage", new DeliverModel()
                     {
                         Info = delopMol,
                         DiaLogService = DialogService

@@ -131,7 +131,7 @@ namespace WelneTia.ViewModel
             {
                 return _toProductPage ?? (_toProductPage = new RelayCommand<ShowOrderModel>((item) =>
                 {
-                    ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("OrderProductPage", new DeliverModel
+                    ViewModelLocator.Common.HomeInnerPageService.Navigate("OrderProductPage", new DeliverModel
                     {
                         Info = new DeliverOrderModel { OrderId = item?.OrderChild?.orderId },
                         DiaLogService = DialogService

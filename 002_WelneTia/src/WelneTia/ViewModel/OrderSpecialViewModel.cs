@@ -275,7 +275,7 @@ namespace WelneTia.ViewModel
                     {
                         ShowList.Last().IsLast = true;
                     }
-                    ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("OrderProductPage", new DeliverModel
+                    ViewModelLocator.Common.HomeInnerPageService.Navigate("OrderProductPage", new DeliverModel
                     {
                         Info = new DeliverOrderModel
                         {

@@ -104,7 +104,7 @@ namespace WelneTia.ViewModel
             {
                 return _newActivityCmd ?? (_newActivityCmd = new RelayCommand(() =>
                 {
-                    ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("AddSeckillActivityPage", new DeliverModel { DiaLogService = DialogService, Key = OpType.add.ToString() });
+                    ViewModelLocator.Common.HomeInnerPageService.Navigate("AddSeckillActivityPage", new DeliverModel { DiaLogService = DialogService, Key = OpType.add.ToString() });
                 }));
             }
         }
@@ -117,7 +117,7 @@ namespace WelneTia.ViewModel
             {
                 return _viewActivityCmd ?? (_viewActivityCmd = new RelayCommand<ShowSeckillActivityModel>(data =>
                 {
-                    ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("NewSeckillActivityPage", new DeliverModel { DiaLogService = DialogService, Info = data, Key = OpType.get.ToString() });
+                    ViewModelLocator.Common.HomeInnerPageService.Navigate("NewSeckillActivityPage", new DeliverModel { DiaLogService = DialogService, Info = data, Key = OpType.get.ToString() });
                 }));
             }
         }
@@ -129,7 +129,7 @@ namespace WelneTia.ViewModel
             {
                 return _editActivityCmd ?? (_editActivityCmd = new RelayCommand<ShowSeckillActivityModel>(data =>
                 {
-                    ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("NewSeckillActivityPage", new DeliverModel { DiaLogService = DialogService, Info = data, Key = OpType.modify.ToString() });
+                    ViewModelLocator.Common.HomeInnerPageService.Navigate("NewSeckillActivityPage", new DeliverModel { DiaLogService = DialogService, Info = data, Key = OpType.modify.ToString() });
                 }));
             }
         }

@@ -197,7 +197,7 @@ namespace WelneTia.ViewModel
             {
                 return _goVisitPlanCmd ?? (_goVisitPlanCmd = new RelayCommand<ShowSrModel>(model =>
                 {
-                    ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("SfaVisitPlanListPage", new DeliverModel() { Info = model, DiaLogService = DialogService });
+                    ViewModelLocator.Common.HomeInnerPageService.Navigate("SfaVisitPlanListPage", new DeliverModel() { Info = model, DiaLogService = DialogService });
                 }));
             }
         }

@@ -346,7 +346,7 @@ namespace WelneTia.ViewModel
                      // filter.
                      SfaDeliverInfo.VisitStoreList = ShowList.ToList();
 
-                     ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("SfaAddVisitPlanPage", new DeliverModel
+                     ViewModelLocator.Common.HomeInnerPageService.Navigate("SfaAddVisitPlanPage", new DeliverModel
                      {
                          DiaLogService = DialogService,
                          Info = SfaDeliverInfo

@@ -69,7 +69,7 @@ namespace WelneTia.ViewModel
             {
                 return _toDetailsCmd ?? (_toDetailsCmd = new RelayCommand<ShowSrModel>(model =>
                 {
-                    ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("SfaVisitRecordListPage",
+                    ViewModelLocator.Common.HomeInnerPageService.Navigate("SfaVisitRecordListPage",
                             new DeliverModel
                             {
                                 DiaLogService = DialogService,
@@ -94,7 +94,7 @@ namespace WelneTia.ViewModel
                         Url = "{H5_APP_ADDRESS_URL}/SRFieldServiceManagement/?type=visitpath",
                         JsEvent = JsEvent
                     };
-                    ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("HtmlWebPage", deliverModel);
+                    ViewModelLocator.Common.HomeInnerPageService.Navigate("HtmlWebPage", deliverModel);
                 }));
             }
         }

@@ -258,7 +258,7 @@ namespace WelneTia.ViewModel
                         Header = "RewardGoal",
                         DiaLogService = this.DialogService
                     };
-                    (ViewModelLocator.Common.HomeInnerPageService as PageNaviCacheService).Navigate("EditSrRewardPage", model);
+                    ViewModelLocator.Common.HomeInnerPageService.Navigate("EditSrRewardPage", model);
                 }));
             }
         }
@@ -275,7 +275,7 @@ namespace WelneTia.ViewModel
                         Header = "Reward",
                         DiaLogService = this.DialogService
                     };
-                    (ViewModelLocator.Common.HomeInnerPageService as PageNaviCacheService).Navigate("EditSrRewardPage", model);
+                    ViewModelLocator.Common.HomeInnerPageService.Navigate("EditSrRewardPage", model);
                 }));
             }
         }
@@ -320,7 +320,7 @@ namespace WelneTia.ViewModel
                         Header = data.SrData.BusName,
                         DiaLogService = DialogService
                     };
-                    (ViewModelLocator.Common.HomeInnerPageService as PageNaviCacheService).Navigate("SrPerformanceStatisticsPage", model);
+                    ViewModelLocator.Common.HomeInnerPageService.Navigate("SrPerformanceStatisticsPage", model);
                 }));
             }
         }

@@ -193,7 +193,7 @@ namespace WelneTia.ViewModel
                 return _toProductPage ?? (_toProductPage = new RelayCommand<ShowOrderModel>(
                     item =>
                     {
-                        ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate(
+                        ViewModelLocator.Common.HomeInnerPageService.Navigate(
                             "OrderProductPage",
                             new DeliverModel() { Info = item.SrOrder.OrderNo, DiaLogService = DialogService });
                     }));

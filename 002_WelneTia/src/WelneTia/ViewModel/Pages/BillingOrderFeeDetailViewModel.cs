@@ -294,7 +294,7 @@ namespace WelneTia.ViewModel.Pages
                         // The service fee page expects a bare order number string as its payload.
                         var orderNo = (obj as ShowBillsOrderFeeModel).OrderFee.orderNo;
 
-                        ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("BillingServiceFeeDetailPage", new DeliverModel
+                        ViewModelLocator.Common.HomeInnerPageService.Navigate("BillingServiceFeeDetailPage", new DeliverModel
                         {
                             Info = orderNo,
                             DiaLogService = DialogService

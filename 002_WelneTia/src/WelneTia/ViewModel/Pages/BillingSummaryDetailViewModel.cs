@@ -104,7 +104,7 @@ namespace WelneTia.ViewModel.Pages
                 {
                     if (obj is ShowBillsSummaryDetailModel)
                     {
-                        ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("BillingOrderFeeDetailPage",
+                        ViewModelLocator.Common.HomeInnerPageService.Navigate("BillingOrderFeeDetailPage",
                             new DeliverModel { Info = obj, DiaLogService = DialogService });
                     }
                 }));
@@ -121,7 +121,7 @@ namespace WelneTia.ViewModel.Pages
             {
                 return _jumpAllOrderFeeDetailCmd ?? (_jumpAllOrderFeeDetailCmd = new RelayCommand(() =>
                 {
-                    ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("BillingOrderFeeDetailPage",
+                    ViewModelLocator.Common.HomeInnerPageService.Navigate("BillingOrderFeeDetailPage",
                         new DeliverModel { Info = FilterData, DiaLogService = DialogService });
                 }));
             }

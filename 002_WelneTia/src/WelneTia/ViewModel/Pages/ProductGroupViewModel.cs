@@ -88,7 +88,7 @@ namespace WelneTia.ViewModel.Pages
             {
                 return _createCombinProdCmd ?? (_createCombinProdCmd = new RelayCommand(() =>
                 {
-                    ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("CreateProductGroupPage", new DeliverModel()
+                    ViewModelLocator.Common.HomeInnerPageService.Navigate("CreateProductGroupPage", new DeliverModel()
                     {
                         Header = OpType.add.ToString(),
                         DiaLogService = DialogService
@@ -106,7 +106,7 @@ namespace WelneTia.ViewModel.Pages
             {
                 return _viewCombinProdCmd ?? (_viewCombinProdCmd = new RelayCommand<ShowCombinProdModel>((model) =>
                 {
-                    ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("CreateProductGroupPage", new DeliverModel()
+                    ViewModelLocator.Common.HomeInnerPageService.Navigate("CreateProductGroupPage", new DeliverModel()
                     {
                         Info = model,
                         Header = OpType.get.ToString(),
@@ -125,7 +125,7 @@ namespace WelneTia.ViewModel.Pages
             {
                 return _editCombinProdCmd ?? (_editCombinProdCmd = new RelayCommand<ShowCombinProdModel>((model) =>
                 {
-                    ((PageNaviCacheService)ViewModelLocator.Common.HomeInnerPageService).Navigate("CreateProductGroupPage", new DeliverModel()
+                    ViewModelLocator.Common.HomeInnerPageService.Navigate("CreateProductGroupPage", new DeliverModel()
                     {
                         Info = model,
                         Header = OpType.modify.ToString(),
