@@ -35,7 +35,7 @@ namespace QuavoTor
         /// 系统当前时间
         /// </summary>
         private static long ServerTime;
-        private const int SW_SHOWNOMAL = 1;
+        private const int SW_SHOWNORMAL = 1;
 
         /// <summary>
         /// 获取当前服务器时间
@@ -131,10 +131,10 @@ namespace QuavoTor
                 {
                     if (Assembly.GetExecutingAssembly().Location.Replace("/", "\\") == current.MainModule.FileName)
                     {
-                        bool b = ShowWindowAsync(process.MainWindowHandle, 1);
-                        bool b1 = SetForegroundWindow(process.MainWindowHandle);//该函数设置指定窗口所属的操作线程来激活该窗体 
+                        bool shown = ShowWindowAsync(process.MainWindowHandle, SW_SHOWNORMAL);
+                        bool activated = SetForegroundWindow(process.MainWindowHandle);//该函数设置指定窗口所属的操作线程来激活该窗体 
 
-                        if (!b && !b1)//如果进程隐藏到托盘了，则进行程序唤醒
+                        if (!shown && !activated)//如果进程隐藏到托盘了，则进行程序唤醒
                         {
                             InvokeSleepWindow(true);
                         }
