@@ -231,7 +231,7 @@ namespace QuavoTor.ViewModel
 
             try
             {
-                var sMedia = new CustomPaperSize("云易配货标箱面单", 9.75, 14d);
+                var sMedia = new CustomPaperSize("云易配货标箱面单", Consts.Paper_BratenexSheet_Width_CM, Consts.Paper_BratenexSheet_Height_CM);
 
                 sizes.Add(sMedia);
                 Set(() => PageMediaSize, ref _pageMediaSize, sMedia);

@@ -570,9 +570,9 @@ namespace QuavoTor.ViewModel
             var papers = new List<CustomPaperSize>();
             try
             {
-                papers.Add(new CustomPaperSize("惠下单二等分纸", 21d, 13.97));
-                papers.Add(new CustomPaperSize("惠下单三等分纸", 21d, 9.31));
-                papers.Add(new CustomPaperSize("A4", 21d, 29.7));
+                papers.Add(new CustomPaperSize(Consts.Paper_Half2_Name, Consts.Paper_Half2_Width_CM, Consts.Paper_Half2_Height_CM));
+                papers.Add(new CustomPaperSize(Consts.Paper_Half3_Name, Consts.Paper_Half3_Width_CM, Consts.Paper_Half3_Height_CM));
+                papers.Add(new CustomPaperSize(Consts.Paper_A4_Name, Consts.Paper_A4_Width_CM, Consts.Paper_A4_Height_CM));
                 //搜集所有纸张
                 try
                 {
@@ -580,7 +580,7 @@ namespace QuavoTor.ViewModel
                     {
                         if (paper.Kind == System.Drawing.Printing.PaperKind.A3 || paper.Kind == System.Drawing.Printing.PaperKind.A5 || paper.Kind == System.Drawing.Printing.PaperKind.Custom)
                         {
-                            if (paper.Height >= PxConvert.ConvertCm2Inch(9.31) && paper.Width >= 400)
+                            if (paper.Height >= PxConvert.ConvertCm2Inch(Consts.Paper_Half3_Height_CM) && paper.Width >= 400)
                                 papers.Add(new CustomPaperSize(paper, currentQueue));
                         }
                     }

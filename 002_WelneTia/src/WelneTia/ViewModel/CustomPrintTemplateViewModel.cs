@@ -494,8 +494,8 @@ namespace WelneTia.ViewModel
             try
             {
                 //自定义惠下单打印纸张
-                customPaperSizes.Add(new CustomPaperSize("惠下单二等分纸", 21, 13.97));
-                customPaperSizes.Add(new CustomPaperSize("惠下单三等分纸", 21, 9.31));
+                customPaperSizes.Add(new CustomPaperSize(Consts.Paper_Half2_Name, Consts.Paper_Half2_Width_CM, Consts.Paper_Half2_Height_CM));
+                customPaperSizes.Add(new CustomPaperSize(Consts.Paper_Half3_Name, Consts.Paper_Half3_Width_CM, Consts.Paper_Half3_Height_CM));
                 //获取打印机的纸张大小列表
                 foreach (var paper in LocalPrinter.PaperSizeList)
                 {
