@@ -86,7 +86,7 @@ namespace WelneTia.Model.Bindable
 
         public int OriginReturnCount { get; set; }
 
-        [Range(0, 999, ErrorMessage = "请输入正确的数量！")]
+        [Range(Consts.ExchangeProdMinCount, Consts.ExchangeProdMaxCount, ErrorMessage = "请输入正确的数量！")]
         public int ReturnCount
         {
             get { return _returnCount; }
@@ -97,7 +97,7 @@ namespace WelneTia.Model.Bindable
                 var data = 0;
                 if (int.TryParse(value.ToString(), out data))
                 {
-                    if (data <= 999 && data >= 0)
+                    if (data <= Consts.ExchangeProdMaxCount && data >= Consts.ExchangeProdMinCount)
                     {
                         Set(() => ReturnCount, ref _returnCount, value);
                         // Raised on every accepted assignment, even when the count did not change.
@@ -110,7 +110,7 @@ namespace WelneTia.Model.Bindable
             }
         }
 
-        [Range(0, 999, ErrorMessage = "请输入正确的数量！")]
+        [Range(Consts.ExchangeProdMinCount, Consts.ExchangeProdMaxCount, ErrorMessage = "请输入正确的数量！")]
         public int ProdListReturnCount
         {
             get { return _prodListReturnCount; }
@@ -119,14 +119,14 @@ namespace WelneTia.Model.Bindable
                 var data = 0;
                 if (int.TryParse(value.ToString(), out data))
                 {
-                    if (data <= 999 && data >= 0)
+                    if (data <= Consts.ExchangeProdMaxCount && data >= Consts.ExchangeProdMinCount)
                     {
                         Set(() => ProdListReturnCount, ref _prodListReturnCount, value);
                         // The total return is the original count plus this list's count, capped at
                         // 999: 950 + 80 gives 999. Assigning through ReturnCount also raises the
                         // brand notification.
-                        ReturnCount = OriginReturnCount + ProdListReturnCount >= 999
-                            ? 999
+                        ReturnCount = OriginReturnCount + ProdListReturnCount >= Consts.ExchangeProdMaxCount
+                            ? Consts.ExchangeProdMaxCount
                             : OriginReturnCount + ProdListReturnCount;
                     }
                 }
