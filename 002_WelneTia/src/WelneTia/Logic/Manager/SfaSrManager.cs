@@ -222,18 +222,18 @@ namespace WelneTia.Logic.Manager
         /// <summary>
         /// 获取业代列表
         /// </summary>
-        /// <param name="fifter">条件过滤器</param>
+        /// <param name="filter">条件过滤器</param>
         /// <param name="currentPagination">当前页码信息</param>
         /// <param name="complateAction">完成后执行</param>
-        public static void QuerySrList(ShowSrFilterModel fifter, PaginationParam currentPagination, Action<bool, string, R_List<R98029getSfaDealerSrBinding>> complateAction)
+        public static void QuerySrList(ShowSrFilterModel filter, PaginationParam currentPagination, Action<bool, string, R_List<R98029getSfaDealerSrBinding>> complateAction)
         {
             W98029getSfaDealerSrBindingApiClient api = new W98029getSfaDealerSrBindingApiClient();
             api.Sender.pageNo = currentPagination.PageNumber;
             api.Sender.pageSize = currentPagination.PageCount;
-            api.Sender.mobile = fifter.Mobile;
-            api.Sender.srName = fifter.SrName;
-            api.Sender.visitTimeStart = fifter.VisitBeginDate;
-            api.Sender.visitTimeEnd = fifter.VisitEndDate;
+            api.Sender.mobile = filter.Mobile;
+            api.Sender.srName = filter.SrName;
+            api.Sender.visitTimeStart = filter.VisitBeginDate;
+            api.Sender.visitTimeEnd = filter.VisitEndDate;
             api.ExecutePostAsync(result => complateAction?.Invoke(result.GotData(), result.subMessage, result.data), true);
         }
 
@@ -241,17 +241,17 @@ namespace WelneTia.Logic.Manager
         /// 重置业代下计划拜访列表
         /// </summary>
         /// <param name="sr">业代</param>
-        /// <param name="fifter">筛选条件</param>
+        /// <param name="filter">筛选条件</param>
         /// <param name="currentPagination">分页信息</param>
         /// <param name="complateAction">完成操作</param>
-        public static void QuerySrVisitPlan(ShowSrModel sr, ShowSrFilterModel fifter, PaginationParam currentPagination, Action<bool, string, R_List<R98065findSrVisitPlanCollect>> complateAction)
+        public static void QuerySrVisitPlan(ShowSrModel sr, ShowSrFilterModel filter, PaginationParam currentPagination, Action<bool, string, R_List<R98065findSrVisitPlanCollect>> complateAction)
         {
             var api = new W98065findSrVisitPlanCollectListApiClient();
             api.Sender.srCode = sr.SfaSrData.id;
             // The visit date range of the filter becomes the bounds on the plan's created/plan
             // time, sent as greater-or-equal and less-or-equal.
-            api.Sender.geGreated = fifter.VisitBeginDate;
-            api.Sender.leGreated = fifter.VisitEndDate;
+            api.Sender.geGreated = filter.VisitBeginDate;
+            api.Sender.leGreated = filter.VisitEndDate;
             api.Sender.pageNo = currentPagination.PageNumber;
             api.Sender.pageSize = currentPagination.PageCount;
             api.ExecutePostAsync(result => complateAction?.Invoke(result.GotData(), result.subMessage, result.data), true);
@@ -294,17 +294,17 @@ namespace WelneTia.Logic.Manager
         /// <summary>
         /// 重置业代下拜访记录
         /// </summary>
-        /// <param name="fifter">筛选器</param>
+        /// <param name="filter">筛选器</param>
         /// <param name="currentPagination">分页信息</param>
         /// <param name="complateAction">完成后执行</param>
-        public static void QuerySrVisitLog(ShowSrFilterModel fifter, PaginationParam currentPagination, Action<bool, string, R_List<R98008findSrVisitLogSummaryList>> complateAction)
+        public static void QuerySrVisitLog(ShowSrFilterModel filter, PaginationParam currentPagination, Action<bool, string, R_List<R98008findSrVisitLogSummaryList>> complateAction)
         {
             W98008findSrVisitLogListApiClient api = new W98008findSrVisitLogListApiClient();
-            api.Sender.dateStart = fifter.VisitBeginDate;
-            api.Sender.dateEnd = fifter.VisitEndDate;
-            api.Sender.srMobile = fifter.Mobile;
-            api.Sender.srName = fifter.SrName;
-            api.Sender.isComplete = fifter.Status.Key;
+            api.Sender.dateStart = filter.VisitBeginDate;
+            api.Sender.dateEnd = filter.VisitEndDate;
+            api.Sender.srMobile = filter.Mobile;
+            api.Sender.srName = filter.SrName;
+            api.Sender.isComplete = filter.Status.Key;
             api.Sender.pageNo = currentPagination.PageNumber;
             api.Sender.pageSize = currentPagination.PageCount;
             api.ExecutePostAsync(result => complateAction?.Invoke(result.GotData(), result.subMessage, result.data), true);
