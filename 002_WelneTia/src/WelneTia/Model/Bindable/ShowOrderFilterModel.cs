@@ -9,7 +9,7 @@ namespace WelneTia.Model.Bindable
 {
     public class ShowOrderFilterModel : BaseModel
     {
-        private string _brandNamey;
+        private string _brandName;
         private string _orderNo;
         /// <summary>
         /// KeyValuePair is a struct, so an unselected criterion is never a null reference. It is
@@ -132,12 +132,12 @@ namespace WelneTia.Model.Bindable
         /// </summary>
         public string BrandName
         {
-            get { return _brandNamey; }
+            get { return _brandName; }
             set
             {
                 // Set raises a change notice only when the new value differs from the stored one.
                 // Assigning the same value changes nothing and notifies nobody.
-                Set(() => BrandName, ref _brandNamey, value);
+                Set(() => BrandName, ref _brandName, value);
             }
         }
 
