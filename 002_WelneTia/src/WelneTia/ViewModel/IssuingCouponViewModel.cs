@@ -601,18 +601,18 @@ namespace WelneTia.ViewModel
                 }
                 else if (!string.IsNullOrEmpty(IssueNum))
                 {
-                    int iissueNum;
+                    int issueNum;
                     //判断发放优惠张数
-                    if (int.TryParse(IssueNum, out iissueNum))
+                    if (int.TryParse(IssueNum, out issueNum))
                     {
                         // The valid range is 1 to 100 inclusive. For example, 100 passes, while
                         // 101 and 0 are refused.
-                        if (iissueNum > 100)
+                        if (issueNum > 100)
                         {
                             DialogService.ShowMessage("每次最多只能发放100张优惠券", "提示");
                             result = false;
                         }
-                        else if (iissueNum <= 0)
+                        else if (issueNum <= 0)
                         {
                             DialogService.ShowMessage("请输入大于0的优惠券张数", "提示");
                             result = false;
@@ -628,8 +628,8 @@ namespace WelneTia.ViewModel
                         // has a receiveCount of at least that count. For example, a count of 30 is
                         // refused when any selected rep has receiveCount 20, and allowed when all
                         // selected reps have 30 or more.
-                        if ((srlist != null && srlist.Any(p => p.IsSelected && p.SrCouponData.receiveCount < iissueNum)) ||
-                            (dstlist != null && dstlist.Any(p => p.IsSelected && p.DstCouponData.receiveCount < iissueNum)))
+                        if ((srlist != null && srlist.Any(p => p.IsSelected && p.SrCouponData.receiveCount < issueNum)) ||
+                            (dstlist != null && dstlist.Any(p => p.IsSelected && p.DstCouponData.receiveCount < issueNum)))
                         {
                             DialogService.ShowMessage("每位业代或二分商最多只能有600张优惠券", "提示");
                             result = false;
