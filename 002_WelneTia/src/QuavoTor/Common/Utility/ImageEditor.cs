@@ -159,19 +159,19 @@ namespace QuavoTor.Common.Utility
                 error = "最大边长不能小于0";
                 return result;
             }
-            Image orgigin = null;
+            Image origin = null;
             Image ret = null;
             Graphics g = null;
             try
             {
-                orgigin = Image.FromFile(srcPath, false);//原始图                
+                origin = Image.FromFile(srcPath, false);//原始图                
                 FileInfo fileinfo = new FileInfo(srcPath);
-                int toWidth = orgigin.Width;//用于设定目标边长
-                int toHeight = orgigin.Height;
+                int toWidth = origin.Width;//用于设定目标边长
+                int toHeight = origin.Height;
                 // A maxLength of 0 keeps the original dimensions and only re-encodes.
                 if (maxLength > 0)
                 {
-                    float aspRate = (float)orgigin.Height / (float)orgigin.Width;
+                    float aspRate = (float)origin.Height / (float)origin.Width;
                     // Only the longer side is limited, and a square image takes the height branch.
                     // Example: 3000x2000 with maxLength 1500 gives 1500x1000.
                     if (toWidth > toHeight && toWidth > maxLength)
@@ -188,7 +188,7 @@ namespace QuavoTor.Common.Utility
                 }
                 // The image is skipped only when its size is unchanged and its file is already
                 // small per pixel (see sizePerPx).
-                if (toWidth == orgigin.Width && toHeight == orgigin.Height && fileinfo.Length < toWidth * toHeight * sizePerPx) //图片不需要压缩
+                if (toWidth == origin.Width && toHeight == origin.Height && fileinfo.Length < toWidth * toHeight * sizePerPx) //图片不需要压缩
                 {
                     error = "图片不需要压缩优化";
                     return result;
@@ -198,15 +198,15 @@ namespace QuavoTor.Common.Utility
 
                 g = GetGraphics(ret);
 
-                g.DrawImage(orgigin, new System.Drawing.Rectangle(0, 0, toWidth, toHeight),
-                    new System.Drawing.Rectangle(0, 0, orgigin.Width, orgigin.Height),
+                g.DrawImage(origin, new System.Drawing.Rectangle(0, 0, toWidth, toHeight),
+                    new System.Drawing.Rectangle(0, 0, origin.Width, origin.Height),
                     System.Drawing.GraphicsUnit.Pixel);
 
                 // Image.FromFile keeps the source file locked until the image is disposed.
                 // Overwriting the file in place therefore needs the source released before saving.
                 if (destPath == srcPath)
                 {
-                    orgigin.Dispose();
+                    origin.Dispose();
                 }
 
                 SaveImage2File(destPath, ret, quality, mimeType);
@@ -219,9 +219,9 @@ namespace QuavoTor.Common.Utility
             }
             finally
             {
-                if (orgigin != null)
+                if (origin != null)
                 {
-                    orgigin.Dispose();
+                    origin.Dispose();
                 }
 
                 if (ret != null)
