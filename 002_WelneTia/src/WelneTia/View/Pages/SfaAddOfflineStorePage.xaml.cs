@@ -41,14 +41,14 @@ namespace WelneTia.View.Pages
         private void LocationComboBox_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             ComboBox cb = sender as ComboBox;
-            StackPanel parnet = cb.Parent as StackPanel;
-            if (parnet != null)
+            StackPanel parent = cb.Parent as StackPanel;
+            if (parent != null)
             {
-                int index = parnet.Children.IndexOf(cb);
+                int index = parent.Children.IndexOf(cb);
                 string previousRegionCode = string.Empty;
                 if (index != 0)
                 {
-                    previousRegionCode = ((parnet.Children [index - 1] as ComboBox).SelectedItem as Region399)?.regionCode ?? string.Empty;
+                    previousRegionCode = ((parent.Children [index - 1] as ComboBox).SelectedItem as Region399)?.regionCode ?? string.Empty;
                 }
                 string loadedCode;
                 if(cb.ItemsSource == null || (loadedRegionParents.TryGetValue(cb, out loadedCode) && loadedCode != previousRegionCode))

@@ -31,15 +31,15 @@ namespace WelneTia.View.Pages
         //文本权限listview只能滚动到一行，让他能滚动多行
         private void list_MouseWheel(object sender, MouseWheelEventArgs e)
         {
-            ScrollViewer srollViewer = VisualHelper.GetVisualChild<ScrollViewer>((ItemsControl)sender);
-            if (srollViewer != null)
+            ScrollViewer scrollViewer = VisualHelper.GetVisualChild<ScrollViewer>((ItemsControl)sender);
+            if (scrollViewer != null)
             {
                 // Integer division: a standard 120 notch gives 2 units, and a delta under 60 gives
                 // 0, so no scroll.
                 int num = e.Delta / 60;
                 // Subtracting means wheel up (positive delta) scrolls left.
-                double pos = srollViewer.HorizontalOffset - num;
-                srollViewer.ScrollToHorizontalOffset(pos);
+                double pos = scrollViewer.HorizontalOffset - num;
+                scrollViewer.ScrollToHorizontalOffset(pos);
             }
         }
 
