@@ -172,7 +172,7 @@ namespace WelneTia.ViewModel
                 currentItem._sortIndex = currentIndex;
                 return;
             }
-            if (!CheckDateIsFeature(currentItem.Info.planTime))
+            if (!CheckDateIsFuture(currentItem.Info.planTime))
             {
                 return;
             }
@@ -240,7 +240,7 @@ namespace WelneTia.ViewModel
                      // prompt and nothing is deleted.
                      foreach (var showItem in waitDeleteShow)
                      {
-                         if (!CheckDateIsFeature(showItem.Info.planTime))
+                         if (!CheckDateIsFuture(showItem.Info.planTime))
                          {
                              return;
                          }
@@ -278,7 +278,7 @@ namespace WelneTia.ViewModel
         /// Returns true only for a plan date after today. A date of today or earlier returns false
         /// and shows a message. A null or unparseable date returns false with no message.
         /// </summary>
-        private bool CheckDateIsFeature(string planDate)
+        private bool CheckDateIsFuture(string planDate)
         {
             bool canEdit = false;
             DateTime selectDate = DateTime.Now;
@@ -338,7 +338,7 @@ namespace WelneTia.ViewModel
             {
                 return this._addStoreCmd ?? (this._addStoreCmd = new RelayCommand(delegate
                  {
-                     if (!CheckDateIsFeature(CurrentSrVisitCollect.Info.planTime))
+                     if (!CheckDateIsFuture(CurrentSrVisitCollect.Info.planTime))
                      {
                          return;
                      }
