@@ -37,7 +37,7 @@ namespace QuavoTor.View
         /// </summary>
         const double MinScreenWidthForMaximized = 1366;
 
-        Button fouseBtn;
+        Button focusBtn;
 
         /// <summary>
         /// The debug key and event handlers are wired only by this parameterless constructor; the
@@ -55,9 +55,9 @@ namespace QuavoTor.View
         {
             // Refocusing the hidden button is skipped while the home inner page shows an
             // HtmlWebPage, so clicks inside web content keep their focus.
-            if (fouseBtn != null && !(ViewModelLocator.Common.HomeInnerPageService.CurrentPage is HtmlWebPage))
+            if (focusBtn != null && !(ViewModelLocator.Common.HomeInnerPageService.CurrentPage is HtmlWebPage))
             {
-                fouseBtn.Focus();
+                focusBtn.Focus();
             }
         }
 
@@ -156,8 +156,8 @@ namespace QuavoTor.View
 
             // The focus target is found by name once, after the visual tree exists; a window
             // without a "FouseBtn" leaves it null and clicks do nothing.
-            if (fouseBtn == null)
-                fouseBtn = TreeHelper.FindChild<Button>(this, "FouseBtn");
+            if (focusBtn == null)
+                focusBtn = TreeHelper.FindChild<Button>(this, "FouseBtn");
         }
 
         private void BaseWindow_Closing(object sender, CancelEventArgs e)
