@@ -24,7 +24,7 @@ namespace QuavoTor.Module.IM.Msg
         /// Seconds counted so far during playback; starts at 1 and is reset to 1 when playback
         /// ends.
         /// </summary>
-        private double _dura = 1;
+        private double _playedSeconds = 1;
         /// <summary>
         /// Whole-second length of the clip, used for the label, the bubble width and the timer stop
         /// point; stays 1 when there is no attachment.
@@ -149,7 +149,7 @@ namespace QuavoTor.Module.IM.Msg
 
                 bd.Children.Add(container);
 
-                _dura = 1;
+                _playedSeconds = 1;
                 // Ticks once a second on a thread-pool thread, so every UI change has to go
                 // through InvokeOnUI.
                 _audioTimer = new System.Timers.Timer(1000);
@@ -157,16 +157,16 @@ namespace QuavoTor.Module.IM.Msg
                 {
                     QuavoTor.Common.Utility.CommonHelper.InvokeOnUI(() =>
                     {
-                        // The tick's UI update runs after _dura has already been incremented, so
+                        // The tick's UI update runs after _playedSeconds has already been incremented, so
                         // the label may show the next second's value.
-                        audioLengthTxb.Text = string.Format("{0}''", _dura);
+                        audioLengthTxb.Text = string.Format("{0}''", _playedSeconds);
                     });
-                    _dura++;
+                    _playedSeconds++;
                     // Once the count passes the clip length, the counter resets and the icon goes
                     // back to its idle image. For a 5 s clip this happens on the fifth tick.
-                    if (_dura > _duration)
+                    if (_playedSeconds > _duration)
                     {
-                        _dura = 1;
+                        _playedSeconds = 1;
                         _audioTimer.Stop();
                         QuavoTor.Common.Utility.CommonHelper.InvokeOnUI(() =>
                         {
@@ -222,7 +222,7 @@ namespace QuavoTor.Module.IM.Msg
                     AudioAPI.StopPlayAudio();
                     // Sets the counter to the clip length so the next tick passes it, stops the
                     // second timer and restores the icon.
-                    _dura = _duration;
+                    _playedSeconds = _duration;
                 }
                 else
                 {
