@@ -104,8 +104,8 @@ namespace QuavoTor.View
                 NetInfoPanel.Children.Clear();
                 TracInfoPanel.Children.Clear();
                 AddKvContent("网络连接", CommonHelper.GetNetworkStatus() ? "有" : "无", false);
-                string locanIP = GetInternalIP();
-                AddKvContent("局域网IP", locanIP, false);
+                string localIP = GetInternalIP();
+                AddKvContent("局域网IP", localIP, false);
                 InitExternalIP();
                 PingTest();
                 GetClientText("http://www.baidu.com", (string result) =>

@@ -667,9 +667,9 @@ namespace QuavoTor.ViewModel
             try
             {
                 PrintDialog pDialog = new PrintDialog();
-                PageMediaSize pageSzie = new PageMediaSize(PageMediaSize.Width_Px, PageMediaSize.Height_Px);
+                PageMediaSize pageSize = new PageMediaSize(PageMediaSize.Width_Px, PageMediaSize.Height_Px);
                 pDialog.PrintQueue = currentQueue;
-                pDialog.PrintQueue.UserPrintTicket.PageMediaSize = pageSzie;
+                pDialog.PrintQueue.UserPrintTicket.PageMediaSize = pageSize;
                 pDialog.PrintQueue.UserPrintTicket.PageBorderless = PageBorderless.Borderless;
                 pDialog.PrintQueue.UserPrintTicket.PageMediaType = PageMediaType.AutoSelect;
                 pDialog.PrintQueue.UserPrintTicket.PageOrientation = PageOrientation.Portrait;
@@ -709,11 +709,11 @@ namespace QuavoTor.ViewModel
             try
             {
                 PrintDialog pDialog = new PrintDialog();
-                var pageSzie = new PageMediaSize(PageMediaSizeName.Unknown, PageMediaSize.Width_Px, PageMediaSize.Height_Px);
+                var pageSize = new PageMediaSize(PageMediaSizeName.Unknown, PageMediaSize.Width_Px, PageMediaSize.Height_Px);
                 pDialog.PrintQueue = currentQueue;
-                pDialog.PrintQueue.UserPrintTicket.PageMediaSize = pageSzie;
+                pDialog.PrintQueue.UserPrintTicket.PageMediaSize = pageSize;
                 pDialog.PrintQueue.Commit();
-                bool invalid = CheckInvalidBound(pDialog, pageSzie);
+                bool invalid = CheckInvalidBound(pDialog, pageSize);
                 if (LocalPrinter.CheckPrinterOffline(currentQueue.Name))
                 {
                     PrintRender.SetPagingMode(PrintPagingMode.Paging);

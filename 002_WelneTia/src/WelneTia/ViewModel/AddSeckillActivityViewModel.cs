@@ -63,10 +63,10 @@ namespace WelneTia.ViewModel
                     if (data is ShowSelectSeckillProdChildModel)
                     {
                         var prodChild = data as ShowSelectSeckillProdChildModel;
-                        var selectdProd = ShowSeckillActivity.ProdList.FirstOrDefault(p => p.Info.prodId == prodChild.ProdId);
-                        if (selectdProd.SelectedProdChildList.Count == 1)
+                        var selectedProd = ShowSeckillActivity.ProdList.FirstOrDefault(p => p.Info.prodId == prodChild.ProdId);
+                        if (selectedProd.SelectedProdChildList.Count == 1)
                         {
-                            ShowSeckillActivity.ProdList.Remove(selectdProd);
+                            ShowSeckillActivity.ProdList.Remove(selectedProd);
                             // An empty product list drops the cache, so the next ChooseProdCmd
                             // reloads from the server.
                             if (ShowSeckillActivity.ProdList.Count == 0)
@@ -76,13 +76,13 @@ namespace WelneTia.ViewModel
                             else
                             {
                                 //清除选择状态
-                                ShowSeckillActivity.CacheShowProdList.FirstOrDefault(p => p.Info.prodId == selectdProd.Info.prodId).IsSelected
+                                ShowSeckillActivity.CacheShowProdList.FirstOrDefault(p => p.Info.prodId == selectedProd.Info.prodId).IsSelected
                                     = false;
                             }
                         }
                         else
                         {
-                            selectdProd.SelectedProdChildList.Remove(prodChild);
+                            selectedProd.SelectedProdChildList.Remove(prodChild);
                         }
                     }
                 }));

@@ -184,7 +184,7 @@ namespace WelneTia.ViewModel
                         MessageBox.Show("超出范围！");
                         return;
                     }
-                    int emptyLaftX = 0;
+                    int emptyLeftX = 0;
                     int emptyLeftWidth = 0;
 
                     // A row whose cells all lack both property and title counts as fully free, so
@@ -197,13 +197,13 @@ namespace WelneTia.ViewModel
                     {
                         // Otherwise free space starts right after the last used cell; e.g. used
                         // cells ending at column 3 of 5 leave 2 free columns from index 3.
-                        emptyLaftX = item.Cells.Where(p => !string.IsNullOrEmpty(p.PropertyName) || !string.IsNullOrEmpty(p.CellTitle)).Max(p => p.CellRect.X + p.CellRect.Width);
-                        emptyLeftWidth = CustomTable.Columns.Count - emptyLaftX;
+                        emptyLeftX = item.Cells.Where(p => !string.IsNullOrEmpty(p.PropertyName) || !string.IsNullOrEmpty(p.CellTitle)).Max(p => p.CellRect.X + p.CellRect.Width);
+                        emptyLeftWidth = CustomTable.Columns.Count - emptyLeftX;
                     }
 
                     // RowSpan acts as the width in columns; the new cell must start at or after
                     // the free start and fit in the free width.
-                    if (item.NewCell.RowSpan > emptyLeftWidth || item.NewCell.Row - 1 < emptyLaftX || item.NewCell.Row - 1 + item.NewCell.RowSpan > CustomTable.Columns.Count)
+                    if (item.NewCell.RowSpan > emptyLeftWidth || item.NewCell.Row - 1 < emptyLeftX || item.NewCell.Row - 1 + item.NewCell.RowSpan > CustomTable.Columns.Count)
                     {
                         MessageBox.Show("超出范围！");
                         return;

@@ -509,15 +509,15 @@ namespace WelneTia.ViewModel
                     // ShowList, filter and pagination so it can step to the previous or next
                     // order.
                     var index = ShowList.IndexOf(item);
-                    DeliverOrderModel delopMol = new DeliverOrderModel();
-                    delopMol.Index = index;
-                    delopMol.Filter = OrderFilter;
-                    delopMol.CurrentPagination = CurrentPagination;//上下条绑定分页查询
-                    delopMol.Orders = ShowList;
+                    DeliverOrderModel deliverOrderModel = new DeliverOrderModel();
+                    deliverOrderModel.Index = index;
+                    deliverOrderModel.Filter = OrderFilter;
+                    deliverOrderModel.CurrentPagination = CurrentPagination;//上下条绑定分页查询
+                    deliverOrderModel.Orders = ShowList;
 
                     ViewModelLocator.Common.HomeInnerPageService.Navigate("ImportOrderProductPage", new DeliverModel()
                     {
-                        Info = delopMol,
+                        Info = deliverOrderModel,
                         DiaLogService = DialogService
                     });
 

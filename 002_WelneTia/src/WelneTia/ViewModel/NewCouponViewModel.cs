@@ -520,12 +520,12 @@ namespace WelneTia.ViewModel
         {
             if (ShowCouponModel.products != null)
             {
-                var giftLsit = new System.Collections.ObjectModel.ObservableCollection<ShowProdModel>();
+                var giftList = new System.Collections.ObjectModel.ObservableCollection<ShowProdModel>();
                 foreach (var p in ShowCouponModel.products)
                 {
-                    giftLsit.Add(new ShowProdModel(p));
+                    giftList.Add(new ShowProdModel(p));
                 }
-                GiftPost.BackInfo = giftLsit;
+                GiftPost.BackInfo = giftList;
             }
             // RangType.Value throws if RangType is null, so this step requires a range to be set.
             if (ShowCouponModel.RangType.Value.Key == "2")

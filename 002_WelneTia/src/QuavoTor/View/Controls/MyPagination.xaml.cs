@@ -49,12 +49,12 @@ namespace QuavoTor.View.Controls
         public static readonly DependencyProperty VisbleCountProperty = 
             DependencyProperty.Register(VisbleCountPropertyName, typeof(int), typeof(MyPagination), new PropertyMetadata(0, (sender, e) =>
             {
-                var myPanigation = sender as MyPagination;
+                var myPagination = sender as MyPagination;
                 // Only the All-mode text is written here; the Part-mode text is built in
                 // UpdateShowContext. This fires only when VisbleCount changes value.
-                if (myPanigation.DescriptionMode == QuavoTor.Service.Pagination.VisbleMode.All)
+                if (myPagination.DescriptionMode == QuavoTor.Service.Pagination.VisbleMode.All)
                 {
-                    myPanigation.DescriptionText = string.Format("总共{0}条记录，显示{1}条", myPanigation.TotalCount, myPanigation.VisbleCount);
+                    myPagination.DescriptionText = string.Format("总共{0}条记录，显示{1}条", myPagination.TotalCount, myPagination.VisbleCount);
                 }
             }));
 
@@ -73,14 +73,14 @@ namespace QuavoTor.View.Controls
                 typeof(VisbleMode),
                 typeof(MyPagination),
                 new PropertyMetadata(VisbleMode.Part,(sender,e)=> {
-                    var myPanigation = sender as MyPagination;
-                    if (myPanigation.DescriptionMode == QuavoTor.Service.Pagination.VisbleMode.All)
+                    var myPagination = sender as MyPagination;
+                    if (myPagination.DescriptionMode == QuavoTor.Service.Pagination.VisbleMode.All)
                     {
                         // Puts everything on one page. Setting PageSize goes through
                         // PageSizeChanged, which resets to page 1 and reloads if already Loaded.
                         // Switching back to Part changes nothing here.
-                        myPanigation.PageSize = int.MaxValue;
-                        myPanigation.PageCount = 1;
+                        myPagination.PageSize = int.MaxValue;
+                        myPagination.PageCount = 1;
                     }
                 }));
 
@@ -105,8 +105,8 @@ namespace QuavoTor.View.Controls
         public static readonly DependencyProperty LoadingStatusProperty =
             DependencyProperty.Register(LoadingStatusPropertyName, typeof(QuavoTor.Service.Pagination.LoadingStatusType), typeof(MyPagination), new PropertyMetadata(
             (sender,e)=> {
-                var myPanigation = sender as MyPagination;
-                myPanigation.UpdateShowContext();
+                var myPagination = sender as MyPagination;
+                myPagination.UpdateShowContext();
             }));
 
         public QuavoTor.Service.Pagination.LoadingStatusType LoadingStatus

@@ -19,8 +19,8 @@ namespace WelneTia.Model.Bindable
         {
             SortIndex = sortIndex;
             Bill = _bill;
-            var verfys = BaseManager.GetLocalCommonDict("verifyType");
-            VerifyStatus = verfys.FirstOrDefault(kv => kv.Key == _bill.verifyStatus);
+            var verifyTypes = BaseManager.GetLocalCommonDict("verifyType");
+            VerifyStatus = verifyTypes.FirstOrDefault(kv => kv.Key == _bill.verifyStatus);
         }
     }
 }

@@ -121,22 +121,22 @@ namespace WelneTia.Model.Print
 
             foreach (var couponItemGroup in couponItems)
             {
-                var fristModel = couponItemGroup.FirstOrDefault();
+                var firstModel = couponItemGroup.FirstOrDefault();
                 // Every discount in the group must parse as a double, or double.Parse throws. The
                 // sum is stored on the first coupon, e.g. "5" and "3.5" give "8.5".
-                fristModel.discount = couponItemGroup.Sum(p => double.Parse(p.discount)).ToString();
-                finalCouponList.Add(fristModel);
+                firstModel.discount = couponItemGroup.Sum(p => double.Parse(p.discount)).ToString();
+                finalCouponList.Add(firstModel);
             }
 
             // Sorting happens after merging, so sequence numbers follow brand order.
             Products = Products.OrderBy(p => p.brandName).ToList();
             int rowCount = Products.Count;
-            int totalPrintCounth = 0;
+            int totalPrintCount = 0;
             for (int i = 0; i < rowCount; i++)
             {
                 GenerateRowData(Products[i], i + 1);
                 // Null quantities count as zero in the total.
-                totalPrintCounth += Products[i].quantity == null ? 0 : Products[i].quantity.Value;
+                totalPrintCount += Products[i].quantity == null ? 0 : Products[i].quantity.Value;
             }
             for (int i = 0; i < finalCouponList.Count; i++)
             {
@@ -156,7 +156,7 @@ namespace WelneTia.Model.Print
             // The total row puts the number of product rows in the name column and the summed
             // quantity in the quantity column, e.g. rows of 2, 4 and 1 give 3 and 7. It is left
             // out when there are no product rows.
-            if (rowCount > 0 || totalPrintCounth > 0)
+            if (rowCount > 0 || totalPrintCount > 0)
             {
                 printTable.Rows.Add(new object[]
                 {
@@ -164,7 +164,7 @@ namespace WelneTia.Model.Print
                     "总计",
                     null,
                     rowCount,
-                    totalPrintCounth,
+                    totalPrintCount,
                     null,
                 });
             }

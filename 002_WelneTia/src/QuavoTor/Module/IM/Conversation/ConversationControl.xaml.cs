@@ -367,11 +367,11 @@ namespace QuavoTor.Module.IM.Conversation
                                             }
                                             else if (image.Name == CustomEmojiImageName)
                                             {
-                                                var arry = image.Tag.ToString().Split('|');
+                                                var tagParts = image.Tag.ToString().Split('|');
                                                 var customEmoji = new CustomEmoji();
                                                 customEmoji.Type = "4";
-                                                customEmoji.Data.Catalog = arry[0];
-                                                customEmoji.Data.Chartlet = arry[1];
+                                                customEmoji.Data.Catalog = tagParts[0];
+                                                customEmoji.Data.Chartlet = tagParts[1];
                                                 conversation.SendCustomMessage(customEmoji);
                                             }
                                             else
