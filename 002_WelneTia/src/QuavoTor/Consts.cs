@@ -81,7 +81,7 @@ namespace QuavoTor
 
         public const string PRINT_DECLARATION = "HasDealerDeclaration";
 
-        public const string PRINT_HASHEAFDER = "HasHeader";
+        public const string PRINT_HASHEADER = "HasHeader";
         public const string PRINT_HASSRINFO = "HasSrInfo";
         public const string PRINT_CHECKDETAIL = "IsCheckOrderDetail";
         public const string PRINT_CHECKSUMMARY = "IsCheckOrderSummary";
@@ -244,7 +244,7 @@ namespace QuavoTor
         /// 惠赢
         /// </summary>
         public const string Param_HuiYing = "0";
-        public const string Param_ID_DaultChannel = "-1";
+        public const string Param_ID_DefaultChannel = "-1";
         public const string Param_Name_DefaultChannel = "默认渠道";
         public const int Param_Flag_DefaultChannel = 0;
 
@@ -559,7 +559,7 @@ namespace QuavoTor
 
 
 
-        public static String ID_EVENT_LOST_PRINT_DRAIVER = "EVENT_LOST_PRINT_DRAIVER";
+        public static String ID_EVENT_LOST_PRINT_DRIVER = "EVENT_LOST_PRINT_DRAIVER";
         public static String ID_EVENT_PRINT_PAGINATION_ERROR = "EVENT_PRINT_PAGINATION_ERROR";
 
         /// <summary>
