@@ -418,10 +418,8 @@ namespace WelneTia.ViewModel
                     {
                         if (isSucc)
                         {
-                            // The server's counts are cast to int and truncated if they are
-                            // fractional or too large.
-                            CurrentPagination.TotalCount = (int) result.totalCount;
-                            CurrentPagination.TotalPage = (int)result.totalPage;
+                            CurrentPagination.TotalCount = result.totalCount;
+                            CurrentPagination.TotalPage = result.totalPage;
 
                             ObservableCollection<ShowBillingModel> newList = new ObservableCollection<ShowBillingModel>();
                             // ShowList is cleared before it is replaced with newList, so bindings
