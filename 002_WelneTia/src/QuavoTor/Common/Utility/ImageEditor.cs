@@ -37,7 +37,7 @@ namespace QuavoTor.Common.Utility
                 {
                     // The side that overflows its limit by the larger proportion sets the scale.
                     // Example: 4000x3000 into 800x800 gives 1.33 > 1, so the result is 800x600.
-                    if ((double)srcImg.Width / (double)srcImg.Height > (double)MaxWidth / (double)MaxHeight)//宽度比例比较大
+                    if ((double)srcImg.Width / srcImg.Height > (double)MaxWidth / MaxHeight)//宽度比例比较大
                     {
                         width = MaxWidth;
                         // Multiplying before the integer division keeps precision, and the result
@@ -84,7 +84,7 @@ namespace QuavoTor.Common.Utility
                 int height = srcImg.Height;
                 if (srcImg.Width > MaxWidth || srcImg.Height > MaxHeight)
                 {
-                    if ((double)srcImg.Width / (double)srcImg.Height > (double)MaxWidth / (double)MaxHeight)//宽度比例比较大
+                    if ((double)srcImg.Width / srcImg.Height > (double)MaxWidth / MaxHeight)//宽度比例比较大
                     {
                         width = MaxWidth;
                         height = srcImg.Height * MaxWidth / srcImg.Width;
@@ -171,7 +171,7 @@ namespace QuavoTor.Common.Utility
                 // A maxLength of 0 keeps the original dimensions and only re-encodes.
                 if (maxLength > 0)
                 {
-                    float aspRate = (float)origin.Height / (float)origin.Width;
+                    float aspRate = (float)origin.Height / origin.Width;
                     // Only the longer side is limited, and a square image takes the height branch.
                     // Example: 3000x2000 with maxLength 1500 gives 1500x1000.
                     if (toWidth > toHeight && toWidth > maxLength)

@@ -57,7 +57,7 @@ namespace QuavoTor.Global.Extension
         public static DateTime? GetDateTime(this string text)
         {
             DateTime time;
-            return DateTime.TryParse(text, out time) ? time : (DateTime?)null;
+            return DateTime.TryParse(text, out time) ? time : null;
         }
     }
 }

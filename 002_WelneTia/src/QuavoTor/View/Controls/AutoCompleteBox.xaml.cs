@@ -179,8 +179,8 @@ namespace QuavoTor.View.Controls
             }
             else
             {
-                int i1 = (short)(ZW[0]);
-                int i2 = (short)(ZW[1]);
+                int i1 = ZW[0];
+                int i2 = ZW[1];
                 // Combines the two bytes into one big-endian code number to compare with the
                 // ranges.
                 iCnchar = i1 * 256 + i2;

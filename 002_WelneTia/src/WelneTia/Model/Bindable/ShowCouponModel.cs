@@ -88,8 +88,8 @@ namespace WelneTia.Model.Bindable
         {
             double value;
             IsFullReductionAmount = !double.TryParse(rate, out value);
-            PercScore = IsFullReductionAmount == true ? (double?)null : value;
-            Score = double.TryParse(discount, out value) ? value : (double?)null;
+            PercScore = IsFullReductionAmount == true ? null : value;
+            Score = double.TryParse(discount, out value) ? value : null;
             InitVisbleCouponType();
         }
 

@@ -103,7 +103,7 @@ namespace WelneTia.View.Pages
 
             // The result is already known; the task only wraps it to fit the asynchronous
             // override.
-            return System.Threading.Tasks.Task.Factory.StartNew((Func<bool>)delegate()
+            return System.Threading.Tasks.Task.Factory.StartNew(delegate()
             {
                 return result;
             });

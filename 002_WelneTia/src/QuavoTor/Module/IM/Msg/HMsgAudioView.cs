@@ -140,7 +140,7 @@ namespace QuavoTor.Module.IM.Msg
                 brd.SetValue(Grid.RowSpanProperty, 2);
                 brd.Child = img;
                 grid.Children.Add(brd);
-                container.Child = (UIElement)grid;
+                container.Child = grid;
                 container.SetValue(Grid.ColumnProperty, this.MsgData.Direction == MsgDirection.Send ? 0 : 1);
 
                 // The arrow is added before the bubble, so it comes earlier in the body grid's

@@ -24,7 +24,7 @@ namespace QuavoTor.Module.IM.Msg
                 case NIMMessageType.ECustom:
                     var content = (msg.Data as NIMCustomMessage<object>)?.CustomContent;
                     var type = (content as CustomMessae)?.Type ?? (content as JObject)?["type"]?.ToString();
-                    view = type == "3" ? new HMsgCouponView() : type == "4" ? (BaseHMsgView)new HMsgCustomEmojiView() : new HMsgTextView();
+                    view = type == "3" ? new HMsgCouponView() : type == "4" ? new HMsgCustomEmojiView() : new HMsgTextView();
                     break;
                 default: view = new HMsgTextView(); break;
             }
