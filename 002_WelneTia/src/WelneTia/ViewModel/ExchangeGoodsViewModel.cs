@@ -439,7 +439,6 @@ namespace WelneTia.ViewModel
             // The base method is called for its side effects on ExportMapping. Only the returned
             // string is used as the file name.
             base.ExportFieldMapping();
-            int Count = ExportMapping.Count;
             return "惠下单支付对账单";
         }
     }

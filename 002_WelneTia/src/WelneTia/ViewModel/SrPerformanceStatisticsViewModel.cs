@@ -205,7 +205,6 @@ namespace WelneTia.ViewModel
         /// </summary>
         public SrPerformanceStatisticsViewModel()
         {
-            var isDesignMode = GalaSoft.MvvmLight.ViewModelBase.IsInDesignModeStatic;
         }
 
         /// <summary>

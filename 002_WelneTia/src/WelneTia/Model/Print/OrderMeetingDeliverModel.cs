@@ -56,8 +56,6 @@ namespace WelneTia.Model.Print
             printTable.Columns.Add("商品名称");
             printTable.Columns.Add("提货数量");
 
-            int rowCount = PrintData.proList.Count;
-
             int sequenceNumber = 1;
 
             // Rows are numbered from 1 in list order.

@@ -112,9 +112,6 @@ namespace WelneTia.View.Controls
         /// <param name="e"></param>
         private void MainMap_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-
-            //获取鼠标当前经纬度
-            var temp = e.GetPosition(MainMap);
         }
 
         /// <summary>
@@ -124,13 +121,6 @@ namespace WelneTia.View.Controls
         /// <param name="e"></param>
         private void MainMap_MouseMove(object sender, MouseEventArgs e)
         {
-            // Only drags with the left button held are read; plain hovering is ignored.
-            if (e.LeftButton == MouseButtonState.Pressed)
-            {
-                // GetPosition gives pixel coordinates relative to MainMap, not latitude and
-                // longitude.
-                var temp = e.GetPosition(MainMap);
-            }
         }
 
         /// <summary>
