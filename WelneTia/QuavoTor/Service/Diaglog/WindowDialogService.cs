@@ -156,13 +156,10 @@ namespace QuavoTor.Service.Diaglog
                     {
                         HideOtherPopPage(Visibility.Visible);
                         _owner.Flyouts.Items.Remove(flyout);
-                        var confirmTask = page.OnConfirm();
-                        if (confirmTask?.Status == TaskStatus.Created)
+                        var confirmTask = page.OnConfirm() ?? Task.FromResult(true);
+                        if (confirmTask.Status == TaskStatus.Created)
                             confirmTask.Start();
-                        if (confirmTask == null)
-                            t.TrySetResult(true);
-                        else
-                            confirmTask.ContinueWith(j => { t.TrySetResult(true); });
+                        confirmTask.ContinueWith(j => { t.TrySetResult(true); });
                     }
                 };
                 page.OnInvoke = (on) =>
@@ -312,7 +309,7 @@ namespace QuavoTor.Service.Diaglog
                             task.Start();
                         task?.ContinueWith((ok) =>
                         {
-                            if (ok.Exception == null && !ok.IsCanceled && ok.Result)
+                            if (ok.Status == TaskStatus.RanToCompletion && ok.Result)
                             {
                                 flyout.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(() => { flyout.IsOpen = false; blocking = false; }));
                                 t.TrySetResult(true);
