@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Linq;
 using QuavoTor.Logic.Manager;
 using QuavoTor.Service.Pagination;
+using WelneTia.Logic.ApiClient;
 using WelneTia.Logic.Manager;
 using WelneTia.Model.Bindable;
 using WelneTia.Model.Contract;
@@ -93,6 +94,10 @@ namespace WelneTia.Tests
                     Assert.True(StartupManager.AppStart().Result);
                     Assert.Equal(salted.Url + "query", BaseManager.Url_Query);
                     Assert.Equal("账号或密码错误", BaseManager.ErrorCodes["102101"]);
+
+                    // The network diagnosis reports a navi address that answers no navi file as failed.
+                    Config.NaviServerUrl = salted.Url + "api/navi/list";
+                    Assert.False(new W_NaviApiClient().Execute().Ok);
                 }
             }
             finally

@@ -31,10 +31,10 @@ namespace WelneTia.Logic.ApiClient
                 var url = Config.NaviServerUrl;
                 var wc = new WebClient();
                 var dataBytes = wc.DownloadData(new Uri(url));
-                result.Ok = true;
                 var key = ParserManager.GetAesKey("AES_KEY_SEED_PLACEHOLDER", "http://www.vendor.example");
                 result.Info = ParserManager.DecodeDataByKey(dataBytes, key);
                 result.JData = BaseModel.Create<R_Navi>(result.Info);
+                result.Ok = true;
             }
             catch (Exception ex)
             {
