@@ -357,10 +357,9 @@ namespace QuavoTor
                     if (BaseManager.IsPlatformDealer)
                     {
                         // If "_spgl" is missing FindIndex returns -1 and the menus land at the
-                        // front; if the removed menu was not in the file, null is inserted.
+                        // front; a menu the file does not have is left out.
                         var findex = ls.FindIndex(m => m.Id == "_spgl");
-                        ls.Insert(findex + 1, fxs);
-                        ls.Insert(findex + 2, fxph);
+                        ls.InsertRange(findex + 1, new[] { fxs, fxph }.Where(m => m != null));
                     }
 
                     if (BaseManager.IsDst || BaseManager.IsVtc)
@@ -368,7 +367,10 @@ namespace QuavoTor
                         // The restock menu goes directly after order management; it was removed
                         // earlier, so without this step Dst and Vtc users would not see it.
                         var findex = ls.FindIndex(m => m.Id == Id_DDGL);
-                        ls.Insert(findex + 1, jhd);
+                        if (jhd != null)
+                        {
+                            ls.Insert(findex + 1, jhd);
+                        }
                         //隐藏掉第三方订单的进货跟补货跟账户补货申请
                         foreach (var item in ls.FirstOrDefault(m => m.Id == Id_DDGL).Items
                             .Where(P => P.Page == Page_DistributorRestock || P.Page == Page_DistributorReturn

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Xml.Linq;
 using QuavoTor;
 using QuavoTor.Logic.Manager;
 using Xunit;
@@ -64,6 +65,29 @@ namespace WelneTia.Tests
             Assert.False(menus.Single(m => m.Id == "_dhh").Visible);
             Assert.False(menus.Single(m => m.Id == "_wdyhq").Items.Single(s => s.Page == ViewMapping.Page_DstIssuingCouponList).Visible);
             Assert.DoesNotContain(menus, m => m.Id == "_fxsgl");
+        }
+
+        [Fact]
+        public void MenusTheLayoutFileLacksAreLeftOut()
+        {
+            var path = Path.Combine(Config.ExeFolder, ViewMapping.Path_View_Xml);
+            var shipped = File.ReadAllText(path);
+            try
+            {
+                var layout = XDocument.Parse(shipped);
+                layout.Root.Elements("MainMenu").Where(m => (string)m.Attribute("Id") == "_zztgl" || (string)m.Attribute("Id") == "_jhdgl").Remove();
+                layout.Save(path);
+                BaseManager.IsPlatformDealer = BaseManager.IsDst = true;
+
+                var menus = ViewMapping.CreateMenu();
+
+                Assert.DoesNotContain(null, menus);
+                Assert.Equal("_fxsgl", menus[menus.FindIndex(m => m.Id == "_spgl") + 1].Id);
+            }
+            finally
+            {
+                File.WriteAllText(path, shipped);
+            }
         }
     }
 }
