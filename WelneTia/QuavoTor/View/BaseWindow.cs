@@ -201,7 +201,8 @@ namespace QuavoTor.View
                     // debug window is dispatched back to it.
                     DialogManager.ShowInputAsync(this, "进入调试页面", "请输入密码").ContinueWith(t =>
                     {
-                        if (t.Result == "DEBUG_PASSWORD")
+                        // A cancelled dialog gives null, which must not match a missing setting.
+                        if (t.Result != null && t.Result == CommonHelper.GetSettings("DEBUG_PASSWORD"))
                         {
                             CommonHelper.InvokeOnUI(() =>
                             {

@@ -285,7 +285,7 @@ namespace QuavoTor.View
             // second header to the same report.
             allNetInfo.Insert(0, string.Format(string.Format("userId:{0} CustomId:{1} UserName:{2} StoreName:{3} \r\t", userId, customId, userName, storeName)));
             string mailMessage = string.Format("{0}\r\t{1}", allNetInfo.ToString(), allTracInfo.ToString());
-            SendMailUtil mailUtil = new SendMailUtil("diagnostics-sender@mail.example", "MAIL_PASSWORD");
+            SendMailUtil mailUtil = new SendMailUtil("diagnostics-sender@mail.example", CommonHelper.GetSettings("MAIL_PASSWORD"));
             mailUtil.SendMailUse("diagnostics@mail.example", string.Format(string.Format("{0} 网络诊断日志", userName)), mailMessage);
         }
     }
