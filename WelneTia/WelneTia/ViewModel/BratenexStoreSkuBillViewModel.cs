@@ -2,6 +2,7 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using WelneTia.Logic.ApiClient;
@@ -146,12 +147,16 @@ namespace WelneTia.ViewModel
         protected override void OnInit()
         {
             base.OnInit();
-            // Only the order number is read from the context; the type flags on this class are
-            // never set here and stay false.
+            // The order number and the bill type come from the context; the type sets the flags
+            // as on the store order bill page.
             if (DeliverContext as DeliverBratenexBillModel != null)
             {
                 DeliverBratenexBillModel deliver = (DeliverBratenexBillModel)DeliverContext;
                 CurrentOrderNo = deliver.OrderNo;
+                BillDetailType = BaseManager.GetLocalCommonDict("BillDetailType").FirstOrDefault(p => p.Key == deliver.BillDetailType);
+                IsConsignBill = this.BillDetailType.Key == "0";
+                IsDiscountBill = this.BillDetailType.Key == "17";
+                IsPremiumBill = this.BillDetailType.Key == "16"; //固码
             }
         }
 
