@@ -149,8 +149,7 @@ namespace WelneTia.ViewModel
         }
 
         /// <summary>
-        /// Submits only the first changed row and then returns; any other edits are dropped by the
-        /// refresh or reset that follows.
+        /// Submits each changed row; the list is refreshed after each success.
         /// </summary>
         protected override void OnSaveChanges()
         {
@@ -181,7 +180,6 @@ namespace WelneTia.ViewModel
                             OnResetData();
                         }
                     });
-                    return;
                 }
             }
         }

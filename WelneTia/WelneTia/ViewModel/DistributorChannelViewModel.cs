@@ -89,12 +89,11 @@ namespace WelneTia.ViewModel
         }
 
         /// <summary>
-        /// 提交第一个改过名的渠道，之后重新加载
+        /// 提交每个改过名的渠道，每次成功后重新加载
         /// </summary>
         protected override void OnSaveChanges()
         {
-            var changed = ShowList?.FirstOrDefault(c => c.DataChanged);
-            if (changed != null)
+            foreach (var changed in ShowList?.Where(c => c.DataChanged).ToList() ?? Enumerable.Empty<ShowChannelModel>())
             {
                 SalesChannelManager.SubmitDstChannelChanges(_userRole, changed.GetChangedModel(), (result, msg) =>
                 {

@@ -304,37 +304,35 @@ namespace WelneTia.ViewModel
         {
             try
             {
-                // Only the first changed row is saved on each call. Other changed rows stay marked
-                // until a later save.
-                ShowEmployeeModel itemChanged = ShowList.FirstOrDefault(p => p.DataChanged);
-
-                if (itemChanged == null) return;
-
-                // Allows only ASCII letters, digits and CJK unified ideographs, with at least one
-                // character. For example, "张三a1" passes, while "a b" or an empty name fails. A
-                // null name makes IsMatch throw, and the catch below logs it.
-                Regex regex = new Regex("^[a-zA-Z0-9\u4e00-\u9fa5]+$");
-                if (!regex.IsMatch(itemChanged.NickName))
+                // Each changed row is saved; a row with a rejected name is reverted and skipped.
+                foreach (ShowEmployeeModel itemChanged in ShowList.Where(p => p.DataChanged).ToList())
                 {
-                    // Reverts the row before showing the message, so the grid never keeps the
-                    // rejected name.
-                    itemChanged.ResetData();
-                    DialogService.ShowMessage("请输入正确的用户名！", "提示");
-                    return;
-                }
-                EmployeeManager.SubmitEmployeeChanges(itemChanged.Employee.custEmpId.Value,
-                    itemChanged.NickName, itemChanged.Mobile, itemChanged.EmployeeRole.Key, itemChanged.EmployeeStatus.Key,
-                    itemChanged.OrderPriceLimit.Key, itemChanged.OrderQuantityLimit.Key,
-                    onSuccess => {
-                        // On success the whole list is reloaded instead of patching the row, so
-                        // server-set fields such as update times are refreshed.
-                        RefreshShowList();
-                    }, onFailed => {
-                        DialogService.ShowMessage(onFailed, "提示");
-                        // On server failure the row goes back to its stored values, so the grid
-                        // matches what was saved.
+                    // Allows only ASCII letters, digits and CJK unified ideographs, with at least one
+                    // character. For example, "张三a1" passes, while "a b" or an empty name fails. A
+                    // null name makes IsMatch throw, and the catch below logs it.
+                    Regex regex = new Regex("^[a-zA-Z0-9\u4e00-\u9fa5]+$");
+                    if (!regex.IsMatch(itemChanged.NickName))
+                    {
+                        // Reverts the row before showing the message, so the grid never keeps the
+                        // rejected name.
                         itemChanged.ResetData();
-                    });
+                        DialogService.ShowMessage("请输入正确的用户名！", "提示");
+                        continue;
+                    }
+                    EmployeeManager.SubmitEmployeeChanges(itemChanged.Employee.custEmpId.Value,
+                        itemChanged.NickName, itemChanged.Mobile, itemChanged.EmployeeRole.Key, itemChanged.EmployeeStatus.Key,
+                        itemChanged.OrderPriceLimit.Key, itemChanged.OrderQuantityLimit.Key,
+                        onSuccess => {
+                            // On success the whole list is reloaded instead of patching the row, so
+                            // server-set fields such as update times are refreshed.
+                            RefreshShowList();
+                        }, onFailed => {
+                            DialogService.ShowMessage(onFailed, "提示");
+                            // On server failure the row goes back to its stored values, so the grid
+                            // matches what was saved.
+                            itemChanged.ResetData();
+                        });
+                }
 
             }
             catch (Exception e)

@@ -436,16 +436,15 @@ namespace WelneTia.ViewModel
 
 
         /// <summary>
-        /// Saves only the first row with DataChanged set, one row per call. On success the list
-        /// reloads. On failure the row's edits are rolled back with ResetData, so the grid does not
-        /// show a value the server refused.
+        /// Saves each row with DataChanged set. On each success the list reloads. On failure the
+        /// row's edits are rolled back with ResetData, so the grid does not show a value the server
+        /// refused.
         /// </summary>
         protected override void OnSaveChanges()
         {
             try
             {
-                ShowSrModel itemChanged = ShowList.FirstOrDefault(p => p.DataChanged);
-                if (itemChanged != null)
+                foreach (ShowSrModel itemChanged in ShowList.Where(p => p.DataChanged).ToList())
                 {
                     EmployeeManager.ModifySrRole(itemChanged.SrData.BusCustomerId, itemChanged.ModifyPriceOp.Key, itemChanged.ModifyQtyOp.Key
                         , (isSuc, errorMsg, result) =>
