@@ -105,13 +105,13 @@ namespace WelneTia.ViewModel
             RaisePropertyChanged(nameof(IsShowChannelStatistics));
             RaisePropertyChanged(nameof(IsShowProdStatistics));
 
-            // Totals and filter are reset after the load is started; the loads are callback based,
-            // so the reset fields may already be used by the query.
-            LoadDataForPagination();
-
+            // Totals and filter are reset before the load, so the new mode queries with a clean
+            // filter and its totals are not wiped by the reset.
             TotalVolume = null;
             TotalMoney = null;
             DstStatisticsFilter.ResetData();
+
+            LoadDataForPagination();
         }
         protected override void OnInit()
         {
