@@ -293,7 +293,7 @@ namespace QuavoTor.Common.Utility
             // One path: a single thumbnail fitted to the whole canvas and placed at the top-left.
             if (imagePaths.Length == 1)
             {
-                var img1= GetImageThumb(imagePaths.First(), pixWidth, pixHeight);
+                var img1= GetImageThumb(imagePaths.First(), pixWidth, pixHeight) ?? new Bitmap(pixWidth, pixHeight);
                 graphic.DrawImage(img1, new Rectangle(0, 0, img1.Width, img1.Height));
                 img1.Dispose();
             }
@@ -301,8 +301,8 @@ namespace QuavoTor.Common.Utility
             {
                 // Two paths: each image is fitted to a quarter, and both are stacked in one column
                 // shifted right by half the first thumbnail's width.
-                var img1 = GetImageThumb(imagePaths.First(), pixHalfWidth, pixHalfHeight);
-                var img2 = GetImageThumb(imagePaths.Last(), pixHalfWidth, pixHalfHeight);
+                var img1 = GetImageThumb(imagePaths.First(), pixHalfWidth, pixHalfHeight) ?? new Bitmap(pixHalfWidth, pixHalfHeight);
+                var img2 = GetImageThumb(imagePaths.Last(), pixHalfWidth, pixHalfHeight) ?? new Bitmap(pixHalfWidth, pixHalfHeight);
                 graphic.DrawImage(img1, new Rectangle(img1.Width / 2, 0, img1.Width, img1.Height));
                 graphic.DrawImage(img2, new Rectangle(img1.Width / 2, img1.Height, img2.Width, img2.Height));
                 img1.Dispose();
@@ -336,11 +336,12 @@ namespace QuavoTor.Common.Utility
         }
 
         /// <summary>
-        /// Draws the thumbnail of one file into rect and releases the thumbnail.
+        /// Draws the thumbnail of one file into rect and releases the thumbnail; a file that can't
+        /// be read leaves its tile blank.
         /// </summary>
         private static void DrawThumb(Graphics graphic, string path, int maxWidth, int maxHeight, Rectangle rect)
         {
-            using (Image thumb = GetImageThumb(path, maxWidth, maxHeight))
+            using (Image thumb = GetImageThumb(path, maxWidth, maxHeight) ?? new Bitmap(maxWidth, maxHeight))
             {
                 graphic.DrawImage(thumb, rect);
             }
