@@ -85,11 +85,11 @@ namespace QuavoTor.Service.Diaglog
                         HideOtherPopPage( System.Windows.Visibility.Visible); 
 
                         _owner.Flyouts.Items.Remove(flyout);
-                        // Confirm runs on every close, and the task only takes true if CloseAction
-                        // has not already set false.
+                        // Confirm runs on every close, and the task takes the confirm's outcome
+                        // (false when it faults) if CloseAction has not already set false.
                         page.OnConfirm().ContinueWith(new Action<Task<bool>>((Task<bool> t) =>
                         {
-                            taskSource.TrySetResult(true);
+                            taskSource.TrySetResult(t.Status == TaskStatus.RanToCompletion && t.Result);
                         }));
                     }
                     IsOpenChangedEvent?.Invoke(flyout.IsOpen);
