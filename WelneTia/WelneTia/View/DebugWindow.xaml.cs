@@ -109,7 +109,7 @@ namespace WelneTia.View
 
         private void InitDebugInfo()
         {
-            string crashFilePath = FileLogger.LOG_FILENAME_FORMAT;
+            string crashFilePath = FileLogger.CRASH_FILENAME;
             if (File.Exists(crashFilePath))
             {
                 // If the file is absent, the box keeps whatever text it showed before.

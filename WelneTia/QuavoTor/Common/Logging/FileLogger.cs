@@ -11,5 +11,10 @@ namespace QuavoTor.Common.Logging
         /// 日志文件路径，{0} 为日期 yyyy_MM_dd
         /// </summary>
         public static string LOG_FILENAME_FORMAT => Path.Combine(Logger.LogFolder, "{0}.log");
+
+        /// <summary>
+        /// 崩溃日志文件路径
+        /// </summary>
+        public static string CRASH_FILENAME => string.Format(LOG_FILENAME_FORMAT, "crash");
     }
 }

@@ -4,7 +4,7 @@ using System.IO;
 namespace QuavoTor.Common.Logging
 {
     /// <summary>
-    /// 日志：按天写入用户目录下的 Logs 文件夹
+    /// 日志：按天写入用户目录下的 Logs 文件夹，崩溃另写 crash.log
     /// </summary>
     public static class Logger
     {
@@ -54,7 +54,7 @@ namespace QuavoTor.Common.Logging
                 lock (SyncRoot)
                 {
                     Directory.CreateDirectory(LogFolder);
-                    File.AppendAllText(string.Format(FileLogger.LOG_FILENAME_FORMAT, DateTime.Now.ToString("yyyy_MM_dd")),
+                    File.AppendAllText(level == nameof(LogType.Crash) ? FileLogger.CRASH_FILENAME : string.Format(FileLogger.LOG_FILENAME_FORMAT, DateTime.Now.ToString("yyyy_MM_dd")),
                         $"{DateTime.Now:HH:mm:ss.fff} [{level}] {message}{(exception == null ? "" : Environment.NewLine + exception)}{Environment.NewLine}");
                 }
             }
