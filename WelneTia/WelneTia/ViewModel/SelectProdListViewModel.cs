@@ -231,12 +231,14 @@ namespace WelneTia.ViewModel
             List<WelneTia.Model.Bindable.ShowProdModel> list = new List<WelneTia.Model.Bindable.ShowProdModel>();
             fullProdList.ForEach(p =>
             {
-                // All filters must match, and an empty filter matches everything. The name filter
-                // matches the Chinese name or the alias. The code filter matches barcode, SKU or
-                // dealer code.
+                // The brand filter must match, and an empty filter matches everything. The name
+                // and code filters hold the name-or-code text, so either one matching is enough:
+                // the name filter matches the Chinese name or the alias, the code filter barcode,
+                // SKU or dealer code.
                 if ((string.IsNullOrEmpty(QueryBrandName) || (p.Info.brandName).Contains(QueryBrandName) || ((p.Info.brandName)?.Contains(QueryBrandName) ?? false))
-                    && (string.IsNullOrEmpty(QueryProdName) || (p.Info.prodNameZh).Contains(QueryProdName) || ((p.Info.productAlias)?.Contains(QueryProdName) ?? false))
-                    && (string.IsNullOrEmpty(QueryProdCode) || (p.Info.prodBarCode).Contains(QueryProdCode) || (p.Info.prodSku).Contains(QueryProdCode) || ((p.Info.dealerProdCode)?.Contains(QueryProdCode) ?? false)))
+                    && ((string.IsNullOrEmpty(QueryProdName) && string.IsNullOrEmpty(QueryProdCode))
+                        || (!string.IsNullOrEmpty(QueryProdName) && ((p.Info.prodNameZh).Contains(QueryProdName) || ((p.Info.productAlias)?.Contains(QueryProdName) ?? false)))
+                        || (!string.IsNullOrEmpty(QueryProdCode) && ((p.Info.prodBarCode).Contains(QueryProdCode) || (p.Info.prodSku).Contains(QueryProdCode) || ((p.Info.dealerProdCode)?.Contains(QueryProdCode) ?? false)))))
                 {
                     list.Add(p);
                 }
