@@ -304,13 +304,13 @@ namespace WelneTia.ViewModel
         {
             try
             {
+                // Allows only ASCII letters, digits and CJK unified ideographs, with at least one
+                // character. For example, "张三a1" passes, while "a b" or an empty name fails. A
+                // null name makes IsMatch throw, and the catch below logs it.
+                Regex regex = new Regex("^[a-zA-Z0-9\u4e00-\u9fa5]+$");
                 // Each changed row is saved; a row with a rejected name is reverted and skipped.
                 foreach (ShowEmployeeModel itemChanged in ShowList.Where(p => p.DataChanged).ToList())
                 {
-                    // Allows only ASCII letters, digits and CJK unified ideographs, with at least one
-                    // character. For example, "张三a1" passes, while "a b" or an empty name fails. A
-                    // null name makes IsMatch throw, and the catch below logs it.
-                    Regex regex = new Regex("^[a-zA-Z0-9\u4e00-\u9fa5]+$");
                     if (!regex.IsMatch(itemChanged.NickName))
                     {
                         // Reverts the row before showing the message, so the grid never keeps the
